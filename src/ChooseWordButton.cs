@@ -1,0 +1,17 @@
+using UnityEngine;
+using TMPro;
+
+public class ChooseWordButton : MonoBehaviour
+{
+    public byte Index;
+    public TextMeshProUGUI Word;
+    public ChooseWordModule ChooseWordModule;
+    public void Submit()
+    {
+        ChooseWordModule.SendButton(Index);
+    }
+
+    public void SetText(string s) {
+        Word.text = s;
+    }
+}
