@@ -593,7 +593,7 @@ public class ChainRoundManager : RoundManager
 		{
 			this.PlayerSubmitted[cdgp] = false;
 			cdgp.TargetSendInfo(cdgp.connectionToClient, PlayerOrder.GetLeft(cdgp, 1).Nick, PlayerOrder.GetRight(cdgp, 1).Nick, this.TurnsRemainingDisplay, BrushOptions.CreateBrushOptionStruct());
-			cdgp.TargetSendInitialWord(cdgp.connectionToClient, GameChain[cdgp].Word);
+			cdgp.TargetSendInitialWord(cdgp.connectionToClient, GameChain[cdgp].Word, 0);
 		}
 	}
 
@@ -725,7 +725,7 @@ public class ChainRoundManager : RoundManager
 			tr.gameObject.SetActive(false);
 		}
 
-		EndingScreen.SetUp(epi);
+		EndingScreen.SetUp(epi, false);
 	}
 
 	private void SendSubmittedPlayerInfo()

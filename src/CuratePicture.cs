@@ -56,7 +56,7 @@ public class CuratePicture : MonoBehaviour
                 o.transform.SetParent(Container, false);
                 // DrawHelpers state is reset for each drawing so that one picture's elements do
                 // not carry over into the next.
-                DrawHelpers.Reset();
+                DrawHelpers.Reset(short.MinValue);
                 foreach (DrawModule.LineInformation item in part.Drawing)
                     DrawHelpers.SpawnDrawElement(item, part.DrawColor, o.transform);
 

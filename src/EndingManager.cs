@@ -77,8 +77,8 @@ public class EndingManager : NetworkBehaviour {
                 Current.Value.word,
                 Current.Value.parts,
                 Current.Value.mustGuess,
-                fast: true,
-                drawVote: false);
+                true,
+                false);
         }
         else if (Votes.Count == Players.Count) {
             // All votes are in: only the chain owner, if still choosing, gets the drawing picker
@@ -89,8 +89,8 @@ public class EndingManager : NetworkBehaviour {
                     Current.Value.word,
                     Current.Value.parts,
                     Current.Value.mustGuess,
-                    fast: true,
-                    drawVote: true);
+                    true,
+                    true);
                 newP.TargetOpenChooseDrawing(newP.connectionToClient);
             }
             else {
@@ -107,8 +107,8 @@ public class EndingManager : NetworkBehaviour {
                     Current.Value.word,
                     Current.Value.parts,
                     Current.Value.mustGuess,
-                    fast: true,
-                    drawVote: true);
+                    true,
+                    true);
                 newP.TargetOpenVoteBox(
                     newP.connectionToClient,
                     Current.Value.word,

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using DrawModule;
+using static DrawModule;
 using Mirror;
 using Steamworks;
 using UnityEngine;

@@ -26,8 +26,7 @@ public class LockLobby : NetworkBehaviour {
     }
 
     public void ClickLobby() {
-        // Writing the SyncVar property replicates the new value to clients.
-        NetworkLobbyOpen = !LobbyOpen;
+        LobbyOpen = !LobbyOpen;
         SteamLobbyHandler.Instance.SetLobbyOpen(LobbyOpen);
         // The hook is called by hand so the local button sprite updates right away; the old value
         // passed is just the negation.

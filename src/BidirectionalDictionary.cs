@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Pairs looked up from either side, one to one, kept in the order they were added. FirstTypes
+/// and SecondTypes are copies, so the dictionary may change while they are walked.
+/// </summary>
+public class BidirectionalDictionary<T1, T2>
+{
+    private readonly List<T1> firsts = new List<T1>();
+    private readonly List<T2> seconds = new List<T2>();
+
+    /// <summary>
+    /// Setting a key already held replaces its partner in place; a partner already paired with
+    /// another key leaves that pair.
+    /// </summary>
+    public T2 this[T1 key]
+    {
+        get => seconds[firsts.IndexOf(key)];
+        set
+        {
+            int other = seconds.IndexOf(value);
+            if (other >= 0 && !EqualityComparer<T1>.Default.Equals(firsts[other], key))
+            {
+                RemoveAt(other);
+            }
+
+            int index = firsts.IndexOf(key);
+            if (index >= 0)
+            {
+                seconds[index] = value;
+            }
+            else
+            {
+                firsts.Add(key);
+                seconds.Add(value);
+            }
+        }
+    }
+
+    public int Count => firsts.Count;
+
+    public IEnumerable<T1> FirstTypes => firsts.ToArray();
+
+    public IEnumerable<T2> SecondTypes => seconds.ToArray();
+
+    public bool Contains(T1 key)
+    {
+        return firsts.Contains(key);
+    }
+
+    public void Remove(T2 value)
+    {
+        int index = seconds.IndexOf(value);
+        if (index >= 0)
+        {
+            RemoveAt(index);
+        }
+    }
+
+    private void RemoveAt(int index)
+    {
+        firsts.RemoveAt(index);
+        seconds.RemoveAt(index);
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Linq;
+using Mirror;
+using Steamworks;
+using UnityEngine;
+
+namespace Start
+{
+    /// <summary>
+    /// The other players, simulated in this process: one joins the hosted game through the transport
+    /// with its Steam ID as address, its machine sends its commands to its object on the server, its
+    /// connection drops; another Steam user opens a lobby.
+    /// </summary>
+    public static class Players
+    {
+        public static void Run(string[] words)
+        {
+            switch (words[0])
+            {
+                case "join":
+                    Join(ulong.Parse(words[1]), string.Join(' ', words.Skip(2)));
+                    break;
+                case "leave":
+                    Connection(ulong.Parse(words[1])).Disconnect();
+                    break;
+                case "send":
+                    if (!NetworkServer.DeliverCommand(Connection(ulong.Parse(words[1])), words[2], words.Skip(3).Cast<object>().ToArray()))
+                    {
+                        Console.WriteLine($"Error: {words[2]} not delivered");
+                    }
+                    break;
+                case "lobby":
+                    SteamStandIn.AddLobby(ulong.Parse(words[1]), true, "name=" + words[2], "language=" + words[3], "open=1", "lobbyKey=" + words[1]);
+                    break;
+                default:
+                    throw new ArgumentException($"Unknown command {words[0]}; try help");
+            }
+        }
+
+        static readonly System.Collections.Generic.Dictionary<string, string> nicks = new System.Collections.Generic.Dictionary<string, string>();
+
+        /// <summary>
+        /// Whenever a simulated player's object is spawned, its machine sends what it sends first:
+        /// its Steam ID and nick in the lobby, its Steam ID in a game.
+        /// </summary>
+        public static void Listen() => NetworkServer.RemotePlayerSpawned += (conn, identity) =>
+        {
+            if (nicks.TryGetValue(conn.address, out string nick))
+            {
+                NetworkServer.DeliverCommand(conn, identity.GetComponent<LobbyPlayerInfo>() != null ? "CmdJoined" : "CmdSendStartInfo",
+                    identity.GetComponent<LobbyPlayerInfo>() != null ? new object[] { conn.address, nick } : new object[] { conn.address });
+            }
+        };
+
+        static void Join(ulong steamId, string nick)
+        {
+            nicks[steamId.ToString()] = nick;
+            if (SteamLobbyHandler.Instance.CurrentLobby != CSteamID.Nil)
+            {
+                SteamStandIn.AddMember(SteamLobbyHandler.Instance.CurrentLobby.m_SteamID, steamId);
+            }
+            _ = NetworkManager.singleton.transport.RemoteConnect(steamId.ToString()) ?? throw new InvalidOperationException("No game is hosted");
+        }
+
+        static NetworkConnection Connection(ulong steamId) =>
+            NetworkServer.connections.Values.LastOrDefault(c => c.address == steamId.ToString())
+            ?? throw new ArgumentException($"No connection from {steamId}");
+    }
+}
