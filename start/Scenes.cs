@@ -75,8 +75,12 @@ namespace Start
         }
 
         /// <summary>Texts whose words come from the active language (TranslateText).</summary>
-        static void Label(Component parent, TranslateText.TranslateKey key) =>
-            Put<TranslateText>(parent, key.ToString(), true, typeof(TextMeshProUGUI)).TranslationKey = key;
+        static GameObject Label(Component parent, TranslateText.TranslateKey key)
+        {
+            TranslateText text = Put<TranslateText>(parent, key.ToString(), true, typeof(TextMeshProUGUI));
+            text.TranslationKey = key;
+            return text.gameObject;
+        }
 
         #endregion
 
@@ -283,7 +287,7 @@ namespace Start
             {
                 Label(clicks, key);
             }
-            Put<DeactivateSteamChina>(clicks, "Credits");
+            Label(clicks, TranslateText.TranslateKey.SteamInfo).AddComponent<DeactivateSteamChina>();
             Put<KickInfo>(null, "KickInfo");
 
             RectTransform languages = Put<RectTransform>(null, "Languages");

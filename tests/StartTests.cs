@@ -1,0 +1,29 @@
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The start: the menu comes up in the saved language; a new language shows at once and is kept.</summary>
+    public class StartTests
+    {
+        [Fact]
+        public void MenuComesUpWithSteamAndTheSavedLanguage()
+        {
+            Play play = new Play();
+            play.Run("texts");
+            Assert.Empty(play.Errors);
+            Assert.Contains("MenuClicks/Public: Public", play.Output);
+            Assert.Contains("MenuClicks/SteamInfo: ", play.Output);
+        }
+
+        [Fact]
+        public void LanguageChangesTheLabelsAtOnceAndHoldsAtTheNextStart()
+        {
+            Play play = new Play();
+            play.Run("click Localisation.SetLanguage German", "texts");
+            Assert.Empty(play.Errors);
+            Assert.Contains("MenuClicks/Public: Öffentlich", play.Output);
+            play.Run("texts");
+            Assert.Contains("MenuClicks/Public: Öffentlich", play.Output);
+        }
+    }
+}
