@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The start: the menu comes up in the saved language; a new language shows at once and is kept.</summary>
+    /// <summary>The start: the menu comes up with Steam in the saved language; a new language shows at once and is kept.</summary>
     public class StartTests
     {
         [Fact]
@@ -13,6 +13,17 @@ namespace Tests
             Assert.Empty(play.Errors);
             Assert.Contains("MenuClicks/Public: Public", play.Output);
             Assert.Contains("MenuClicks/SteamInfo: ", play.Output);
+        }
+
+        [Fact]
+        public void SteamChinaHidesWhatItMustNotShow()
+        {
+            Play play = new Play();
+            play.Environment["STEAM_CHINA"] = "1";
+            play.Run("texts");
+            Assert.Empty(play.Errors);
+            Assert.Contains("MenuClicks/Public: Public", play.Output);
+            Assert.DoesNotContain("SteamInfo", play.Output);
         }
 
         [Fact]
