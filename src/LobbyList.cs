@@ -59,7 +59,7 @@ public class LobbyList
 
     public void SetCurrent(LobbyListEntry curr)
     {
-        if (Current != null)
+        if (Current != null && Current != curr)
         {
             Current.Deactivate();
         }
