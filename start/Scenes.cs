@@ -299,9 +299,11 @@ namespace Start
                 displayers.Add(Put<LobbyCountDisplayer>(button, "LobbyCount"));
             }
             Put<LobbyCountDisplayManager>(null, "LobbyCounts").LobbyCountDisplayers = displayers.ToArray();
-            Put<LobbyList>(null, "LobbyList").Entry = lobbyListEntry;
+            LobbyList list = Put<LobbyList>(null, "LobbyList");
+            list.Entry = lobbyListEntry;
             Put<Camera>(null, "Camera");
             FillScene();
+            UnityEngine.Object.Destroy(list.Current.gameObject); // no entry is chosen in a saved scene
         }
 
         static void Lobby()
