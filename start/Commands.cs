@@ -26,7 +26,9 @@ namespace Start
   join STEAMID NICK              another player joins the hosted lobby with that Steam ID and nick
   leave STEAMID                  that player's connection drops
   send STEAMID Method args       that player's machine sends a command to its object on the server
-  lobby STEAMID NAME LANGUAGE    another Steam user opens a public lobby
+  lobby STEAMID NAME LANGUAGE [PLAYERS WORDLIST]  another Steam user opens a public lobby
+  invite STEAMID                 another Steam user opens a private lobby and invites us; we accept in the overlay
+  lobbies                        print Steam's lobby directory (type, owner, members, lobby data)
   texts                          print the texts on screen
   help, quit";
 

@@ -30,7 +30,17 @@ namespace Start
                     }
                     break;
                 case "lobby":
-                    SteamStandIn.AddLobby(ulong.Parse(words[1]), true, "name=" + words[2], "language=" + words[3], "open=1", "lobbyKey=" + words[1]);
+                    SteamStandIn.AddLobby(ulong.Parse(words[1]), true, "name=" + words[2], "language=" + words[3], "open=1", "lobbyKey=" + words[1],
+                        "players=" + (words.Length > 4 ? words[4] : "1"), "wordlist=" + string.Join(' ', words.Skip(5)));
+                    break;
+                case "invite":
+                    SteamStandIn.AcceptInvite(SteamStandIn.AddLobby(ulong.Parse(words[1]), false).m_SteamID, ulong.Parse(words[1]));
+                    break;
+                case "lobbies":
+                    foreach (SteamStandIn.Lobby l in SteamStandIn.Lobbies)
+                    {
+                        Console.WriteLine($"Steam lobby {l.Id} {l.Type} joinable {l.Joinable} owner {l.Owner} members {l.Members.Count}: {string.Join(", ", l.Data.Select(d => d.Key + "=" + d.Value))}");
+                    }
                     break;
                 default:
                     throw new ArgumentException($"Unknown command {words[0]}; try help");
