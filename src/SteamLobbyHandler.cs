@@ -183,7 +183,8 @@ public class SteamLobbyHandler : MonoBehaviour
     #region Hosting
 
     /// <summary>
-    /// Hosts a lobby that only invited friends can join: no lock button, no fallback host.
+    /// Hosts a lobby that only invited friends can join: no lock button, no fallback host. The menu's
+    /// Private button; nothing in the game's own code calls it.
     /// </summary>
     public void RequestPrivateMatch()
     {

@@ -44,8 +44,6 @@ namespace Steamworks
             queue.Add((++lastCall, answer, arrived));
             return new SteamAPICall_t(lastCall);
         }
-
-        internal static void Clear() => queue.Clear();
     }
 
     public sealed class Callback<T> : IDisposable

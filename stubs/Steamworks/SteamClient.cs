@@ -1,6 +1,6 @@
 // Stand-in for Steamworks.NET's CSteamID, SteamUser, SteamFriends and SteamUtils: the signed-in user
 // comes from the environment (STEAM_ID, STEAM_NAME; STEAM_CHINA=1 for the Steam China launcher), the
-// overlay is only noted (SteamStandIn.OverlayCalls), and the text filter passes text through.
+// overlay is only noted (logged), and the text filter passes text through.
 using System;
 using UnityEngine;
 
@@ -44,11 +44,7 @@ namespace Steamworks
 
         public static void ActivateGameOverlayToUser(string dialog, CSteamID id) => Note($"{dialog} {id}");
 
-        static void Note(string call)
-        {
-            SteamStandIn.OverlayCalls.Add(call);
-            Debug.Log($"Steam overlay: {call}");
-        }
+        static void Note(string call) => Debug.Log($"Steam overlay: {call}");
     }
 
     public enum ETextFilteringContext

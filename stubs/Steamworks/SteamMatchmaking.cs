@@ -64,9 +64,6 @@ namespace Steamworks
         static int resultLimit = 50;
         static List<CSteamID> results = new List<CSteamID>();
 
-        /// <summary>The distance filter last asked for; every lobby of this process is near, so it drops none.</summary>
-        public static ELobbyDistanceFilter Distance { get; private set; }
-
         public static SteamAPICall_t CreateLobby(ELobbyType eLobbyType, int cMaxMembers)
         {
             CSteamID lobby = SteamStandIn.AddLobby(SteamUser.GetSteamID(), eLobbyType, cMaxMembers);
@@ -123,7 +120,8 @@ namespace Steamworks
         public static void AddRequestLobbyListStringFilter(string pchKeyToMatch, string pchValueToMatch, ELobbyComparison eComparisonType) =>
             filters.Add((pchKeyToMatch, pchValueToMatch));
 
-        public static void AddRequestLobbyListDistanceFilter(ELobbyDistanceFilter eLobbyDistanceFilter) => Distance = eLobbyDistanceFilter;
+        /// <summary>Every lobby of this process is near: the distance drops none.</summary>
+        public static void AddRequestLobbyListDistanceFilter(ELobbyDistanceFilter eLobbyDistanceFilter) { }
 
         public static void AddRequestLobbyListResultCountFilter(int cMaxResults) => resultLimit = cMaxResults;
 

@@ -1,6 +1,6 @@
 // Stand-in-only (not Steamworks API): the Steam back end of this process. Holds the lobby directory
-// that SteamMatchmaking works on, lets a test or the start's commands make other Steam users' lobbies,
-// members and invites, and keeps the overlay calls that SteamFriends noted.
+// that SteamMatchmaking works on, lets the start's commands make other Steam users' lobbies,
+// members and invites.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -25,9 +25,6 @@ namespace Steamworks
 
         /// <summary>Every live lobby, oldest first.</summary>
         public static IReadOnlyList<Lobby> Lobbies => lobbies;
-
-        /// <summary>Overlay calls in order: "invite &lt;lobby id&gt;", or "&lt;dialog&gt; &lt;steam id&gt;" (e.g. "steamid 7656…").</summary>
-        public static readonly List<string> OverlayCalls = new List<string>();
 
         public static Lobby FindLobby(ulong id) => lobbies.FirstOrDefault(l => l.Id.m_SteamID == id);
 
@@ -75,13 +72,5 @@ namespace Steamworks
         /// <summary>The signed-in user accepts a friend's invite to a lobby in the overlay (GameLobbyJoinRequested_t).</summary>
         public static void AcceptInvite(ulong lobby, ulong friend) =>
             SteamAPI.Post(new GameLobbyJoinRequested_t { m_steamIDLobby = new CSteamID(lobby), m_steamIDFriend = new CSteamID(friend) });
-
-        /// <summary>Forgets every lobby, unanswered call and overlay note (between tests).</summary>
-        public static void Reset()
-        {
-            lobbies.Clear();
-            OverlayCalls.Clear();
-            SteamAPI.Clear();
-        }
     }
 }
