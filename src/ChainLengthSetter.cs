@@ -38,7 +38,7 @@ public class ChainLengthSetter : NetworkBehaviour
 
     public override void OnStartServer()
     {
-        Rounds = PersistentRounds;
+        SetCounter(0, Rounds = PersistentRounds);
     }
 
     public override void OnStartClient()

@@ -30,6 +30,8 @@ public class EstimatedTimeSync : NetworkBehaviour
             {
                 CalculateChainTime(players);
             }
+            // No weaver here: the host calls the hook by hand, as its generated setter would.
+            OnTimeUpdated(0, Time);
         }
     }
 
