@@ -91,6 +91,6 @@ public class DisplayWordlists
     [ClientRpc]
     private void RpcDisableWordlists()
     {
-        Lobby.Instance.CustomWordSelector.gameObject.SetActive(false);
+        Lobby.Instance.CustomWordSelector.gameObject.SetActive(isServer);
     }
 }

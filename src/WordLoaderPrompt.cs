@@ -66,7 +66,7 @@ public class WordLoaderPrompt : MonoBehaviour
             }
             if (setAvailable)
             {
-                entry.GetComponentInChildren<EventTrigger>().enabled = entry.EnoughWords;
+                entry.GetComponentInChildren<EventTrigger>(true).enabled = entry.EnoughWords;
             }
             entries.Add(entry);
         }
