@@ -18,7 +18,7 @@ namespace Start
     {
         public const string Help = @"Commands, one a line:
   click Type[.n].Method args     call a handler on the live object of that type (n-th of them), or a static
-  press Type[.n].Field           click the Button held in that field
+  press Type[.n].Field           click the Button (or flip the Toggle) held there
   type Type[.n].Field text       type text into the input field held in that field
   key KEY down|up                hold or let go a key (Return, Escape, Tab, M, K, J, Z, LeftControl, Mouse0)
   mouse X Y                      move the mouse
@@ -27,7 +27,7 @@ namespace Start
   leave STEAMID                  that player's connection drops
   send STEAMID Method args       that player's machine sends a command to its object on the server
   lobby STEAMID NAME LANGUAGE    another Steam user opens a public lobby
-  texts                          print the texts on screen
+  texts                          print the texts (and toggles) on screen
   help, quit";
 
         public static void Run(string line)
@@ -44,7 +44,8 @@ namespace Start
                     Click(words[1], words.Skip(2).ToArray());
                     break;
                 case "press":
-                    ((Button)FieldValue(words[1])).onClick.Invoke();
+                    object pressed = FieldValue(words[1]);
+                    if (pressed is Toggle toggle) toggle.isOn = !toggle.isOn; else ((Button)pressed).onClick.Invoke();
                     break;
                 case "type":
                     object field = FieldValue(words[1]);
@@ -75,10 +76,11 @@ namespace Start
             EngineLoop.RunFrame(0.02f);
         }
 
-        /// <summary>The texts on screen: every active text with its object's path.</summary>
+        /// <summary>The texts on screen: every active text (and toggle: on/off) with its object's path.</summary>
         public static IEnumerable<string> Texts() =>
             UnityEngine.Object.FindObjectsOfType<TMP_Text>().Where(t => t.enabled && !string.IsNullOrEmpty(t.text)).Select(t => (Path(t.transform), t.text))
                 .Concat(UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled && !string.IsNullOrEmpty(t.text)).Select(t => (Path(t.transform), t.text)))
+                .Concat(UnityEngine.Object.FindObjectsOfType<Toggle>().Select(t => (Path(t.transform), t.isOn ? "on" : "off")))
                 .Select(p => $"{p.Item1}: {p.Item2}");
 
         static string Path(Transform t) => t.parent == null ? t.gameObject.name : Path(t.parent) + "/" + t.gameObject.name;

@@ -325,9 +325,15 @@ namespace Start
             modes.SyncScene = "SyncMode";
             modes.ChainDGPlayer = chainPlayer;
             modes.SyncDGPlayer = syncPlayer;
+            modes.ChainCornerButton = Put<RectTransform>(modes, "ChainCornerButton").gameObject;
+            modes.SyncCornerButton = Put<RectTransform>(modes, "SyncCornerButton", false).gameObject;
+            (modes.OwnWordsHintChain = Label(modes.ChainCornerButton.transform, TranslateText.TranslateKey.PlayersCanChooseChain)).SetActive(false);
+            (modes.OwnWordsHintSync = Label(modes.SyncCornerButton.transform, TranslateText.TranslateKey.PlayersCanChooseSync)).SetActive(false);
             DisplayWordlists wordlists = Put<DisplayWordlists>(null, "DisplayWordlists");
             wordlists.WordLoader = Put<CustomWordLoader>(wordlists, "CustomWordLoader", false);
             wordlists.WordLoader.Entry = wordListEntry;
+            wordlists.WordLoader.Parent = Put<RectTransform>(wordlists.WordLoader, "List");
+            Label(lobby.CustomWordSelector = Put<Button>(lobby, "CustomWordSelector"), TranslateText.TranslateKey.Words);
             LanguageImage flag = Put<LanguageImage>(null, "LanguageImage", true, typeof(Image));
             object images = Activator.CreateInstance(typeof(UDictionary<Localisation.Language, Sprite>));
             Set(images, "keys", Enum.GetValues(typeof(Localisation.Language)).Cast<Localisation.Language>().ToList());

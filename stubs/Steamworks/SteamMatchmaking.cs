@@ -96,10 +96,11 @@ namespace Steamworks
         public static string GetLobbyData(CSteamID steamIDLobby, string pchKey) =>
             SteamStandIn.FindLobby(steamIDLobby.m_SteamID)?.Data.TryGetValue(pchKey, out string value) == true ? value : "";
 
-        /// <summary>Only the owner may write lobby data.</summary>
+        /// <summary>Only the owner may write lobby data; a changed value is printed.</summary>
         public static bool SetLobbyData(CSteamID steamIDLobby, string pchKey, string pchValue)
         {
             SteamStandIn.Lobby lobby = OwnLobby(steamIDLobby);
+            if (lobby != null && GetLobbyData(steamIDLobby, pchKey) != pchValue) UnityEngine.Debug.Log($"Steam lobby data: {pchKey}={pchValue}");
             if (lobby != null) lobby.Data[pchKey] = pchValue;
             return lobby != null;
         }
