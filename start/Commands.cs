@@ -28,6 +28,8 @@ namespace Start
   send STEAMID Method args       that player's machine sends a command to its object on the server
   lobby STEAMID NAME LANGUAGE    another Steam user opens a public lobby
   texts                          print the texts on screen
+  show Type[.n].Member[.Member]  print a value (a list one element after the other)
+  lobbies                        print Steam's lobby directory
   help, quit";
 
         public static void Run(string line)
@@ -37,7 +39,6 @@ namespace Start
             {
                 return;
             }
-            string rest(int from) => string.Join(' ', words.Skip(from));
             switch (words[0])
             {
                 case "click":
@@ -48,7 +49,8 @@ namespace Start
                     break;
                 case "type":
                     object field = FieldValue(words[1]);
-                    if (field is TMP_InputField tmp) tmp.text = rest(2); else ((InputField)field).text = rest(2);
+                    string typed = System.Text.RegularExpressions.Regex.Match(line, @"^\s*type\s+\S+ ?(.*)$").Groups[1].Value; // as typed, spaces kept
+                    if (field is TMP_InputField tmp) tmp.text = typed; else ((InputField)field).text = typed;
                     break;
                 case "key":
                     Input.SetKey(Enum.Parse<KeyCode>(words[1], true), words.Length < 3 || words[2] == "down");
@@ -64,6 +66,12 @@ namespace Start
                     {
                         Console.WriteLine(text);
                     }
+                    break;
+                case "show":
+                    string[] path = words[1].Split('.');
+                    int skip = path.Length > 2 && int.TryParse(path[1], out _) ? 3 : 2;
+                    object value = path.Skip(skip).Aggregate(FieldValue(string.Join('.', path.Take(skip))), (o, m) => Member(o.GetType(), o, m));
+                    Console.WriteLine($"{words[1]}: {(value is System.Collections.IEnumerable e && !(value is string) ? string.Join(", ", e.Cast<object>()) : value)}");
                     break;
                 case "help":
                     Console.WriteLine(Help);
@@ -98,6 +106,15 @@ namespace Start
         static object FieldValue(string spec)
         {
             (Type type, object target, string member) = Resolve(spec);
+            return Member(type, target, member);
+        }
+
+        static object Member(Type type, object target, string member)
+        {
+            if (int.TryParse(member, out int index))
+            {
+                return ((System.Collections.IList)target)[index];
+            }
             const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy;
             FieldInfo f = type.GetField(member, all) ?? type.GetField($"<{member}>k__BackingField", all);
             return f?.GetValue(target) ?? type.GetProperty(member, all).GetValue(target);

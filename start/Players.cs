@@ -32,6 +32,12 @@ namespace Start
                 case "lobby":
                     SteamStandIn.AddLobby(ulong.Parse(words[1]), true, "name=" + words[2], "language=" + words[3], "open=1", "lobbyKey=" + words[1]);
                     break;
+                case "lobbies":
+                    foreach (SteamStandIn.Lobby l in SteamStandIn.Lobbies)
+                    {
+                        Console.WriteLine($"lobby {l.Id} {l.Type} joinable={l.Joinable} members={l.Members.Count} {string.Join(" ", l.Data.Select(d => d.Key + "=" + d.Value))}");
+                    }
+                    break;
                 default:
                     throw new ArgumentException($"Unknown command {words[0]}; try help");
             }
