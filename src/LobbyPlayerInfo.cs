@@ -272,7 +272,7 @@ public class LobbyPlayerInfo : NetworkRoomPlayer
 
                 SteamLobbyHandler.Instance.SetLobbyOpen(false);
                 Lobby.Instance.LockLobbyButton.LobbyLockButton.enabled = false;
-                StartCoroutine(CountDown());
+                Lobby.Instance.StartCoroutine(CountDown());
                 return;
             }
         }
@@ -283,7 +283,7 @@ public class LobbyPlayerInfo : NetworkRoomPlayer
 
         Lobby.Instance.LockLobbyButton.LobbyLockButton.enabled = true;
         IsLaunching = false;
-        StopAllCoroutines();
+        Lobby.Instance.StopAllCoroutines();
     }
 
     [ClientRpc]
