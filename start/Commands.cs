@@ -30,6 +30,7 @@ namespace Start
   invite STEAMID                 another Steam user opens a private lobby and invites us; we accept in the overlay
   lobbies                        print Steam's lobby directory (type, owner, members, lobby data)
   texts                          print the texts (and toggles) on screen
+  show Type[.n].Member[.Member]  print a value (a list one element after the other)
   help, quit";
 
         public static void Run(string line)
@@ -39,7 +40,6 @@ namespace Start
             {
                 return;
             }
-            string rest(int from) => string.Join(' ', words.Skip(from));
             switch (words[0])
             {
                 case "click":
@@ -51,7 +51,8 @@ namespace Start
                     break;
                 case "type":
                     object field = FieldValue(words[1]);
-                    if (field is TMP_InputField tmp) tmp.text = rest(2); else ((InputField)field).text = rest(2);
+                    string typed = System.Text.RegularExpressions.Regex.Match(line, @"^\s*type\s+\S+ ?(.*)$").Groups[1].Value; // as typed, spaces kept
+                    if (field is TMP_InputField tmp) tmp.text = typed; else ((InputField)field).text = typed;
                     break;
                 case "key":
                     Input.SetKey(Enum.Parse<KeyCode>(words[1], true), words.Length < 3 || words[2] == "down");
@@ -67,6 +68,12 @@ namespace Start
                     {
                         Console.WriteLine(text);
                     }
+                    break;
+                case "show":
+                    string[] path = words[1].Split('.');
+                    int skip = path.Length > 2 && int.TryParse(path[1], out _) ? 3 : 2;
+                    object value = path.Skip(skip).Aggregate(FieldValue(string.Join('.', path.Take(skip))), (o, m) => Member(o.GetType(), o, m));
+                    Console.WriteLine($"{words[1]}: {(value is System.Collections.IEnumerable e && !(value is string) ? string.Join(", ", e.Cast<object>()) : value)}");
                     break;
                 case "help":
                     Console.WriteLine(Help);
@@ -102,6 +109,15 @@ namespace Start
         static object FieldValue(string spec)
         {
             (Type type, object target, string member) = Resolve(spec);
+            return Member(type, target, member);
+        }
+
+        static object Member(Type type, object target, string member)
+        {
+            if (int.TryParse(member, out int index))
+            {
+                return ((System.Collections.IList)target)[index];
+            }
             const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy;
             FieldInfo f = type.GetField(member, all) ?? type.GetField($"<{member}>k__BackingField", all);
             return f?.GetValue(target) ?? type.GetProperty(member, all).GetValue(target);
