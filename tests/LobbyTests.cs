@@ -89,7 +89,7 @@ namespace Tests
             Play play = new Play();
             play.Run(Play.HostWithThree, "click LockLobby.ClickLobby", "show LockLobby.ButtonImage.sprite", "lobbies",
                 "click LockLobby.ClickLobby", "show LockLobby.ButtonImage.sprite", "lobbies");
-            Assert.Matches("sprite: Locked\nlobby .* open=0 (.|\n)*sprite: Unlocked\nlobby .* open=1 ", play.Output);
+            Assert.Matches("sprite: Locked\n(.|\n)*Steam lobby \\d+ .* open=0,(.|\n)*sprite: Unlocked\n(.|\n)*Steam lobby \\d+ .* open=1,", play.Output);
         }
 
         [Fact]
