@@ -47,7 +47,7 @@ namespace Start
             }
             if (typeof(UnityEngine.Component).IsAssignableFrom(type))
             {
-                for (Transform t = owner.parent; t != null; t = t.parent)
+                for (Transform t = owner.parent; t != null && !typeof(Transform).IsAssignableFrom(type); t = t.parent)
                 {
                     UnityEngine.Component above = t.gameObject.GetComponent(type);
                     if (above != null)
