@@ -207,6 +207,10 @@ namespace Start
             player.GuessModule.InputField = Put<TMP_InputField>(player.GuessModule, "InputField").gameObject;
             player.TypeWordPrompt = Put<TypeWordPrompt>(ui, "TypeWordPrompt");
             player.InfoSection = Put<InfoSection>(ui, "InfoSection");
+            player.Timer = Put<Timer>(ui, "Timer");
+            player.BG = Put<Image>(ui, "BG");
+            player.RevealWordText = Put<TextMeshProUGUI>(Put<RectTransform>(ui, "WordReveal"), "RevealWordText");
+            player.WordReveal = player.RevealWordText.transform.parent.gameObject;
             player.BGMSource = Put<DGAudioSource>(player, "BGMSource");
             player.BGMSource.AudioSourceType = AudioType.BGM;
             Player(player);
