@@ -158,7 +158,7 @@ public class SyncDGPlayer : DGPlayer {
 	public void TargetSendInitialWords(NetworkConnection conn, string[] words) {
 		GuessModule.SetInput(false);
 		BG.sprite = DrawBG;
-		ChooseWordModule.Activate(words, false, false);
+		ChooseWordModule.Activate(words, false, true);
 	}
 
 	[TargetRpc]
