@@ -97,7 +97,7 @@ public abstract class RoundManager : NetworkBehaviour
 
     protected bool RemoveLobbyPlayer(LobbyPlayerInfo lp)
     {
-        if(lp != null)
+        if(lp is not null)
         {
             LobbyPlayerInfo.Players.Remove(lp);
         }

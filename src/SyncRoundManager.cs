@@ -210,7 +210,7 @@ public class SyncRoundManager : RoundManager
 
     protected override void InitGame()
     {
-        NextMajorRound();
+        StartGame();
     }
 
     /// <summary>
