@@ -26,8 +26,10 @@ namespace Start
   join STEAMID NICK              another player joins the hosted lobby with that Steam ID and nick
   leave STEAMID                  that player's connection drops
   send STEAMID Method args       that player's machine sends a command to its object on the server
+  hold STEAMID                   that player's machine is slow: its next object spawned sends nothing by itself
   lobby STEAMID NAME LANGUAGE    another Steam user opens a public lobby
   texts                          print the texts on screen
+  shapes                         print the drawn lines and discs, by owner (localhost or the Steam ID of the player whose board it is)
   help, quit";
 
         public static void Run(string line)
@@ -63,6 +65,12 @@ namespace Start
                     foreach (string text in Texts())
                     {
                         Console.WriteLine(text);
+                    }
+                    break;
+                case "shapes":
+                    foreach (Shapes.ShapeRenderer s in UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(r => r.GetComponentsInChildren<Shapes.ShapeRenderer>(true)))
+                    {
+                        Console.WriteLine($"{s.GetComponentInParent<Mirror.NetworkIdentity>()?.connectionToClient?.address} {s.gameObject.name}: {(s is Shapes.Polyline p ? p.points.Count + " points" : "at " + s.transform.position)} #{ColorUtility.ToHtmlStringRGBA(s.Color)}");
                     }
                     break;
                 case "help":

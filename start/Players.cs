@@ -29,6 +29,9 @@ namespace Start
                         Console.WriteLine($"Error: {words[2]} not delivered");
                     }
                     break;
+                case "hold":
+                    held.Add(words[1]);
+                    break;
                 case "lobby":
                     SteamStandIn.AddLobby(ulong.Parse(words[1]), true, "name=" + words[2], "language=" + words[3], "open=1", "lobbyKey=" + words[1]);
                     break;
@@ -38,6 +41,7 @@ namespace Start
         }
 
         static readonly System.Collections.Generic.Dictionary<string, string> nicks = new System.Collections.Generic.Dictionary<string, string>();
+        static readonly System.Collections.Generic.HashSet<string> held = new System.Collections.Generic.HashSet<string>();
 
         /// <summary>
         /// Whenever a simulated player's object is spawned, its machine sends what it sends first:
@@ -45,7 +49,7 @@ namespace Start
         /// </summary>
         public static void Listen() => NetworkServer.RemotePlayerSpawned += (conn, identity) =>
         {
-            if (nicks.TryGetValue(conn.address, out string nick))
+            if (nicks.TryGetValue(conn.address, out string nick) && !held.Remove(conn.address))
             {
                 NetworkServer.DeliverCommand(conn, identity.GetComponent<LobbyPlayerInfo>() != null ? "CmdJoined" : "CmdSendStartInfo",
                     identity.GetComponent<LobbyPlayerInfo>() != null ? new object[] { conn.address, nick } : new object[] { conn.address });
