@@ -8,7 +8,7 @@ namespace Start
 {
     /// <summary>
     /// What a saved scene or prefab would hold: every serialized field still empty gets an object of
-    /// its type. A GameObject field gets a child; a component field the one already above it in the
+    /// its type. A GameObject or Transform field gets a child; another component field the one above it in the
     /// chain of parents, else a child carrying it, filled the same way; an asset a blank placeholder;
     /// an array or list an empty one.
     /// </summary>
