@@ -31,6 +31,8 @@ namespace Start
   lobbies                        print Steam's lobby directory (type, owner, members, lobby data)
   texts                          print the texts (and toggles) on screen
   show Type[.n].Member[.Member]  print a value (a list one element after the other)
+  hold STEAMID                   that player's machine is slow: its next object spawned sends nothing by itself
+  shapes                         print the drawn lines and discs, by owner (localhost or the Steam ID of the player whose board it is)
   help, quit";
 
         public static void Run(string line)
@@ -74,6 +76,12 @@ namespace Start
                     int skip = path.Length > 2 && int.TryParse(path[1], out _) ? 3 : 2;
                     object value = path.Skip(skip).Aggregate(FieldValue(string.Join('.', path.Take(skip))), (o, m) => Member(o.GetType(), o, m));
                     Console.WriteLine($"{words[1]}: {(value is System.Collections.IEnumerable e && !(value is string) ? string.Join(", ", e.Cast<object>()) : value)}");
+                    break;
+                case "shapes":
+                    foreach (Shapes.ShapeRenderer s in UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(r => r.GetComponentsInChildren<Shapes.ShapeRenderer>(true)))
+                    {
+                        Console.WriteLine($"{s.GetComponentInParent<Mirror.NetworkIdentity>()?.connectionToClient?.address} {s.gameObject.name}: {(s is Shapes.Polyline p ? p.points.Count + " points" : "at " + s.transform.position)} #{ColorUtility.ToHtmlStringRGBA(s.Color)}");
+                    }
                     break;
                 case "help":
                     Console.WriteLine(Help);
