@@ -33,7 +33,7 @@ namespace Tests
                 "click Lobby.ClickDisconnect", "click PromptBox.OkClick", "wait 1", Play.HostWithThree, Ready);
             Assert.Empty(play.Errors);
             Assert.Contains("GameModeSwitcher/SyncCornerButton/PlayersCanChooseSync: (Players can choose words", play.Output);
-            Assert.Contains("SyncDGPlayer(Clone)/Timer/text: 58", play.Output);
+            Assert.Contains("SyncDGPlayer(Clone)/UI/Timer/text: 58", play.Output);
             play.Run(Play.HostWithThree, "texts");
             Assert.Contains("AllowSyncPlayerWordsToggle: on", play.Output);
             Assert.Contains("AllowChainPlayerWordsToggle: off", play.Output);
@@ -51,7 +51,7 @@ namespace Tests
             Assert.Equal(new[] { "Very difficult", "Easy" }, Values(play, "Lobby/BrushOptions/VoteGameModeBox/Face/Text:"));
             Assert.Contains("VoteGameModeBox/TimeText: You have 90 seconds", play.Output);
             Assert.Equal("~ 2 mins", Values(play, "EstimatedTimeSync/Text:").Last());
-            Assert.Contains("SyncDGPlayer(Clone)/Timer/text: 28", play.Output);
+            Assert.Contains("SyncDGPlayer(Clone)/UI/Timer/text: 28", play.Output);
         }
 
         [Fact]
