@@ -281,7 +281,12 @@ namespace Start
             manager.maxConnections = 16;
             Put<SteamManager>(null, "SteamManager");
             Put<SteamLobbyHandler>(null, "SteamLobbyHandler");
-            Filled(Put<ReconnectManager>(null, "ReconnectManager")).GetComponent<ReconnectManager>().PlayerDisconnected.SetActive(false);
+            ReconnectManager reconnect = Put<ReconnectManager>(null, "ReconnectManager");
+            RectTransform prompt = Put<RectTransform>(reconnect, "PlayerDisconnected");
+            (reconnect.PlayerDisconnected, reconnect.DisconnectText) = (prompt.gameObject, Put<TextMeshProUGUI>(prompt, "DisconnectText"));
+            (reconnect.WaitReconnectTimer, reconnect.CancelButton) = (Put<Timer>(prompt, "WaitReconnectTimer"), Put<Button>(prompt, "CancelButton").gameObject);
+            Filled(reconnect);
+            prompt.gameObject.SetActive(false);
             Put<AudioLoader>(null, "MenuAudio", true, typeof(DGAudioSource), typeof(DDOL));
             Boxes();
 
