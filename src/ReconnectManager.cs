@@ -93,10 +93,9 @@ public class ReconnectManager : MonoBehaviour
         }
         else
         {
-            // Players who left on purpose are removed at once instead of being waited for.
+            // Players who left on purpose are removed at once (by the caller) instead of being waited for.
             if (ClientsDoNotReconnectFlags.Contains(p.SteamID.m_SteamID))
             {
-                DisconnectPlayer(p);
                 return false;
             }
             else

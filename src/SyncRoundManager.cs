@@ -140,7 +140,7 @@ public class SyncRoundManager : RoundManager
 
         //Sync basic info
         var piInfo = OnlinePlayers.Where(x => x != CurrentCaller).Select(x => x.AsPNI()).ToArray();
-        newSPlayer.TargetSetRoundInfo(newSPlayer.connectionToClient, (byte)RemainingPlayers.Count, (byte)MajorRound, (byte)GlobalVars.RoundCount,
+        newSPlayer.TargetSetRoundInfo(newSPlayer.connectionToClient, (byte)(RemainingPlayers.Count + 1), (byte)MajorRound, (byte)GlobalVars.RoundCount,
             CurrentCaller.Nick, BrushOptions.GameTimeMode, piInfo, false);
 
         SyncPossibleScores();
