@@ -287,7 +287,7 @@ namespace Start
 
             MenuClicks clicks = Put<MenuClicks>(null, "MenuClicks");
             clicks.JoinButtons = new[] { "PublicMatch", "PrivateMatch", "FindLobby" }.Select(n => Put<Button>(clicks, n)).ToArray();
-            foreach (TranslateText.TranslateKey key in Enum.GetValues(typeof(TranslateText.TranslateKey)).Cast<TranslateText.TranslateKey>().Take(3))
+            foreach (TranslateText.TranslateKey key in new[] { TranslateText.TranslateKey.Sound, TranslateText.TranslateKey.Music, TranslateText.TranslateKey.Settings })
             {
                 Label(clicks, key);
             }

@@ -110,7 +110,7 @@ namespace Tests
             play.Run(Play.HostWithThree, "click Lobby.ClickDisconnect", "texts", "click PromptBox.OkClick", "wait 1", "texts");
             Assert.Empty(play.Errors);
             Assert.Contains("Messagebox: Do you really want\nto leave the lobby?", play.Output);
-            Assert.Contains("MenuClicks/Public: Public", play.After("Cleaning up"));
+            Assert.Contains("MenuClicks/Music: Music", play.After("Cleaning up"));
             Assert.DoesNotContain("Boxes/InfoBox", play.Output);
             Assert.DoesNotContain("Fallback ID", play.Output);
         }

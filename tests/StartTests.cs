@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Tests
@@ -11,7 +12,7 @@ namespace Tests
             Play play = new Play();
             play.Run("texts");
             Assert.Empty(play.Errors);
-            Assert.Contains("MenuClicks/Public: Public", play.Output);
+            Assert.Contains("MenuClicks/Music: Music", play.Output);
             Assert.Contains("MenuClicks/SteamInfo: ", play.Output);
         }
 
@@ -22,7 +23,7 @@ namespace Tests
             play.Environment["STEAM_CHINA"] = "1";
             play.Run("texts");
             Assert.Empty(play.Errors);
-            Assert.Contains("MenuClicks/Public: Public", play.Output);
+            Assert.Contains("MenuClicks/Music: Music", play.Output);
             Assert.DoesNotContain("SteamInfo", play.Output);
         }
 
@@ -32,9 +33,15 @@ namespace Tests
             Play play = new Play();
             play.Run("click Localisation.SetLanguage German", "texts");
             Assert.Empty(play.Errors);
-            Assert.Contains("MenuClicks/Public: Öffentlich", play.Output);
+            Assert.Contains("MenuClicks/Music: Musik", play.Output);
             play.Run("texts");
-            Assert.Contains("MenuClicks/Public: Öffentlich", play.Output);
+            Assert.Contains("MenuClicks/Music: Musik", play.Output);
+
+            string[] languages = System.Enum.GetNames(typeof(Localisation.Language));
+            play.Run(languages.SelectMany(l => new[] { "click Localisation.SetLanguage " + l, "texts" }).ToArray());
+            Assert.Empty(play.Errors);
+            Assert.Equal(languages.Length, play.Output.Split('\n').Count(l => l.StartsWith("MenuClicks/Music: ")));
+            Assert.Contains("MenuClicks/Music: Hudba", play.Output);
         }
     }
 }
