@@ -8,9 +8,9 @@ namespace Start
 {
     /// <summary>
     /// What a saved scene or prefab would hold: every serialized field still empty gets an object of
-    /// its type. A GameObject field gets a child; a component field the one already above it in the
-    /// chain of parents, else a child carrying it, filled the same way; an asset a blank placeholder;
-    /// an array or list an empty one.
+    /// its type. A GameObject or Transform field gets a child; a component field the one already
+    /// above it in the chain of parents, else a child carrying it, filled the same way; an asset a
+    /// blank placeholder; an array or list an empty one.
     /// </summary>
     public static class Fill
     {
@@ -47,7 +47,7 @@ namespace Start
             }
             if (typeof(UnityEngine.Component).IsAssignableFrom(type))
             {
-                for (Transform t = owner.parent; t != null; t = t.parent)
+                for (Transform t = typeof(Transform).IsAssignableFrom(type) ? null : owner.parent; t != null; t = t.parent)
                 {
                     UnityEngine.Component above = t.gameObject.GetComponent(type);
                     if (above != null)
