@@ -96,7 +96,6 @@ public class ReconnectManager : MonoBehaviour
             // Players who left on purpose are removed at once instead of being waited for.
             if (ClientsDoNotReconnectFlags.Contains(p.SteamID.m_SteamID))
             {
-                DisconnectPlayer(p);
                 return false;
             }
             else
