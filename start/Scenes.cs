@@ -243,6 +243,10 @@ namespace Start
             player.CuratePicture.Buttons = new[] { "Left", "Right", "Choose" }.Select(n => Put<Button>(player.CuratePicture, n).gameObject).ToArray();
             player.PresentationModule.CuratePicture = player.CuratePicture;
             player.ChooseWordModule = ChooseWords(player);
+            RectTransform wait = Put<RectTransform>(player, "PleaseWait", false);
+            (player.PleaseWait, player.PleaseWaitText) = (wait.gameObject, Put<TextMeshProUGUI>(wait, "PleaseWaitText"));
+            player.ScreenShotText = Put<TextFade>(player, "ScreenShotText");
+            player.ScreenShotText.Text = Label(player.ScreenShotText, TranslateText.TranslateKey.SaveScreenshot).GetComponent<TextMeshProUGUI>();
             player.bgmSource = Put<DGAudioSource>(player, "bgmSource");
             player.bgmSource.AudioSourceType = AudioType.BGM;
             Player(player);
@@ -289,6 +293,7 @@ namespace Start
             }
             Label(clicks, TranslateText.TranslateKey.SteamInfo).AddComponent<DeactivateSteamChina>();
             Put<KickInfo>(null, "KickInfo");
+            Put<MenuGameSettings>(null, "MenuGameSettings");
 
             RectTransform languages = Put<RectTransform>(null, "Languages");
             List<LobbyCountDisplayer> displayers = new List<LobbyCountDisplayer>();
