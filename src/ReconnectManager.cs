@@ -93,7 +93,7 @@ public class ReconnectManager : MonoBehaviour
         }
         else
         {
-            // Players who left on purpose are removed at once (by the caller) instead of being waited for.
+            // Players who left on purpose are removed at once instead of being waited for.
             if (ClientsDoNotReconnectFlags.Contains(p.SteamID.m_SteamID))
             {
                 return false;
