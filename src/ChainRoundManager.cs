@@ -343,7 +343,7 @@ public class ChainRoundManager : RoundManager
 
 		//Only add chat message + simulate submit when the ChainDGPlayer was actually registered with the game.
 		//With ChainRoundManager.RegisterPlayer, this is not garantueed to happen
-		if (chainPlayer != null)
+		if (chainPlayer is not null)
 		{
 			this.RpcDisconnected(chainPlayer.Nick, chainPlayer.SteamID.m_SteamID);
 			this.RemovePlayerFromGame(chainPlayer);

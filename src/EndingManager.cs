@@ -129,7 +129,7 @@ public class EndingManager : NetworkBehaviour {
     }
 
     public void InformPlayerDisconnect(ChainDGPlayer p) {
-        if (Current.HasValue && p != null) {
+        if (Current.HasValue && p is not null) {
             var drawing = p == Current.Value.player;
             GameResults.RemoveAll(x => x.player == p);
             Players.Remove(p);
