@@ -289,7 +289,7 @@ public class ChainRoundManager : RoundManager
 			return;
 
 		// Both lookups may yield null when the connection is unknown to the game or the lobby.
-		ChainDGPlayer nwcPlayer = PlayerOrder.Data.Where(x => x.connectionToClient == conn).SingleOrDefault();
+		ChainDGPlayer nwcPlayer = PlayerSubmitted.Keys.Where(x => x.connectionToClient == conn).SingleOrDefault();
 		LobbyPlayerInfo lpi = LobbyPlayerInfo.Players.SecondTypes.Where(x => x.connectionToClient == conn).SingleOrDefault();
 
 		//For some reason a player disconnected before the game started
@@ -332,9 +332,9 @@ public class ChainRoundManager : RoundManager
 
 	private void RemovePlayerFromGame(ChainDGPlayer p)
 	{
-		GameChain.Remove(p);
+		GameChain?.Remove(p);
 		PlayerSubmitted.Remove(p);
-		PlayerOrder.Remove(p);
+		PlayerOrder?.Remove(p);
 	}
 
 	public void InformPlayerDisconnect(DGPlayer player)
