@@ -56,7 +56,7 @@ public class EndingManager : NetworkBehaviour {
 
     public void HandlePlayerReconnect(ChainDGPlayer old, ChainDGPlayer newP) {
         Players.Replace(old, newP);
-        if (Current.HasValue && Current.Value.player == old) {
+        if (Current.HasValue && (object)Current.Value.player == old) {
             Current = (newP, Current.Value.word, Current.Value.parts, Current.Value.mustGuess);
         }
         if (Votes.ContainsKey(old)) {
@@ -64,7 +64,7 @@ public class EndingManager : NetworkBehaviour {
             Votes.Remove(old);
         }
         foreach (var x in GameResults.ToList()) {
-            if (x.player == old) {
+            if ((object)x.player == old) {
                 GameResults.Remove(x);
                 GameResults.Add((newP, x.word, x.parts, x.mustGuess));
             }

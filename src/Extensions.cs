@@ -30,11 +30,12 @@ public static class Extensions
     }
 
     /// <summary>
-    /// Puts now in the place of old; a list without old stays as it is.
+    /// Puts now in the place of old (that very object: Unity's Equals holds any two destroyed
+    /// objects equal); a list without old stays as it is.
     /// </summary>
     public static void Replace<T>(this List<T> list, T old, T now)
     {
-        int index = list.IndexOf(old);
+        int index = list.FindIndex(x => ReferenceEquals(x, old));
         if (index >= 0)
         {
             list[index] = now;

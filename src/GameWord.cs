@@ -118,7 +118,7 @@ public class GameWord
     /// </summary>
     public void RelinkPlayer(ChainDGPlayer previous, ChainDGPlayer now)
     {
-        if (By == previous)
+        if ((object)By == previous)
             By = now;
 
         if (Next != null)

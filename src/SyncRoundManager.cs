@@ -136,7 +136,7 @@ public class SyncRoundManager : RoundManager
         Players.Replace(oldSPlayer, newSPlayer);
         RemainingPlayers.Replace(oldSPlayer, newSPlayer);
         CorrectPlayers.Replace(oldSPlayer, newSPlayer);
-        if (CurrentCaller == oldSPlayer) CurrentCaller = newSPlayer;
+        if ((object)CurrentCaller == oldSPlayer) CurrentCaller = newSPlayer;
 
         //Sync basic info
         var piInfo = OnlinePlayers.Where(x => x != CurrentCaller).Select(x => x.AsPNI()).ToArray();
