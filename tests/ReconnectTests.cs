@@ -1,0 +1,132 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Drops and rejoins in a game: `leave` drops a player, `join` with the same Steam ID is its new
+    /// connection. [TargetRpc] bodies run on the host, on the player's copy: a rejoiner's screen is
+    /// read there with show (its new copy is the last of its type).
+    /// </summary>
+    public class ReconnectTests
+    {
+        const string Bob = "76561198000000002", Carol = "76561198000000003", Dave = "76561198000000004", Eve = "76561198000000005";
+        const string Override = "key M\nkey K\nkey J\nkey M up\n", Sync = "click GameModeSwitcher.SetSyncMode true\n";
+
+        static string All(string command, params string[] ids) => string.Concat((ids.Length > 0 ? ids : new[] { Bob, Carol, Dave }).Select(id => $"send {id} {command}\n"));
+
+        /// <summary>Host, Bob, Carol, Dave (and Eve), all ready; the game has begun.</summary>
+        static string Start(string lobby = "", bool eve = false) => Play.HostWithThree.Replace("wait 0.5", eve ? $"join {Eve} Eve\nwait 0.5" : "wait 0.5") +
+            lobby + "click LobbyPlayerInfo.OnReadyClicked\n" + All("CmdReady true", eve ? new[] { Bob, Carol, Dave, Eve } : new string[0]) + "wait 8\n";
+
+        static string[] Values(Play play, string spec) => Regex.Matches(play.Output, "^" + Regex.Escape(spec) + ": (.*)$", RegexOptions.Multiline).Select(m => m.Groups[1].Value).ToArray();
+
+        [Fact]
+        public void ADropPausesWithThePromptAndTheHostCancelsTheWait()
+        {
+            Play play = new Play();
+            play.Run(Start(Sync + Override), "wait 2", $"leave {Bob}", "texts", "show GamePause.Paused", "show GamePause.0.BlockScreen.activeSelf",
+                "wait 3", "texts", "click ReconnectManager.Cancel", "wait 2", "texts");
+            Assert.Empty(play.Errors);
+            Assert.Contains("PlayerDisconnected/DisconnectText: Players have disconnected:\nBob\nWaiting for reconnect..", play.Output);
+            Assert.Contains("GamePause.Paused: True\nGamePause.0.BlockScreen.activeSelf: False", play.Output);
+            Assert.Equal(new[] { "45", "42" }, Values(play, "ReconnectManager/PlayerDisconnected/WaitReconnectTimer/text"));
+            int[] turn = Values(play, "SyncDGPlayer(Clone)/UI/Timer/text").Select(int.Parse).ToArray();
+            Assert.True(turn[0] == turn[1] && turn[2] < turn[1]);
+            Assert.DoesNotContain("PlayerDisconnected", play.After("Cancel Server"));
+        }
+
+        [Fact]
+        public void ARejoinerGetsItsPlaceBackInBothModes()
+        {
+            Play sync = new Play();
+            File.WriteAllText(sync.Prefs, "syncplayerwords=1\n");
+            string shows = string.Concat(new[] { "InfoSection.TurnText", "InfoSection.RemainingPlayers", "Timer.text" }.Select(m => $"show SyncDGPlayer.0.{m}.text\nshow SyncDGPlayer.3.{m}.text\n"));
+            string turn = All("CmdSendOwnWord Apple") + "type TypeWordPrompt.InputField Apple\nclick TypeWordPrompt.Ok\nwait 2\n" + All("CmdSendGuess apple", Bob, Carol) +
+                $"leave {Bob}\njoin {Bob} Bob\n{shows}show SyncDGPlayer.3.InfoSection.Rankings.text\nshow SyncDGPlayer.3.DrawModule.WordToDraw.text\n" +
+                "type SyncGuessModule.InputFieldTMP apple\nkey Return down\nkey Return up\n" + All("CmdSendGuess apple", Dave) + "wait 5.5\n";
+            sync.Run(Start(Sync), string.Concat(Enumerable.Repeat(turn, 4)), "show SyncDGPlayer.0.GuessModule.Entries.text", "wait 15", "texts");
+            Assert.Empty(sync.Errors);
+            foreach (string m in new[] { "InfoSection.TurnText", "InfoSection.RemainingPlayers", "Timer.text" })
+            {
+                Assert.Equal(Values(sync, $"SyncDGPlayer.0.{m}.text"), Values(sync, $"SyncDGPlayer.3.{m}.text"));
+            }
+            string[] ranks = Values(sync, "SyncDGPlayer.3.InfoSection.Rankings.text");
+            Assert.Equal(3, ranks.Count(r => r.Contains("1. Bob ")));
+            Assert.Single(ranks, r => r.Contains("1. Carol "));
+            Assert.Single(Values(sync, "SyncDGPlayer.3.DrawModule.WordToDraw.text"), "Apple");
+            Assert.Equal(4, Regex.Matches(sync.Output, "Welcome back, Bob!</color>").Count);
+            Assert.Matches(@"Nick: Bob\n.*Counter: 39\n", sync.Output);
+
+            Play chain = new Play();
+            string[] bobs = { "Nick", "DrawModule.WordToDraw.text", "LeftNeighbour.Text.text", "RightNeighbour.Text.text" };
+            string Bobs(int n) => string.Concat(bobs.Select(m => $"show ChainDGPlayer.{n}.{m}\n"));
+            chain.Run(Start(), "click ChooseWordModule.SendButton 0", All("CmdSendWordChoice 1"), "wait 10", Bobs(1), $"leave {Bob}", $"leave {Carol}",
+                $"join {Bob} Bob", "show GamePause.Paused", $"join {Carol} Carol", "show GamePause.Paused", "wait 0.5", Bobs(2));
+            Assert.Empty(chain.Errors);
+            Assert.Contains("GamePause.Paused: True\nWelcome back, Carol!", chain.Output);
+            Assert.Contains("GamePause.Paused: False", chain.Output);
+            Assert.All(bobs, m => Assert.Equal(Values(chain, $"ChainDGPlayer.1.{m}"), Values(chain, $"ChainDGPlayer.2.{m}")));
+        }
+
+        [Fact]
+        public void PlayersStillMissingAreRemovedAndTheGameGoesOn()
+        {
+            Play sync = new Play();
+            sync.Run("click SteamLobbyHandler.RequestPublicMatch true English\nwait 1", $"join {Bob} Bob", "wait 0.5", Sync + Override + "click LobbyPlayerInfo.OnReadyClicked",
+                $"send {Bob} CmdReady true", "wait 8", "texts", $"leave {Bob}", "wait 45.5", "show IngamePlayerListEntry.1.Nick.color", "show SyncDGPlayer.0.WordReveal.activeSelf",
+                "texts", "wait 5.5", "texts");
+            Assert.Empty(sync.Errors);
+            string after = sync.After("Timed out: Bob");
+            Assert.Contains("GuessModule/Entries: <b><color=#000000>Bob left.</color></b>", after);
+            Assert.Matches(@"Nick.color: RGBA\(.*, 0\.200\)", after);
+            Assert.DoesNotContain(">Bob <", after);
+            // the turn ends at once when the drawer was the one who left
+            Assert.Equal(sync.Output.Contains("TurnText: Bob's turn"), after.Contains("WordReveal.activeSelf: True"));
+            Assert.Contains("TurnText: Player's turn", sync.After("WordReveal"));
+
+            Play chain = new Play();
+            const string Redealt = "show ChainDGPlayer.0.DrawModule.blockTimer.Active";
+            chain.Run(Start(eve: true), "click ChooseWordModule.SendButton 0", All("CmdSendWordChoice 1", Bob, Carol, Dave, Eve), "wait 10", Redealt,
+                $"leave {Bob}", "click ReconnectManager.Cancel", "wait 1", Redealt, "texts");
+            Assert.Empty(chain.Errors);
+            Assert.Equal(new[] { "False", "True" }, Values(chain, Redealt.Substring(5)));
+            Assert.Contains("ChatLine(Clone)/text: Bob left.", chain.Output);
+            Assert.DoesNotMatch("(Receiving from|Giving to) Bob", chain.After("Timed out: Bob"));
+        }
+
+        [Fact]
+        public void EscapeAsksAndALeaverIsRemovedAtOnce()
+        {
+            Play host = new Play();
+            host.Run(Start(Sync), "key Escape down", "key Escape up", "texts", "click QuitOrLobbyBox.ReturnLobbyClick", "wait 1", "show LobbyPlayerList.Players.Count");
+            Assert.Empty(host.Errors);
+            Assert.Contains("LeaveReturnLobbyBox(Clone)/Messagebox: Do you really want to quit?", host.Output);
+            Assert.Contains("LobbyPlayerList.Players.Count: 4", host.Output);
+
+            Play bob = new Play();
+            bob.Run(Start(Sync), All($"CmdAnnounceDisconnect {Bob} true", Bob) + $"leave {Bob}", "wait 1", "show Lobby.NotEnoughPlayersPrompt.activeSelf", "show LobbyPlayerList.Players.Count");
+            Assert.Empty(bob.Errors);
+            Assert.DoesNotContain("Waiting for", bob.Output);
+            Assert.Contains("NotEnoughPlayersPrompt.activeSelf: True\nLobbyPlayerList.Players.Count: 3", bob.Output);
+        }
+
+        [Fact]
+        public void ADropBeforeTheStartLeavesTheLobbyListOrReturnsToTheLobby()
+        {
+            Play sync = new Play();
+            sync.Run(Start(Sync, true).Replace("wait 8", $"hold {Eve}\nwait 5.1\nleave {Eve}\ntexts"));
+            Assert.Empty(sync.Errors);
+            Assert.Contains("Game has not started yet, this can not be reconciled.\nStarting Sync Mode", sync.Output);
+            Assert.Equal(4, Regex.Matches(sync.Output, "IngamePlayerListEntry\\(Clone\\)/Nick: ").Count);
+
+            Play chain = new Play();
+            chain.Run(Start().Replace("wait 8", $"hold {Dave}\nwait 5.1\nleave {Dave}\nwait 1\nshow Lobby.NotEnoughPlayersPrompt.activeSelf"));
+            Assert.Empty(chain.Errors);
+            Assert.Contains("Not enough players. Shutting down.", chain.Output);
+            Assert.Contains("NotEnoughPlayersPrompt.activeSelf: True", chain.Output);
+        }
+    }
+}
