@@ -11,12 +11,4 @@ public class MenuGameSettings : MonoBehaviour
     public enum ScreenShotOption { Off, All, Own }
 
     public static ScreenShotOption AutoScreenshot = ScreenShotOption.Off;
-
-    /// <summary>
-    /// The auto-save dropdown of the settings: its index is the option.
-    /// </summary>
-    public void SetAutoScreenshot(int option)
-    {
-        AutoScreenshot = (ScreenShotOption)option;
-    }
 }

@@ -104,7 +104,7 @@ namespace Tests
             Assert.Matches(@"Rank: 3\.\n.*Nick: Player\n.*Counter: 1\n", ending);
             Assert.Matches("Honorable Mentions(?s).*Runner Up.*The Winner!", ending);
             Assert.Equal(2, Regex.Matches(o, "Starting Chain Mode").Count);
-            Assert.Contains("MenuClicks/Public: Public", Last(o, "Game is ending now"));
+            Assert.Contains("MenuClicks/Music: Music", Last(o, "Game is ending now"));
         }
 
         [Fact]
@@ -146,7 +146,7 @@ namespace Tests
             Assert.Equal(1, files);
             Assert.Contains("ScreenShotText/SaveScreenshot: Screenshot saved!", output);
             // auto-save All (dropdown index 1): the presented entries are saved
-            Assert.NotEqual(0, Run("click MenuGameSettings.SetAutoScreenshot 1", Start, Chosen).Item2);
+            Assert.NotEqual(0, Run("set MenuGameSettings.AutoScreenshot All", Start, Chosen).Item2);
         }
     }
 }
