@@ -28,13 +28,13 @@ namespace Tests
         {
             Play play = new Play();
             play.Run(Start(Sync + Override), "wait 2", $"leave {Bob}", "texts", "show GamePause.Paused", "show GamePause.0.BlockScreen.activeSelf",
-                "wait 3", "texts", "click ReconnectManager.Cancel", "wait 2", "texts");
+                "wait 3", "texts", "click ReconnectManager.Cancel", "wait 2", "show GamePause.Paused", "texts");
             Assert.Empty(play.Errors);
             Assert.Contains("PlayerDisconnected/DisconnectText: Players have disconnected:\nBob\nWaiting for reconnect..", play.Output);
-            Assert.Contains("GamePause.Paused: True\nGamePause.0.BlockScreen.activeSelf: False", play.Output);
+            Assert.Equal(new[] { "True", "False" }, Values(play, "GamePause.Paused"));
+            Assert.Contains("GamePause.0.BlockScreen.activeSelf: False", play.Output);
             Assert.Equal(new[] { "45", "42" }, Values(play, "ReconnectManager/PlayerDisconnected/WaitReconnectTimer/text"));
-            int[] turn = Values(play, "SyncDGPlayer(Clone)/UI/Timer/text").Select(int.Parse).ToArray();
-            Assert.True(turn[0] == turn[1] && turn[2] < turn[1]);
+            Assert.Single(Values(play, "SyncDGPlayer(Clone)/UI/Timer/text").Take(2).Distinct()); // the turn's timer stood still
             Assert.DoesNotContain("PlayerDisconnected", play.After("Cancel Server"));
         }
 
