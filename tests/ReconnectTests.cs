@@ -6,9 +6,8 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Drops and rejoins in a game: `leave` drops a player, `join` with the same Steam ID is its new
-    /// connection. [TargetRpc] bodies run on the host, on the player's copy: a rejoiner's screen is
-    /// read there with show (its new copy is the last of its type).
+    /// Drops (leave) and rejoins (join, same Steam ID) in a game. [TargetRpc] bodies run on the host,
+    /// on the player's copy: a rejoiner's screen is read there (its new copy is the last one).
     /// </summary>
     public class ReconnectTests
     {
@@ -32,7 +31,7 @@ namespace Tests
             Assert.Empty(play.Errors);
             Assert.Contains("PlayerDisconnected/DisconnectText: Players have disconnected:\nBob\nWaiting for reconnect..", play.Output);
             Assert.Equal(new[] { "True", "False" }, Values(play, "GamePause.Paused"));
-            Assert.Contains("GamePause.0.BlockScreen.activeSelf: False", play.Output);
+            Assert.Equal("False", Values(play, "GamePause.0.BlockScreen.activeSelf")[0]);
             Assert.Equal(new[] { "45", "42" }, Values(play, "ReconnectManager/PlayerDisconnected/WaitReconnectTimer/text"));
             Assert.Single(Values(play, "SyncDGPlayer(Clone)/UI/Timer/text").Take(2).Distinct()); // the turn's timer stood still
             Assert.DoesNotContain("PlayerDisconnected", play.After("Cancel Server"));
@@ -43,16 +42,14 @@ namespace Tests
         {
             Play sync = new Play();
             File.WriteAllText(sync.Prefs, "syncplayerwords=1\n");
-            string shows = string.Concat(new[] { "InfoSection.TurnText", "InfoSection.RemainingPlayers", "Timer.text" }.Select(m => $"show SyncDGPlayer.0.{m}.text\nshow SyncDGPlayer.3.{m}.text\n"));
+            string[] same = { "InfoSection.TurnText", "InfoSection.RemainingPlayers", "Timer.text" };
+            string shows = string.Concat(same.Select(m => $"show SyncDGPlayer.0.{m}.text\nshow SyncDGPlayer.3.{m}.text\n"));
             string turn = All("CmdSendOwnWord Apple") + "type TypeWordPrompt.InputField Apple\nclick TypeWordPrompt.Ok\nwait 2\n" + All("CmdSendGuess apple", Bob, Carol) +
                 $"leave {Bob}\njoin {Bob} Bob\n{shows}show SyncDGPlayer.3.InfoSection.Rankings.text\nshow SyncDGPlayer.3.DrawModule.WordToDraw.text\n" +
                 "type SyncGuessModule.InputFieldTMP apple\nkey Return down\nkey Return up\n" + All("CmdSendGuess apple", Dave) + "wait 5.5\n";
             sync.Run(Start(Sync), string.Concat(Enumerable.Repeat(turn, 4)), "show SyncDGPlayer.0.GuessModule.Entries.text", "wait 15", "texts");
             Assert.Empty(sync.Errors);
-            foreach (string m in new[] { "InfoSection.TurnText", "InfoSection.RemainingPlayers", "Timer.text" })
-            {
-                Assert.Equal(Values(sync, $"SyncDGPlayer.0.{m}.text"), Values(sync, $"SyncDGPlayer.3.{m}.text"));
-            }
+            Assert.All(same, m => Assert.Equal(Values(sync, $"SyncDGPlayer.0.{m}.text"), Values(sync, $"SyncDGPlayer.3.{m}.text")));
             string[] ranks = Values(sync, "SyncDGPlayer.3.InfoSection.Rankings.text");
             Assert.Equal(3, ranks.Count(r => r.Contains("1. Bob ")));
             Assert.Single(ranks, r => r.Contains("1. Carol "));
@@ -66,8 +63,7 @@ namespace Tests
             chain.Run(Start(), "click ChooseWordModule.SendButton 0", All("CmdSendWordChoice 1"), "wait 10", Bobs(1), $"leave {Bob}", $"leave {Carol}",
                 $"join {Bob} Bob", "show GamePause.Paused", $"join {Carol} Carol", "show GamePause.Paused", "wait 0.5", Bobs(2));
             Assert.Empty(chain.Errors);
-            Assert.Contains("GamePause.Paused: True\nWelcome back, Carol!", chain.Output);
-            Assert.Contains("GamePause.Paused: False", chain.Output);
+            Assert.Equal(new[] { "True", "False" }, Values(chain, "GamePause.Paused")); // until both are back
             Assert.All(bobs, m => Assert.Equal(Values(chain, $"ChainDGPlayer.1.{m}"), Values(chain, $"ChainDGPlayer.2.{m}")));
         }
 
@@ -75,8 +71,7 @@ namespace Tests
         public void PlayersStillMissingAreRemovedAndTheGameGoesOn()
         {
             Play sync = new Play();
-            sync.Run("click SteamLobbyHandler.RequestPublicMatch true English\nwait 1", $"join {Bob} Bob", "wait 0.5", Sync + Override + "click LobbyPlayerInfo.OnReadyClicked",
-                $"send {Bob} CmdReady true", "wait 8", "texts", $"leave {Bob}", "wait 45.5", "show IngamePlayerListEntry.1.Nick.color", "show SyncDGPlayer.0.WordReveal.activeSelf",
+            sync.Run(Start(Sync + Override).Replace($"join {Carol} Carol\njoin {Dave} Dave\n", "").Replace(All("CmdReady true"), All("CmdReady true", Bob)), "texts", $"leave {Bob}", "wait 45.5", "show IngamePlayerListEntry.1.Nick.color", "show SyncDGPlayer.0.WordReveal.activeSelf",
                 "texts", "wait 5.5", "texts");
             Assert.Empty(sync.Errors);
             string after = sync.After("Timed out: Bob");
@@ -120,7 +115,7 @@ namespace Tests
             sync.Run(Start(Sync, true).Replace("wait 8", $"hold {Eve}\nwait 5.1\nleave {Eve}\ntexts"));
             Assert.Empty(sync.Errors);
             Assert.Contains("Game has not started yet, this can not be reconciled.\nStarting Sync Mode", sync.Output);
-            Assert.Equal(4, Regex.Matches(sync.Output, "IngamePlayerListEntry\\(Clone\\)/Nick: ").Count);
+            Assert.Equal(4, Regex.Matches(sync.Output, "ListEntry.Clone./Nick: ").Count);
 
             Play chain = new Play();
             chain.Run(Start().Replace("wait 8", $"hold {Dave}\nwait 5.1\nleave {Dave}\nwait 1\nshow Lobby.NotEnoughPlayersPrompt.activeSelf"));
