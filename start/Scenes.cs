@@ -207,6 +207,7 @@ namespace Start
             player.GuessModule.InputField = Put<TMP_InputField>(player.GuessModule, "InputField").gameObject;
             player.TypeWordPrompt = Put<TypeWordPrompt>(ui, "TypeWordPrompt");
             player.InfoSection = Put<InfoSection>(ui, "InfoSection");
+            (player.InfoSection.BasePlayerColor, player.InfoSection.CorrectPlayerColor) = (Color.white, new Color(0, 0.6f, 0));
             player.Timer = Put<Timer>(ui, "Timer");
             player.BG = Put<Image>(ui, "BG");
             player.RevealWordText = Put<TextMeshProUGUI>(Put<RectTransform>(ui, "WordReveal"), "RevealWordText");
