@@ -142,6 +142,6 @@ namespace UnityEngine
         public static bool isEditor => false;
         /// <summary>The folder for the player's own files: UNITY_PERSISTENT_DATA_PATH, else one in the user's local data.</summary>
         public static string persistentDataPath => Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH")
-            ?? System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "DrawGuess");
+            ?? System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "unity-player");
     }
 }
