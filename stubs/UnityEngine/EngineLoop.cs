@@ -377,9 +377,10 @@ namespace UnityEngine
 
         /// <summary>
         /// Copies a hierarchy with its components and their serialized fields; references into the
-        /// copied hierarchy point into the copy. The copy wakes as Instantiate does in Unity.
+        /// copied hierarchy point into the copy. The copy wakes as Instantiate does in Unity. Returns
+        /// each original object's copy.
         /// </summary>
-        internal static GameObject Clone(GameObject source, Transform parent)
+        internal static Dictionary<Object, Object> Clone(GameObject source, Transform parent)
         {
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject root = CopyTree(source, parent, map);
@@ -388,18 +389,12 @@ namespace UnityEngine
             {
                 CopyFields((Component)pair.Key, (Component)pair.Value, map);
             }
-            lastCopy = map;
             if (!Dormant(root))
             {
                 WakeAll(root.transform.SelfAndDescendants().Select(t => t.gameObject));
             }
-            return root;
+            return map;
         }
-
-        static Dictionary<Object, Object> lastCopy;
-
-        internal static Component CounterpartOf(Component original, GameObject source, GameObject copy) =>
-            lastCopy.TryGetValue(original, out Object c) ? (Component)c : null;
 
         static GameObject CopyTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {

@@ -32,8 +32,7 @@ namespace UnityEngine
             {
                 return original;
             }
-            GameObject copy = EngineLoop.Clone(source, parent);
-            return original is Component oc ? (T)(Object)EngineLoop.CounterpartOf(oc, source, copy) : (T)(Object)copy;
+            return (T)EngineLoop.Clone(source, parent)[original];
         }
 
         public static void Destroy(Object obj, float t = 0f) => EngineLoop.ScheduleDestroy(obj, t);
