@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Mirror;
 using Steamworks;
@@ -50,8 +51,8 @@ namespace Start
             }
         }
 
-        static readonly System.Collections.Generic.Dictionary<string, string> nicks = new System.Collections.Generic.Dictionary<string, string>();
-        static readonly System.Collections.Generic.HashSet<string> held = new System.Collections.Generic.HashSet<string>();
+        static readonly Dictionary<string, string> nicks = new Dictionary<string, string>();
+        static readonly HashSet<string> held = new HashSet<string>();
 
         /// <summary>
         /// Whenever a simulated player's object is spawned, its machine sends what it sends first:
@@ -61,8 +62,8 @@ namespace Start
         {
             if (nicks.TryGetValue(conn.address, out string nick) && !held.Remove(conn.address))
             {
-                NetworkServer.DeliverCommand(conn, identity.GetComponent<LobbyPlayerInfo>() != null ? "CmdJoined" : "CmdSendStartInfo",
-                    identity.GetComponent<LobbyPlayerInfo>() != null ? new object[] { conn.address, nick } : new object[] { conn.address });
+                bool inLobby = identity.GetComponent<LobbyPlayerInfo>() != null;
+                NetworkServer.DeliverCommand(conn, inLobby ? "CmdJoined" : "CmdSendStartInfo", inLobby ? new object[] { conn.address, nick } : new object[] { conn.address });
             }
         };
 
