@@ -151,7 +151,10 @@ namespace Start
             return method.Invoke(method.IsStatic ? null : target, Arguments(method.GetParameters(), args));
         }
 
-        /// <summary>Words to the parameters' types; the last string parameter takes the rest of the line.</summary>
+        /// <summary>
+        /// Words to the parameters' types; the last string parameter takes the rest of the line, and
+        /// so does a line (its points `x,y x,y ...`) or a drawing (its lines separated by `|`).
+        /// </summary>
         public static object[] Arguments(ParameterInfo[] parameters, string[] args)
         {
             object[] values = new object[parameters.Length];
@@ -170,6 +173,14 @@ namespace Start
                 {
                     values[i] = Enum.Parse(t, args[i], true);
                 }
+                else if (t == typeof(DrawModule.LineInformation))
+                {
+                    values[i] = Line(string.Join(' ', args.Skip(i)));
+                }
+                else if (t == typeof(List<DrawModule.LineInformation>))
+                {
+                    values[i] = string.Join(' ', args.Skip(i)).Split('|').Select(Line).ToList();
+                }
                 else
                 {
                     values[i] = Convert.ChangeType(args[i], t, CultureInfo.InvariantCulture);
@@ -177,5 +188,11 @@ namespace Start
             }
             return values;
         }
+
+        static DrawModule.LineInformation Line(string points) => new DrawModule.LineInformation
+        {
+            Points = points.Split(' ', StringSplitOptions.RemoveEmptyEntries)
+                .Select(p => p.Split(',')).Select(xy => new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture))).ToArray(),
+        };
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Mirror;
 using Steamworks;
-using UnityEngine;
+using UnityEngine.SceneManagement;
 
 namespace Start
 {
@@ -25,7 +25,7 @@ namespace Start
                     Connection(ulong.Parse(words[1])).Disconnect();
                     break;
                 case "send":
-                    if (!NetworkServer.DeliverCommand(Connection(ulong.Parse(words[1])), words[2], words.Skip(3).Cast<object>().ToArray()))
+                    if (!Send(Connection(ulong.Parse(words[1])), words[2], words.Skip(3).ToArray()))
                     {
                         Console.WriteLine($"Error: {words[2]} not delivered");
                     }
@@ -55,17 +55,47 @@ namespace Start
         static readonly HashSet<string> held = new HashSet<string>();
 
         /// <summary>
-        /// Whenever a simulated player's object is spawned, its machine sends what it sends first:
-        /// its Steam ID and nick in the lobby, its Steam ID in a game.
+        /// What a simulated player's machine sends by itself: when its lobby scene starts, the
+        /// requests of that scene's OnStartClient; when its object is spawned, its Steam ID and nick
+        /// in the lobby, its Steam ID in a game, where its game also leaves the Steam lobby, as it
+        /// does when its connection ends.
         /// </summary>
-        public static void Listen() => NetworkServer.RemotePlayerSpawned += (conn, identity) =>
+        public static void Listen()
         {
-            if (nicks.TryGetValue(conn.address, out string nick) && !held.Remove(conn.address))
+            NetworkServer.RemoteSceneSpawned += conn =>
             {
-                bool inLobby = identity.GetComponent<LobbyPlayerInfo>() != null;
-                NetworkServer.DeliverCommand(conn, inLobby ? "CmdJoined" : "CmdSendStartInfo", inLobby ? new object[] { conn.address, nick } : new object[] { conn.address });
+                if (nicks.ContainsKey(conn.address) && SceneManager.GetActiveScene().name == "Lobby")
+                {
+                    Send(conn, "CmdRequestState");
+                    Send(conn, "CmdRequestList");
+                }
+            };
+            NetworkServer.RemotePlayerSpawned += (conn, identity) =>
+            {
+                if (nicks.TryGetValue(conn.address, out string nick) && !held.Remove(conn.address))
+                {
+                    bool inLobby = identity.GetComponent<LobbyPlayerInfo>() != null;
+                    Send(conn, inLobby ? "CmdJoined" : "CmdSendStartInfo", inLobby ? new[] { conn.address, nick } : new[] { conn.address });
+                    if (!inLobby)
+                    {
+                        LeaveSteamLobby(conn);
+                    }
+                }
+            };
+            NetworkServer.RemoteDisconnected += LeaveSteamLobby;
+        }
+
+        static void LeaveSteamLobby(NetworkConnection conn)
+        {
+            foreach (SteamStandIn.Lobby lobby in SteamStandIn.Lobbies.ToList())
+            {
+                SteamStandIn.RemoveMember(lobby.Id.m_SteamID, ulong.Parse(conn.address));
             }
-        };
+        }
+
+        /// <summary>A command from that player's machine, its words turned into the command's parameters.</summary>
+        static bool Send(NetworkConnection conn, string command, params string[] words) =>
+            NetworkServer.DeliverCommand(conn, command, parameters => Commands.Arguments(parameters, words));
 
         static void Join(ulong steamId, string nick)
         {

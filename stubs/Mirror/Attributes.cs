@@ -1,7 +1,6 @@
-// Stand-in for Mirror's attributes (Command, ClientRpc, TargetRpc, SyncVar, Scene). There is no
-// weaver: they only mark members. [Command]/[ClientRpc]/[TargetRpc] bodies run where they are
-// called, SyncVars are plain fields. NetworkServer.DeliverCommand reads [Command] to dispatch a
-// remote client's command by name.
+// Stand-in for Mirror's attributes (Command, ClientRpc, TargetRpc, SyncVar, Scene). The weaver
+// (Weaver/Weaver.cs) rewrites the methods marked [Command], [ClientRpc] and [TargetRpc]; SyncVars are
+// plain fields. NetworkServer.DeliverCommand reads [Command] to find a remote client's command.
 using System;
 
 namespace Mirror

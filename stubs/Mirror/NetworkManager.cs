@@ -128,6 +128,10 @@ namespace Mirror
                     NetworkServer.Safe(() => OnServerConnect(NetworkServer.localConnection));
                 }
             });
+            foreach (NetworkConnection conn in NetworkServer.connections.Values.ToList())
+            {
+                NetworkServer.SceneSpawned(conn);
+            }
             OnServerSceneChanged(scene.name);
         }
 
@@ -137,6 +141,7 @@ namespace Mirror
             NetworkServer.Safe(() => OnServerConnect(conn));
             if (NetworkServer.connections.ContainsValue(conn) && loadingScene == null)
             {
+                NetworkServer.SceneSpawned(conn);
                 NetworkServer.Safe(() => OnServerAddPlayer(conn));
             }
         }

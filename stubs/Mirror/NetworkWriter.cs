@@ -1,9 +1,8 @@
 // Stand-in for Mirror's NetworkWriter and NetworkReader: real bytes, little-endian. Strings are a
 // ushort (UTF-8 byte count + 1, 0 for null) then the bytes; arrays an int count (-1 for null) then
-// the elements. An element type's writer and reader are the built-ins (primitives, Vector2) or the
-// project's extension methods `void WriteX(this NetworkWriter, T)` / `T ReadX(this NetworkReader)`,
-// found by reflection as Mirror's weaver would register them.
+// the elements. Every other type's writer and reader are found in Codecs.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -41,14 +40,7 @@ namespace Mirror
             writer.Write(bytes);
         }
 
-        public void WriteArray<T>(T[] array)
-        {
-            WriteInt(array?.Length ?? -1);
-            for (int i = 0; i < (array?.Length ?? 0); i++)
-            {
-                Codec<T>.Write(this, array[i]);
-            }
-        }
+        public void WriteArray<T>(T[] array) => Codecs.Write(this, typeof(T[]), array);
 
         internal void WriteVector2(Vector2 value)
         {
@@ -75,64 +67,126 @@ namespace Mirror
             return size == 0 ? null : Encoding.UTF8.GetString(reader.ReadBytes(size - 1));
         }
 
-        public T[] ReadArray<T>()
-        {
-            int length = ReadInt();
-            if (length < 0)
-            {
-                return null;
-            }
-            T[] array = new T[length];
-            for (int i = 0; i < length; i++)
-            {
-                array[i] = Codec<T>.Read(this);
-            }
-            return array;
-        }
+        public T[] ReadArray<T>() => (T[])Codecs.Read(this, typeof(T[]));
 
         internal Vector2 ReadVector2() => new Vector2(reader.ReadSingle(), reader.ReadSingle());
     }
 
-    /// <summary>The writer and reader of one type, looked up once.</summary>
-    static class Codec<T>
-    {
-        internal static readonly Action<NetworkWriter, T> Write = (Action<NetworkWriter, T>)Codecs.Find(typeof(T), true);
-        internal static readonly Func<NetworkReader, T> Read = (Func<NetworkReader, T>)Codecs.Find(typeof(T), false);
-    }
-
+    /// <summary>
+    /// The writer and reader of each type, made once: the built-ins, the project's own extension
+    /// methods, or, as Mirror's weaver generates them, an enum's underlying type, an array or List
+    /// (count, -1 for null, then the elements), a NetworkIdentity's netId, and for any other type its
+    /// public fields in order (a class after a bool that tells whether it is null).
+    /// </summary>
     static class Codecs
     {
-        static readonly Dictionary<Type, (Delegate write, Delegate read)> builtIn = new Dictionary<Type, (Delegate, Delegate)>
+        static readonly Dictionary<Type, (Action<NetworkWriter, object> write, Func<NetworkReader, object> read)> known = new Dictionary<Type, (Action<NetworkWriter, object>, Func<NetworkReader, object>)>
         {
-            [typeof(byte)] = ((Action<NetworkWriter, byte>)((w, v) => w.WriteByte(v)), (Func<NetworkReader, byte>)(r => r.ReadByte())),
-            [typeof(bool)] = ((Action<NetworkWriter, bool>)((w, v) => w.WriteBool(v)), (Func<NetworkReader, bool>)(r => r.ReadBool())),
-            [typeof(short)] = ((Action<NetworkWriter, short>)((w, v) => w.WriteShort(v)), (Func<NetworkReader, short>)(r => r.ReadShort())),
-            [typeof(int)] = ((Action<NetworkWriter, int>)((w, v) => w.WriteInt(v)), (Func<NetworkReader, int>)(r => r.ReadInt())),
-            [typeof(ulong)] = ((Action<NetworkWriter, ulong>)((w, v) => w.WriteULong(v)), (Func<NetworkReader, ulong>)(r => r.ReadULong())),
-            [typeof(string)] = ((Action<NetworkWriter, string>)((w, v) => w.WriteString(v)), (Func<NetworkReader, string>)(r => r.ReadString())),
-            [typeof(Vector2)] = ((Action<NetworkWriter, Vector2>)((w, v) => w.WriteVector2(v)), (Func<NetworkReader, Vector2>)(r => r.ReadVector2())),
+            [typeof(byte)] = ((w, v) => w.WriteByte((byte)v), r => r.ReadByte()),
+            [typeof(bool)] = ((w, v) => w.WriteBool((bool)v), r => r.ReadBool()),
+            [typeof(short)] = ((w, v) => w.WriteShort((short)v), r => r.ReadShort()),
+            [typeof(int)] = ((w, v) => w.WriteInt((int)v), r => r.ReadInt()),
+            [typeof(uint)] = ((w, v) => w.WriteInt((int)(uint)v), r => (uint)r.ReadInt()),
+            [typeof(ulong)] = ((w, v) => w.WriteULong((ulong)v), r => r.ReadULong()),
+            [typeof(string)] = ((w, v) => w.WriteString((string)v), r => r.ReadString()),
+            [typeof(Vector2)] = ((w, v) => w.WriteVector2((Vector2)v), r => r.ReadVector2()),
+            [typeof(NetworkIdentity)] = ((w, v) => w.WriteInt((int)(((NetworkIdentity)v)?.netId ?? 0)), r => NetworkServer.Spawned((uint)r.ReadInt())),
         };
 
-        internal static Delegate Find(Type type, bool write)
+        internal static void Write(NetworkWriter writer, Type type, object value) => Get(type).write(writer, value);
+
+        internal static object Read(NetworkReader reader, Type type) => Get(type).read(reader);
+
+        static (Action<NetworkWriter, object> write, Func<NetworkReader, object> read) Get(Type type)
         {
-            if (builtIn.TryGetValue(type, out var pair))
+            if (!known.TryGetValue(type, out var codec))
             {
-                return write ? pair.write : pair.read;
+                known[type] = codec = Make(type);
             }
+            return codec;
+        }
+
+        static (Action<NetworkWriter, object>, Func<NetworkReader, object>) Make(Type type)
+        {
+            MethodInfo write = Extension(type, true), read = Extension(type, false);
+            if (write != null && read != null)
+            {
+                return ((w, v) => write.Invoke(null, new[] { w, v }), r => read.Invoke(null, new object[] { r }));
+            }
+            if (type.IsEnum)
+            {
+                Type underlying = Enum.GetUnderlyingType(type);
+                return ((w, v) => Write(w, underlying, System.Convert.ChangeType(v, underlying)), r => Enum.ToObject(type, Read(r, underlying)));
+            }
+            Type element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+            if (element != null)
+            {
+                return ((w, v) =>
+                {
+                    IList list = (IList)v;
+                    w.WriteInt(list?.Count ?? -1);
+                    foreach (object item in list ?? new object[0])
+                    {
+                        Write(w, element, item);
+                    }
+                }, r =>
+                {
+                    int count = r.ReadInt();
+                    if (count < 0)
+                    {
+                        return null;
+                    }
+                    IList list = type.IsArray ? Array.CreateInstance(element, count) : (IList)Activator.CreateInstance(type);
+                    for (int i = 0; i < count; i++)
+                    {
+                        object item = Read(r, element);
+                        if (type.IsArray) list[i] = item; else list.Add(item);
+                    }
+                    return list;
+                });
+            }
+            if (type.IsPrimitive || typeof(UnityEngine.Object).IsAssignableFrom(type))
+            {
+                throw new InvalidOperationException($"No writer for {type}.");
+            }
+            FieldInfo[] fields = type.GetFields(BindingFlags.Public | BindingFlags.Instance);
+            return ((w, v) =>
+            {
+                if (!type.IsValueType)
+                {
+                    w.WriteBool(v != null);
+                }
+                foreach (FieldInfo f in v == null ? new FieldInfo[0] : fields)
+                {
+                    Write(w, f.FieldType, f.GetValue(v));
+                }
+            }, r =>
+            {
+                if (!type.IsValueType && !r.ReadBool())
+                {
+                    return null;
+                }
+                object v = Activator.CreateInstance(type);
+                foreach (FieldInfo f in fields)
+                {
+                    f.SetValue(v, Read(r, f.FieldType));
+                }
+                return v;
+            });
+        }
+
+        /// <summary>The project's `void WriteX(this NetworkWriter, T)` or `T ReadX(this NetworkReader)`, as Mirror's weaver registers them.</summary>
+        static MethodInfo Extension(Type type, bool write)
+        {
             Assembly stubs = typeof(NetworkWriter).Assembly;
-            MethodInfo method = AppDomain.CurrentDomain.GetAssemblies()
-                .Where(a => a == stubs || a.GetReferencedAssemblies().Any(n => n.Name == stubs.GetName().Name))
+            return AppDomain.CurrentDomain.GetAssemblies()
+                .Where(a => a.GetReferencedAssemblies().Any(n => n.Name == stubs.GetName().Name))
                 .SelectMany(a => a.GetTypes())
                 .Where(t => t.IsAbstract && t.IsSealed && t.IsDefined(typeof(ExtensionAttribute)))
                 .SelectMany(t => t.GetMethods(BindingFlags.Public | BindingFlags.Static))
                 .FirstOrDefault(m => write
                     ? m.ReturnType == typeof(void) && m.GetParameters().Select(p => p.ParameterType).SequenceEqual(new[] { typeof(NetworkWriter), type })
                     : m.ReturnType == type && m.GetParameters().Select(p => p.ParameterType).SequenceEqual(new[] { typeof(NetworkReader) }));
-            if (method == null)
-            {
-                throw new InvalidOperationException($"No {(write ? "writer" : "reader")} for {type}.");
-            }
-            return method.CreateDelegate(write ? typeof(Action<,>).MakeGenericType(typeof(NetworkWriter), type) : typeof(Func<,>).MakeGenericType(typeof(NetworkReader), type));
         }
     }
 }
