@@ -22,7 +22,6 @@ public class LobbyList
     public void SetActive(List<(CSteamID LobbyID, string LobbyName, string ChosenWordlist, int CurrentPlayers)> lobbies)
     {
         gameObject.SetActive(true);
-        Current = null;
 
         // Refreshes the public list every 20 seconds while it is open.
         timer.Activate(20,

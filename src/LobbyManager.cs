@@ -162,6 +162,7 @@ public class LobbyManager : NetworkRoomManager
 
         SteamLobbyHandler.Instance?.LeaveSteamLobby();
         GlobalVars.Reset();
+        LobbyPlayerInfo.Reset();
         ReconnectManager.Reset();
     }
 

@@ -279,7 +279,7 @@ public class LobbyPlayerInfo : NetworkRoomPlayer
 
         NetworkManager.singleton.maxConnections = 16;
 
-        SteamLobbyHandler.Instance.SetLobbyOpen(true);
+        SteamLobbyHandler.Instance.SetLobbyOpen(Lobby.Instance.LockLobbyButton.LobbyOpen);
 
         Lobby.Instance.LockLobbyButton.LobbyLockButton.enabled = true;
         IsLaunching = false;
@@ -372,7 +372,7 @@ public class LobbyPlayerInfo : NetworkRoomPlayer
 
         if (isServer && LobbyPlayerInfo.FallbackID == this.SteamID && !SteamLobbyHandler.Instance.PrivateMatch)
         {
-            LobbyPlayerInfo match = Players.SecondTypes.Where(x => x != null && x.connectionToClient != null).Where(x => x.SteamID != CSteamID.Nil && x.SteamID != this.SteamID).FirstOrDefault();
+            LobbyPlayerInfo match = Players.SecondTypes.Where(x => x != null && x.connectionToClient != null).Where(x => x.SteamID != CSteamID.Nil && x.SteamID != this.SteamID && x.SteamID != SteamUser.GetSteamID()).FirstOrDefault();
             LobbyPlayerInfo.FallbackID = match != null ? match.SteamID : CSteamID.Nil;
             RpcSetFallback(LobbyPlayerInfo.FallbackID.m_SteamID);
         }

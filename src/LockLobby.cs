@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public class LockLobby : NetworkBehaviour {
 
     [SyncVar(hook = nameof(ConfigureLobbyLocked))]
-    private bool LobbyOpen = true;
+    public bool LobbyOpen = true;
 
     public Button LobbyLockButton;
     public Image ButtonImage;

@@ -257,7 +257,7 @@ public class SteamLobbyHandler : MonoBehaviour
     public void JoinLobby(CSteamID lobby)
     {
         CurrentCancelWaitBox?.Invoke();
-        CurrentCancelWaitBox = BoxManager.Instance.ShowWaitBox(CancelJoin);
+        CurrentCancelWaitBox = BoxManager.Instance.ShowWaitBox(() => CancelJoin(lobby));
         PublicMatchFinder.RegisterJoin(lobby);
         PrivateMatch = false;
         EnterLobby(lobby, false);
@@ -305,9 +305,10 @@ public class SteamLobbyHandler : MonoBehaviour
         }
     }
 
-    private void CancelJoin()
+    private void CancelJoin(CSteamID lobby)
     {
         lobbyEntered.Cancel();
+        SteamMatchmaking.LeaveLobby(lobby);
         PublicMatchFinder.RegisterNoLongerNeeded("Join cancelled");
         LobbyManager.DisconnectBoth();
     }

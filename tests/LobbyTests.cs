@@ -17,7 +17,7 @@ namespace Tests
             Play play = new Play();
             play.Run(Play.HostWithThree, "join 76561198000000005 EveWithAVeryLongName", "wait 0.5",
                 "show LobbyPlayerInfo.1.Color", "show LobbyPlayerInfo.TakenColors", "show LobbyPlayerInfo.TakenAvatars", "show LobbyPlayerInfo.FallbackID", "texts",
-                $"leave {Bob}", "wait 0.5", "show LobbyPlayerInfo.TakenColors", "show LobbyPlayerInfo.TakenAvatars", "texts");
+                $"leave {Bob}", "wait 0.5", "show LobbyPlayerInfo.TakenColors", "show LobbyPlayerInfo.TakenAvatars", "show LobbyPlayerInfo.FallbackID", "texts");
             Assert.Empty(play.Errors);
             string bobs = Value(play, "LobbyPlayerInfo.1.Color");
             string[] colours = play.Output.Split('\n').Where(l => l.StartsWith("LobbyPlayerInfo.TakenColors: ")).ToArray();
@@ -26,7 +26,8 @@ namespace Tests
             Assert.DoesNotContain(bobs, colours[1]);
             Assert.Equal(4, colours[1].Split(", ").Length);
             Assert.Equal(4, Value(play, "LobbyPlayerInfo.TakenAvatars").Split(", ").Distinct().Count());
-            Assert.Equal(Bob, Value(play, "LobbyPlayerInfo.FallbackID"));
+            Assert.Contains($"LobbyPlayerInfo.FallbackID: {Bob}", play.Output);
+            Assert.Equal(Carol, Value(play, "LobbyPlayerInfo.FallbackID"));
             Assert.Contains("NinePanel/Nine/LobbyPlayer(Clone)/Nine/NameLabel: EveWithAVery\n", play.Output);
             Assert.Contains("EveWithAVery joined.", play.Output);
             Assert.Contains("Bob left.", play.After("TakenAvatars"));
@@ -62,14 +63,18 @@ namespace Tests
         }
 
         [Fact]
-        public void FewerThanFourStartOnlyWithTheOverrideKeys()
+        public void FewerThanFourStartOnlyWithTheOverrideKeysAlsoAfterALeftGame()
         {
             Play play = new Play();
-            play.Run("click SteamLobbyHandler.RequestPublicMatch true English", "wait 1", $"join {Bob} Bob", $"join {Carol} Carol",
+            play.Run(Play.HostWithThree, $"send {Bob} CmdReady true", $"send {Carol} CmdReady true", $"send {Dave} CmdReady true",
+                "click LobbyPlayerInfo.OnReadyClicked", "wait 7", "key Escape down", "key Escape up", "click QuitOrLobbyBox.OkClick", "wait 1",
+                "click SteamLobbyHandler.RequestPublicMatch true English", "wait 1", $"join {Bob} Bob", $"join {Carol} Carol",
                 $"send {Bob} CmdReady true", $"send {Carol} CmdReady true", "click LobbyPlayerInfo.OnReadyClicked", "wait 6",
                 "click LobbyPlayerInfo.OnReadyClicked", "key M", "key K", "key J", "key M up", "click LobbyPlayerInfo.OnReadyClicked", "wait 6");
-            Assert.DoesNotContain("Game starting", play.Output.Substring(0, play.Output.IndexOf("Debug override")));
-            Assert.Contains("Let's go.", play.Output);
+            Assert.Empty(play.Errors);
+            string again = play.After("Starting as host");
+            Assert.DoesNotContain("Let's go.", again.Substring(0, again.IndexOf("Debug override")));
+            Assert.Contains("Let's go.", play.After("Debug override"));
         }
 
         [Fact]
@@ -84,12 +89,12 @@ namespace Tests
         }
 
         [Fact]
-        public void LockClosesAndReopensTheLobby()
+        public void LockKeepsTheLobbyClosedThroughReadyingAndUnlockReopensIt()
         {
             Play play = new Play();
             play.Run(Play.HostWithThree, "click LockLobby.ClickLobby", "show LockLobby.ButtonImage.sprite", "lobbies",
-                "click LockLobby.ClickLobby", "show LockLobby.ButtonImage.sprite", "lobbies");
-            Assert.Matches("sprite: Locked\n(.|\n)*Steam lobby \\d+ .* open=0,(.|\n)*sprite: Unlocked\n(.|\n)*Steam lobby \\d+ .* open=1,", play.Output);
+                "click LobbyPlayerInfo.OnReadyClicked", "lobbies", "click LockLobby.ClickLobby", "show LockLobby.ButtonImage.sprite", "lobbies");
+            Assert.Matches("sprite: Locked\nSteam lobby \\d+ .* open=0,.*\nSteam lobby \\d+ .* open=0,(.|\n)*sprite: Unlocked\n(.|\n)*Steam lobby \\d+ .* open=1,", play.Output);
         }
 
         [Fact]

@@ -44,12 +44,12 @@ namespace Tests
         }
 
         [Fact]
-        public void LobbyListShowsRefreshesSelectsAndJoinsOnOk()
+        public void LobbyListShowsRefreshesKeepsTheSelectionAndJoinsOnOk()
         {
-            Play play = Run(Anna, Public, "texts", Ben, "wait 20", "click LobbyListEntry.1.Click", "texts", "click LobbyList.Ok", "texts");
+            Play play = Run(Anna, Public, "texts", "click LobbyListEntry.Click", Ben, "wait 20", "texts", "click LobbyList.Ok", "texts");
             Assert.Contains("LobbyName: Anna\nLobbyList/Parent/LobbyListEntry(Clone)/PlayerCount: 3/16\nLobbyList/Parent/LobbyListEntry(Clone)/ChosenWordlist: Animals", play.Output);
             Assert.Contains("LobbyName: Ben\nLobbyList/Parent/LobbyListEntry(Clone)/PlayerCount: 1/16", play.Output);
-            Assert.Equal(play.Output.IndexOf("Connecting to 76561198000000051"), play.Output.IndexOf("Connecting to"));
+            Assert.Equal(play.Output.IndexOf("Connecting to 76561198000000050"), play.Output.IndexOf("Connecting to"));
             Assert.True(play.Output.IndexOf("Connecting to") > play.Output.LastIndexOf("LobbyName: Ben"));
         }
 
@@ -63,12 +63,13 @@ namespace Tests
         }
 
         [Fact]
-        public void JoiningAFriendsLobbyFailsAsNobodyServesItAndLeavesTheLobby()
+        public void JoiningAFriendsLobbyFailsAsNobodyServesItAndLeavesTheLobbyAsACancelDoes()
         {
-            Play play = Run("invite 76561198000000060", "wait 1", "texts", "lobbies");
+            Play play = Run("invite 76561198000000060", "wait 1", "texts", "invite 76561198000000061", "click WaitBox.CancelClick", "wait 1", "lobbies");
             Assert.Contains("Connecting to 76561198000000060", play.Output);
             Assert.Contains("Boxes/InfoBox(Clone)/Message: Could not connect to game server.", play.Output);
             Assert.Contains("owner 76561198000000060 members 1:", play.Output);
+            Assert.Contains("owner 76561198000000061 members 1:", play.Output);
         }
 
         [Fact]
