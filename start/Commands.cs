@@ -161,7 +161,7 @@ namespace Start
             for (int i = 0; i < parameters.Length; i++)
             {
                 Type t = parameters[i].ParameterType;
-                if (i >= args.Length)
+                if (i >= args.Length && parameters[i].IsOptional)
                 {
                     values[i] = parameters[i].DefaultValue;
                 }

@@ -7,10 +7,12 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Chain mode (the default), host and five others. One long game, shared: the host picks word 0,
-    /// draws, sends an empty guess; the others guess "blob". The host's chain gets 3 of 6 yes votes
-    /// and the host picks the second drawing; Bob's gets 4 yes, the rest the timed-out yes votes;
-    /// those owners pick the first drawing. Then the lobby, a second game left to the timers, Leave.
+    /// Chain mode (the default), host and five others, who do only what the script sends for them.
+    /// One long game, shared: the host picks word 0, draws, sends an empty guess, lets its next
+    /// drawing time run out; the others draw two lines and guess "blob". The host's chain gets 3 of
+    /// 6 yes votes and the host picks the second drawing; Bob's gets 4 yes, the rest all yes but the
+    /// host's timed-out vote; those owners pick their own first drawing. Then the lobby, a second
+    /// game where the host leaves all to its timers, Leave.
     /// </summary>
     public class ChainModeTests
     {
@@ -22,20 +24,26 @@ namespace Tests
         static readonly string Start = Play.HostWithThree + $"join {Ids[3]} Eve\njoin {Ids[4]} Frank\nwait 0.5\n" +
             Each("CmdReady true") + "\nclick LobbyPlayerInfo.OnReadyClicked\nwait 8";
         static readonly string Chosen = "click ChooseWordModule.SendButton 0\n" + Each("CmdSendWordChoice 1");
-        static string Guess(int wait) => $"wait {wait}\ntype ChainGuessModule.InputField blob\nclick ChainGuessModule.Submit\n" + Each("CmdSendGuess blob");
+        static readonly string Drawings = Each("CmdSendDrawing 1,1 2,2 3,3 | 5,5"), Guesses = Each("CmdSendGuess blob");
+        static string Guess(int wait) => $"wait {wait}\ntype ChainGuessModule.InputField blob\nclick ChainGuessModule.Submit\n" + Guesses;
+        /// <summary>Three turns of drawing and guessing where the host lets its time run out; the others answer after it.</summary>
+        static readonly string TimedOut = string.Concat(Enumerable.Repeat($"wait 64\n{Drawings}\nwait 37\n{Guesses}\n", 3));
+        static string Picks(int i) => $"send {Ids[i]} CmdSendDrawingChoice {Ids[i]} 0";
         const string Pick = "click CuratePicture.Trophyfy", Enter = "key Return down\nkey Return up";
 
         static readonly Lazy<string> Game = new Lazy<string>(() =>
         {
             Play play = new Play();
             play.Run(Start, "texts", Chosen, "texts", "wait 3.5", "mouse 100 100", "key Mouse0 down", "mouse 300 250", "key Mouse0 up",
-                "click ChainDrawModule.SubmitDrawing", "texts", "wait 61", "texts", "wait 2.5", "click ChainGuessModule.Submit", "click PromptBox.OkClick",
-                Guess(99), Guess(67), "wait 8.5", "texts", "wait 6", "texts", "wait 12.5", "texts",
+                "click ChainDrawModule.SubmitDrawing", "texts", Drawings, "wait 1", "texts", "wait 2.5", "click ChainGuessModule.Submit", "click PromptBox.OkClick", Each("CmdSendGuess"),
+                "wait 64", "texts", Drawings, Guess(4), "wait 64", Drawings, Guess(4), "wait 4", "texts", "wait 4.5", "texts", "wait 6", "texts", "wait 12.5", "texts",
                 "click VoteBox.VoteNo", Each("CmdSendVote {0}", false, false, true, true, true), "texts", "click CuratePicture.Right", Pick, "texts",
-                "wait 32", "texts", "click VoteBox.VoteYes", Each("CmdSendVote {0}", true, true, true, false, false), "wait 3", Pick,
-                $"wait 49\n{Pick}\nwait 49\n{Pick}\nwait 49\n{Pick}\nwait 49\n{Pick}", "wait 20", "texts", "wait 10",
-                Each("CmdReady true"), "click LobbyPlayerInfo.OnReadyClicked", "wait 8", Each("CmdSendWordChoice 2"),
-                "wait 369.5", "texts", "wait 330.5", "click EndingScreen.Leave", "wait 1", "texts");
+                "wait 38", "texts", "click VoteBox.VoteYes", Each("CmdSendVote {0}", true, true, true, false, false), "wait 3", Picks(0),
+                string.Concat(Enumerable.Range(1, 4).Select(i => $"wait 32\ntexts\n{Each("CmdSendVote true")}\nwait 25\n{Picks(i)}\n")), "wait 20", "texts", "wait 10",
+                Each("CmdReady true"), "click LobbyPlayerInfo.OnReadyClicked", "wait 24", Each("CmdSendWordChoice 2"),
+                TimedOut, Each("CmdSendVote true"), "wait 59.5", "texts", "wait 4",
+                string.Concat(Enumerable.Range(0, 5).Select(i => $"{Each("CmdSendVote true")}\nwait 52\n{Picks(i)}\nwait 5.5\n")),
+                "wait 12", "click EndingScreen.Leave", "wait 1", "texts");
             Assert.Empty(play.Errors);
             return play.Output;
         });
@@ -53,16 +61,15 @@ namespace Tests
 
             Play own = new Play();
             File.WriteAllText(own.Prefs, "chainplayerwords=1\n");
-            own.Run(Start, "texts", "type TypeWordPrompt.InputField rocket", "click TypeWordPrompt.Ok", $"send {Ids[0]} CmdSendOwnWord banana", "wait 34",
-                "click AcceptCustomWordPrompt.Ok", $"send {Ids[0]} CmdSendWordAccept true", $"send {Ids[1]} CmdSendWordAccept false", "wait 34");
+            own.Run(Start, "texts", "type TypeWordPrompt.InputField rocket", "click TypeWordPrompt.Ok", Each("CmdSendOwnWord {0}", "banana", "", "kiwi", "lemon", "mango"),
+                "wait 1", Each("CmdSendWordAccept {0}", true, false, true, true, true), "wait 34");
             string o = own.Output;
             string Proposed(string nick) => Find(o, $"Propose word (\\S+) for player {nick}\n");
             Assert.Equal("rocket", Proposed(Find(o, @"Type a good word for (\w+)")));
-            Assert.Equal(6, Regex.Matches(o, @"Propose word \S+ for player").Count); // empty and timed-out ones too
-            Assert.Contains($"Set word {Proposed("Player")} for player Player", o);
+            Assert.Equal(6, Regex.Matches(o, @"Propose word \S+ for player").Count); // the empty one too
             Assert.Contains($"Set word {Proposed("Bob")} for player Bob", o);
             Assert.NotEqual(Proposed("Carol"), Find(o, "Set word (\\S+) for player Carol\n")); // rejected
-            Assert.NotEqual(Proposed("Dave"), Find(o, "Set word (\\S+) for player Dave\n")); // timed out
+            Assert.NotEqual(Proposed("Player"), Find(o, "Set word (\\S+) for player Player\n")); // timed out
         }
 
         [Fact]
@@ -73,7 +80,7 @@ namespace Tests
             Assert.Contains($"DrawModule/WordToDraw: {Word0}", o);
             Assert.Contains("PleaseWait/PleaseWaitText: 1 / 6", o);
             Assert.Matches(@"Receiving from \w+\n.*Giving to \w+\n.*TurnsRemaining: 6", o);
-            Assert.Contains("Received drawing from player Frank", o); // sent when the time ran out
+            Assert.Contains("Prepare Drawing phase\nReceived drawing from player Player\n", o); // sent when the time ran out
             Assert.Matches(@"(?s)TurnsRemaining: 5\n.*Get ready to guess!", o);
             Assert.Equal(3, Regex.Matches(o, "Prepare Guessing phase").Count);
             Assert.Equal(2, Regex.Matches(o, "Prepare Drawing phase").Count);
@@ -87,7 +94,7 @@ namespace Tests
             Assert.Matches(@"(?s)didn't guess anything! New word:\n[^\n]*NextPlayerGuess: (\w+)\n.*?Title: \w+ drew: \1\n", o);
             Assert.Contains($"VoteBox/InitialWord: {Word0}\nChainDGPlayer(Clone)/PresentationModule/VoteBox/FinalWord: blob", o);
             Assert.Contains("CuratePicture/TitleText: Choose your favourite drawing!", o);
-            Assert.Matches(@"Avatar/Nick: \w+\nChainDGPlayer\(Clone\)/CuratePicture/TitleText: Player's favourite drawing:", o);
+            Assert.Matches(@"Avatar/Nick: \w+\n(.*\n)?ChainDGPlayer\(Clone\)/CuratePicture/TitleText: Player's favourite drawing:", o);
             Assert.Contains("EndingAvatar/Nick: Bob", o);
             // second game: nobody picks, after 15 seconds a random drawing is the favourite
             Assert.Contains("TitleText: Player's favourite drawing:", Last(o, "Starting Chain Mode"));
@@ -99,9 +106,9 @@ namespace Tests
             string o = Game.Value;
             string ending = o.Substring(o.IndexOf("Game is ending now"));
             ending = ending.Substring(0, ending.IndexOf("ReconnectManager reset"));
-            // Player: vote failed, its pick went to one also picked by another, who has 3
-            Assert.Equal("3 2 2 2 1 1", string.Join(" ", Regex.Matches(ending, @"Counter: (\d)").Select(m => m.Groups[1].Value).OrderByDescending(c => c)));
-            Assert.Matches(@"Rank: 3\.\n.*Nick: Player\n.*Counter: 1\n", ending);
+            // Player: vote failed, its pick went to another; the others: a passed vote and their own pick
+            Assert.Equal("3 2 2 2 2 0", string.Join(" ", Regex.Matches(ending, @"Counter: (\d)").Select(m => m.Groups[1].Value).OrderByDescending(c => c)));
+            Assert.Matches(@"Rank: 3\.\n.*Nick: Player\n.*Counter: 0\n", ending);
             Assert.Matches("Honorable Mentions(?s).*Runner Up.*The Winner!", ending);
             Assert.Equal(2, Regex.Matches(o, "Starting Chain Mode").Count);
             Assert.Contains("MenuClicks/Music: Music", Last(o, "Game is ending now"));
@@ -111,7 +118,7 @@ namespace Tests
         public void ChatReachesEveryoneKeepsHundredLinesAndTellsOfLeaversAndReturns()
         {
             Play play = new Play();
-            play.Run(Start, Chosen, "wait 67", Enter, "type IngameChat.ChatInput early", Enter,
+            play.Run(Start, Chosen, Drawings, "wait 67", Enter, "type IngameChat.ChatInput early", Enter,
                 "type ChainGuessModule.InputField cat", "click ChainGuessModule.Submit", Enter,
                 "type IngameChat.ChatInput hello there", Enter, $"send {Ids[1]} CmdChat hi", "texts",
                 string.Join("\n", Enumerable.Range(0, 101).Select(i => $"send {Ids[0]} CmdChat m{i}")),
@@ -146,7 +153,7 @@ namespace Tests
             Assert.Equal(1, files);
             Assert.Contains("ScreenShotText/SaveScreenshot: Screenshot saved!", output);
             // auto-save All (dropdown index 1): the presented entries are saved
-            Assert.NotEqual(0, Run("set MenuGameSettings.AutoScreenshot All", Start, Chosen).Item2);
+            Assert.NotEqual(0, Run("set MenuGameSettings.AutoScreenshot All", Start, Chosen, TimedOut).Item2);
         }
     }
 }

@@ -102,7 +102,7 @@ namespace Tests
             Assert.Contains("Lobby/CustomWordList: Custom words: Animals", play.Output);
             Assert.Contains("Steam lobby data: wordlist=Animals", play.Output);
             string[] words = Values(play, "ChainDGPlayer(Clone)/ChooseWordModule/Word");
-            Assert.Equal(12, words.Length);
+            Assert.Equal(3, words.Length);
             Assert.All(words, w => Assert.Matches(@": (animal\d+|averyveryverylo)$", w));
         }
 
@@ -118,7 +118,7 @@ namespace Tests
             Assert.Contains("Steam lobby data: wordlist=Default words", play.After("wordlist=Animals"));
             Assert.DoesNotContain("Lobby/CustomWordList:", play.After("wordlist=Animals"));
             string[] words = Values(play, "ChainDGPlayer(Clone)/ChooseWordModule/Word");
-            Assert.Equal(12, words.Length);
+            Assert.Equal(3, words.Length);
             Assert.DoesNotContain(words, w => w.Contains("animal") || w.Contains("tiny"));
         }
 

@@ -53,11 +53,11 @@ namespace Tests
             Play play = new Play();
             play.Run(Play.HostWithThree, $"send {Bob} CmdReady true", $"send {Carol} CmdReady true", $"send {Dave} CmdReady true",
                 "click LobbyPlayerInfo.OnReadyClicked", "wait 2.5", "lobbies", $"send {Carol} CmdReady false", "lobbies", "wait 4",
-                "show LobbyChat.ChatText.text.text", $"send {Carol} CmdReady true", "wait 5.5", "lobbies");
+                "show LobbyChat.ChatText.text.text", $"send {Carol} CmdReady true", $"hold {Dave}", "wait 5.5", "lobbies", $"send {Dave} CmdSendStartInfo {Dave}");
             Assert.Empty(play.Errors);
             Assert.Matches("open=0(.|\n)*open=1(.|\n)*Game starting in 3..\n\n", play.Output);
             Assert.DoesNotContain("Game starting in 2..", play.Output.Substring(0, play.Output.IndexOf("Let's go.")));
-            Assert.Contains("joinable False", play.After("lobbies"));
+            Assert.Contains($"joinable False owner {Dave} members 1:", play.After("lobbies")); // the others' games left it, the slow one's not yet
             Assert.Equal(4, Regex.Matches(play.After("Let's go."), "Attempting to register player").Count);
             Assert.Contains("Starting Chain Mode", play.Output);
         }
@@ -102,9 +102,10 @@ namespace Tests
         {
             Play play = new Play();
             play.Run(Play.HostWithThree, "show LobbyPlayerInfo.2.KickButtons.0.activeSelf", "click LobbyPlayerInfo.2.Kick", "show Lobby.KickPrompt.activeSelf",
-                "click Lobby.Kick", "wait 0.3", "show LobbyPlayerList.Players.Count", "wait 0.3", "show LobbyPlayerList.Players.Count", "texts");
+                "click Lobby.Kick", "wait 0.3", "show LobbyPlayerList.Players.Count", "wait 0.3", "show LobbyPlayerList.Players.Count", "show KickInfo.Kicked", "lobbies", "texts");
             Assert.Empty(play.Errors);
-            Assert.Contains("KickButtons.0.activeSelf: True\nLobby.KickPrompt.activeSelf: True\nKicked!\nLobbyPlayerList.Players.Count: 4\nLobbyPlayerList.Players.Count: 3\n", play.Output);
+            Assert.Contains("KickButtons.0.activeSelf: True\nLobby.KickPrompt.activeSelf: True\nLobbyPlayerList.Players.Count: 4\nLobbyPlayerList.Players.Count: 3\nKickInfo.Kicked: False\n", play.Output);
+            Assert.Contains("members 3:", play.Output); // the kicked player's game left the Steam lobby
             Assert.Contains("Carol left.", play.Output);
         }
 

@@ -81,12 +81,13 @@ namespace Tests
             play.Environment["STEAM_NAME"] = "Hanna";
             play.Run(Play.HostWithThree, "wait 5", "press Lobby.CustomWordSelector", "click CustomWordEntry.Click", "click CustomWordLoader.Ok",
                 "click LockLobby.ClickLobby", "lobbies", "click LockLobby.ClickLobby", "press Lobby.ReadyButton", "send 76561198000000002 CmdReady true",
-                "send 76561198000000003 CmdReady true", "send 76561198000000004 CmdReady true", "wait 7", "lobbies",
+                "send 76561198000000003 CmdReady true", "send 76561198000000004 CmdReady true", "hold 76561198000000002", "wait 7", "lobbies",
+                "send 76561198000000002 CmdSendStartInfo 76561198000000002",
                 "key Escape down", "key Escape up", "click QuitOrLobbyBox.ReturnLobbyClick", "wait 1", "lobbies");
             Assert.Empty(play.Errors);
             string key = play.After("lobbyKey=").Substring(9, 36);
             Assert.Contains($"155841 k_ELobbyTypePublic joinable True owner 76561198000000001 members 4: lobbyKey={key}, name=Hanna's game, language=English, open=0, wordlist=Animals, players=4", play.Output);
-            Assert.Contains("155841 k_ELobbyTypePublic joinable False owner 76561198000000002", play.Output);
+            Assert.Contains("155841 k_ELobbyTypePublic joinable False owner 76561198000000002 members 1:", play.Output); // the slow one's game has not left it yet
             Assert.Contains($"155842 k_ELobbyTypePublic joinable True owner 76561198000000001 members 1: lobbyKey={key}, name=Hanna's game, language=English, open=1, wordlist=Animals", play.Output);
         }
     }
