@@ -137,6 +137,7 @@ public class SyncRoundManager : RoundManager
         RemainingPlayers.Replace(oldSPlayer, newSPlayer);
         CorrectPlayers.Replace(oldSPlayer, newSPlayer);
         if ((object)CurrentCaller == oldSPlayer) CurrentCaller = newSPlayer;
+        newSPlayer.IsDrawing = oldSPlayer.IsDrawing;
 
         //Sync basic info
         var piInfo = OnlinePlayers.Where(x => x != CurrentCaller).Select(x => x.AsPNI()).ToArray();

@@ -34,7 +34,7 @@ namespace Tests
         static readonly Lazy<string> Game = new Lazy<string>(() =>
         {
             Play play = new Play();
-            play.Run(Start, "texts", Chosen, "texts", "wait 3.5", "mouse 100 100", "key Mouse0 down", "mouse 300 250", "key Mouse0 up",
+            play.Run(Start, "texts", Chosen, "texts", "wait 3.5", "mouse 100 100", "key Mouse0 down", "mouse 300 250", "key Mouse0 up", "shapes",
                 "click ChainDrawModule.SubmitDrawing", "texts", Drawings, "wait 1", "texts", "wait 2.5", "click ChainGuessModule.Submit", "click PromptBox.OkClick", Each("CmdSendGuess"),
                 "wait 64", "texts", Drawings, Guess(4), "wait 64", Drawings, Guess(4), "wait 4", "texts", "wait 4.5", "texts", "wait 6", "texts", "wait 12.5", "texts",
                 "click VoteBox.VoteNo", Each("CmdSendVote {0}", false, false, true, true, true), "texts", "click CuratePicture.Right", Pick, "texts",
@@ -79,6 +79,8 @@ namespace Tests
             Assert.Contains("DrawModule/blockTimer/text: Get ready to draw!", o);
             Assert.Contains($"DrawModule/WordToDraw: {Word0}", o);
             Assert.Contains("PleaseWait/PleaseWaitText: 1 / 6", o);
+            Assert.Single(Regex.Matches(o, @"^\S+ \w+\(Clone\): ", RegexOptions.Multiline)); // the host's stroke, on its own board alone
+            Assert.Contains("localhost Line(Clone): ", o);
             Assert.Matches(@"Receiving from \w+\n.*Giving to \w+\n.*TurnsRemaining: 6", o);
             Assert.Contains("Prepare Drawing phase\nReceived drawing from player Player\n", o); // sent when the time ran out
             Assert.Matches(@"(?s)TurnsRemaining: 5\n.*Get ready to guess!", o);

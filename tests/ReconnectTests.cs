@@ -6,8 +6,8 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Drops (leave) and rejoins (join, same Steam ID) in a game. [TargetRpc] bodies run on the host,
-    /// on the player's copy: a rejoiner's screen is read there (its new copy is the last one).
+    /// Drops (leave) and rejoins (join, same Steam ID) in a game, as the host sees them; what is sent
+    /// to a rejoiner's machine is not shown here, so its place shows in what it can still do.
     /// </summary>
     public class ReconnectTests
     {
@@ -42,37 +42,37 @@ namespace Tests
         {
             Play sync = new Play();
             File.WriteAllText(sync.Prefs, "syncplayerwords=1\n");
-            string[] same = { "InfoSection.TurnText", "InfoSection.RemainingPlayers", "Timer.text" };
-            string shows = string.Concat(same.Select(m => $"show SyncDGPlayer.0.{m}.text\nshow SyncDGPlayer.3.{m}.text\n"));
             string turn = All("CmdSendOwnWord Apple") + "type TypeWordPrompt.InputField Apple\nclick TypeWordPrompt.Ok\nwait 2\n" + All("CmdSendGuess apple", Bob, Carol) +
-                $"leave {Bob}\njoin {Bob} Bob\n{shows}show SyncDGPlayer.3.InfoSection.Rankings.text\nshow SyncDGPlayer.3.DrawModule.WordToDraw.text\n" +
+                $"leave {Bob}\njoin {Bob} Bob\nshow GamePause.Paused\nshow SyncDGPlayer.0.InfoSection.Rankings.text\n" + All("CmdDrawAddLine 1,1 2,2 3,3", Bob) + "shapes\n" +
                 "type SyncGuessModule.InputFieldTMP apple\nkey Return down\nkey Return up\n" + All("CmdSendGuess apple", Dave) + "wait 5.5\n";
             sync.Run(Start(Sync), string.Concat(Enumerable.Repeat(turn, 4)), "show SyncDGPlayer.0.GuessModule.Entries.text", "wait 15", "texts");
             Assert.Empty(sync.Errors);
-            Assert.All(same, m => Assert.Equal(Values(sync, $"SyncDGPlayer.0.{m}.text"), Values(sync, $"SyncDGPlayer.3.{m}.text")));
-            string[] ranks = Values(sync, "SyncDGPlayer.3.InfoSection.Rankings.text");
+            Assert.Equal(new[] { "False" }, Values(sync, "GamePause.Paused").Distinct());
+            string[] ranks = Values(sync, "SyncDGPlayer.0.InfoSection.Rankings.text");
             Assert.Equal(3, ranks.Count(r => r.Contains("1. Bob ")));
             Assert.Single(ranks, r => r.Contains("1. Carol "));
-            Assert.Single(Values(sync, "SyncDGPlayer.3.DrawModule.WordToDraw.text"), "Apple");
+            Assert.Single(Regex.Matches(sync.Output, "localhost Line")); // its turn: it still draws
             Assert.Equal(4, Regex.Matches(sync.Output, "Welcome back, Bob!</color>").Count);
             Assert.Matches(@"Nick: Bob\n.*Counter: 39\n", sync.Output);
 
             Play chain = new Play();
-            string[] bobs = { "Nick", "DrawModule.WordToDraw.text", "LeftNeighbour.Text.text", "RightNeighbour.Text.text" };
-            string Bobs(int n) => string.Concat(bobs.Select(m => $"show ChainDGPlayer.{n}.{m}\n"));
-            chain.Run(Start(), "click ChooseWordModule.SendButton 0", All("CmdSendWordChoice 1"), "wait 10", Bobs(1), $"leave {Bob}", $"leave {Carol}",
-                $"join {Bob} Bob", "show GamePause.Paused", $"join {Carol} Carol", "show GamePause.Paused", "wait 0.5", Bobs(2));
+            string Shows(int n) => $"show ChainDGPlayer.{n}.Nick\nshow ChainDGPlayer.0.LeftNeighbour.Text.text\nshow ChainDGPlayer.0.RightNeighbour.Text.text\n";
+            chain.Run(Start(), "click ChooseWordModule.SendButton 0", All("CmdSendWordChoice 1"), "wait 10", Shows(1), $"leave {Bob}", $"leave {Carol}",
+                $"join {Bob} Bob", "show GamePause.Paused", $"join {Carol} Carol", "show GamePause.Paused", "wait 0.5", Shows(2), All("CmdSendDrawing 1,1 2,2", Bob));
             Assert.Empty(chain.Errors);
             Assert.Equal(new[] { "True", "False" }, Values(chain, "GamePause.Paused")); // until both are back
-            Assert.All(bobs, m => Assert.Equal(Values(chain, $"ChainDGPlayer.1.{m}"), Values(chain, $"ChainDGPlayer.2.{m}")));
+            Assert.Equal(Values(chain, "ChainDGPlayer.1.Nick"), Values(chain, "ChainDGPlayer.2.Nick"));
+            Assert.Single(Values(chain, "ChainDGPlayer.0.LeftNeighbour.Text.text").Distinct());
+            Assert.Single(Values(chain, "ChainDGPlayer.0.RightNeighbour.Text.text").Distinct());
+            Assert.Contains("Received drawing from player Bob", chain.Output);
         }
 
         [Fact]
         public void PlayersStillMissingAreRemovedAndTheGameGoesOn()
         {
             Play sync = new Play();
-            sync.Run(Start(Sync + Override).Replace($"join {Carol} Carol\njoin {Dave} Dave\n", "").Replace(All("CmdReady true"), All("CmdReady true", Bob)), "texts", $"leave {Bob}", "wait 45.5", "show IngamePlayerListEntry.1.Nick.color", "show SyncDGPlayer.0.WordReveal.activeSelf",
-                "texts", "wait 5.5", "texts");
+            sync.Run(Start(Sync + Override), "texts", $"leave {Bob}", "wait 45.5", "show IngamePlayerListEntry.1.Nick.color", "show SyncDGPlayer.0.WordReveal.activeSelf",
+                "show GamePause.Paused", "texts", "wait 5.5", "texts");
             Assert.Empty(sync.Errors);
             string after = sync.After("Timed out: Bob");
             Assert.Contains("GuessModule/Entries: <b><color=#000000>Bob left.</color></b>", after);
@@ -80,7 +80,10 @@ namespace Tests
             Assert.DoesNotContain(">Bob <", after);
             // the turn ends at once when the drawer was the one who left
             Assert.Equal(sync.Output.Contains("TurnText: Bob's turn"), after.Contains("WordReveal.activeSelf: True"));
-            Assert.Contains("TurnText: Player's turn", sync.After("WordReveal"));
+            // the game goes on with the three left
+            Assert.Contains("GamePause.Paused: False", after);
+            string[] timers = Values(sync, "SyncDGPlayer(Clone)/UI/Timer/text");
+            Assert.NotEqual(timers[timers.Length - 2], timers[timers.Length - 1]);
 
             Play chain = new Play();
             const string Redealt = "show ChainDGPlayer.0.DrawModule.blockTimer.Active";

@@ -8,7 +8,8 @@ namespace Tests
     /// <summary>
     /// Sync mode from the lobby: host and three players, sync mode chosen, everyone ready. The
     /// drawing order is random, so a turn's lines are the same whoever draws and are sent for all
-    /// four turns; the host (localhost) only draws, chooses or types in its own turn.
+    /// four turns; the host (localhost) only draws, chooses or types in its own turn, and of the
+    /// others' lines only the drawer's are taken.
     /// </summary>
     public class SyncModeTests
     {
@@ -51,7 +52,7 @@ namespace Tests
         {
             Play play = new Play();
             play.Run(Game("press VoteGameModeBox.FastTimeButton\nclick VoteGameModeBox.CastVote\n") +
-                Turns(Remotes("CmdSendWordChoice 1") + "texts\nwait 15.5\ntexts\n" + Stroke + "shapes\nwait 14.5\ntexts\nwait 5\n"));
+                Turns(Remotes("CmdSendWordChoice 1") + "texts\nwait 15.5\ntexts\n" + Stroke + Remotes("CmdDrawAddLine 1,1 2,1 4,2") + "shapes\nwait 14.5\ntexts\nwait 5\n"));
             Assert.Empty(play.Errors);
             string[] offered = Regex.Matches(play.Output, @"ChooseWordModule/Word\d/Word: (.+)").Select(m => m.Groups[1].Value).Distinct().ToArray();
             Assert.Equal(3, offered.Length);
@@ -60,7 +61,9 @@ namespace Tests
             Match hint = Regex.Match(play.Output, @"CharInfoText: ([_ ]+)\n(?:.*\n)*?.*RevealWordText: (.+)");
             Assert.Equal(hint.Groups[1].Value.Count(c => c == '_'), hint.Groups[2].Value.Trim().Length);
             Assert.Contains("UI/Timer/text: 30", play.Output);
-            Assert.All(Remote.Append("localhost"), id => Assert.Contains($"{id} Line(Clone): 3 points", play.Output));
+            // one line a turn, the host's or the drawer's, on the one board here: the host's
+            Assert.Equal(4, Regex.Matches(play.Output, @"^\S+ Line\(Clone\): ", RegexOptions.Multiline).Count);
+            Assert.Equal(4, Count(play.Output, "localhost Line(Clone): 3 points"));
         }
 
         [Fact]
@@ -72,7 +75,9 @@ namespace Tests
             Assert.Empty(play.Errors);
             Assert.Contains("PointsText: Guess for 10 points!", play.Output);
             Assert.Matches(@"[ \n]Player: pear\n", play.Output);
-            Assert.Contains("<i>Bob: hi</i>", play.Output);
+            string entries = Regex.Matches(play.Output, @"Entries: (?s)(.*?)\n\n").Select(m => m.Groups[1].Value).First(e => e.Contains("Bob: hi"));
+            Assert.Single(Regex.Matches(entries, "Bob: hi")); // once, in the host's chat
+            Assert.Single(Regex.Matches(entries, "Bob guessed it!"));
             Assert.Matches(@"Rankings: .*1\. Player", play.Output);
             Assert.Contains("PointsText: You will get 6 points!", play.Output);
             Assert.Contains("RevealWordText: Apple", play.Output);
@@ -83,19 +88,22 @@ namespace Tests
         }
 
         [Fact]
-        public void StrokesUndoAndClearReachEveryBoardInTheSettledModesAndAreRestoredOnReturn()
+        public void StrokesUndoAndClearReachTheBoardInTheSettledModes()
         {
             Play play = OwnWords();
             play.Run(Game("press VoteGameModeBox.MultiColorButton\npress VoteGameModeBox.TwoBrushButton\npress VoteGameModeBox.InvisModeButton\nclick VoteGameModeBox.CastVote\n") +
                 Turns(Remotes("CmdSendOwnWord Apple") + OwnWord + "click SyncDrawModule.ChangeColor Red\nclick SyncDrawModule.EnableThickBrush 1\n" + Stroke +
-                    "mouse 6 6\nkey Mouse0 down\nkey Mouse0 up\nshapes\nkey LeftControl down\nkey Z down\nkey Z up\nkey LeftControl up\n" +
-                    $"leave {Bob}\njoin {Bob} Bob\nwait 2\nshapes\nclick SyncDrawModule.Clear\nwait 1.1\nshapes\n" + Guess("apple") + Remotes("CmdSendGuess apple") + "wait 5.5\n"));
+                    "mouse 6 6\nkey Mouse0 down\nkey Mouse0 up\n" + Remotes("CmdDrawAddLine 1,1 2,1 4,2") + Remotes("CmdDrawAddLine 6,6") + "shapes\n" +
+                    "key LeftControl down\nkey Z down\nkey Z up\nkey LeftControl up\n" + Remotes("CmdDrawCallUndo") + "shapes\nclick SyncDrawModule.Clear\n" +
+                    Remotes("CmdDrawCallClear") + "wait 1.1\nshapes\n" + Guess("apple") + Remotes("CmdSendGuess apple") + "wait 5.5\n"));
             Assert.Empty(play.Errors);
-            Assert.All(Remote.Append("localhost"), id => Assert.Contains($"{id} ThickLine(Clone): 3 points #E53935", play.Output));
-            Assert.Equal(4, Count(play.Output, "ThickDisc(Clone): at (6.00, 6.00, 0.00) #E53935"));
-            Assert.Contains("localhost ThickLine(Clone): 3 points #E5393500", play.Output);
-            Assert.Equal(8, Count(play.Output, "ThickLine(Clone)"));
-            Assert.Equal(2, Count(play.Output, $"{Bob} ThickLine(Clone)"));
+            // the host's own turn: its red thick line and disc, the disc undone, then cleared
+            Assert.Equal(2, Count(play.Output, "localhost ThickLine(Clone): 3 points #E53935"));
+            Assert.Equal(1, Count(play.Output, "localhost ThickDisc(Clone): at (6.00, 6.00, 0.00) #E53935"));
+            // the three others' turns: the drawer's line and disc reach the host's board, the same
+            Assert.Equal(6, Count(play.Output, "localhost Line(Clone): 3 points #000000"));
+            Assert.Equal(3, Count(play.Output, "localhost Disc(Clone): at (6.00, 6.00, 0.00) #000000"));
+            Assert.Equal(12, Regex.Matches(play.Output, @"^\S+ \w+\(Clone\): ", RegexOptions.Multiline).Count);
         }
 
         [Fact]
