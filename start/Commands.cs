@@ -26,6 +26,7 @@ namespace Start
   join STEAMID NICK              another player joins the hosted lobby with that Steam ID and nick
   leave STEAMID                  that player's connection drops
   send STEAMID Method args       that player's machine sends a command to its object on the server
+                                 (a line as its points x,y x,y ...; a drawing, its lines separated by |)
   lobby STEAMID NAME LANGUAGE [PLAYERS WORDLIST]  another Steam user opens a public lobby
   invite STEAMID                 another Steam user opens a private lobby and invites us; we accept in the overlay
   lobbies                        print Steam's lobby directory (type, owner, members, lobby data)

@@ -1,6 +1,6 @@
 // Stand-in for Mirror's Transport (and FizzySteamworks, the Steam transport the game's manager
 // holds). Nothing travels over a network here: the transport is where simulated remote clients
-// arrive and leave (stand-in-only API, not Mirror's).
+// arrive (stand-in-only API, not Mirror's); they leave by NetworkConnection.Disconnect.
 namespace Mirror
 {
     public class Transport : UnityEngine.MonoBehaviour
@@ -12,9 +12,6 @@ namespace Mirror
         /// connection to it, or null when no server is running.
         /// </summary>
         public NetworkConnection RemoteConnect(string address) => NetworkServer.Connect(address);
-
-        /// <summary>Stand-in only: a remote client's link drops (same as conn.Disconnect()).</summary>
-        public void RemoteDisconnect(NetworkConnection conn) => conn.Disconnect();
     }
 }
 
