@@ -31,7 +31,6 @@ namespace Start
   lobbies                        print Steam's lobby directory (type, owner, members, lobby data)
   texts                          print the texts (and toggles) on screen
   show Type[.n].Member[.Member]  print a value (a list one element after the other)
-  set Type.Field value           make a setting, e.g. set MenuGameSettings.AutoScreenshot All
   hold STEAMID                   that player's machine is slow: its next object spawned sends nothing by itself
   shapes                         print the drawn lines and discs, by owner (localhost or the Steam ID of the player whose board it is)
   help, quit";
@@ -77,11 +76,6 @@ namespace Start
                     int skip = path.Length > 2 && int.TryParse(path[1], out _) ? 3 : 2;
                     object value = path.Skip(skip).Aggregate(FieldValue(string.Join('.', path.Take(skip))), (o, m) => Member(o.GetType(), o, m));
                     Console.WriteLine($"{words[1]}: {(value is System.Collections.IEnumerable e && !(value is string) ? string.Join(", ", e.Cast<object>()) : value)}");
-                    break;
-                case "set":
-                    (Type owner, object target, string name) = Resolve(words[1]);
-                    FieldInfo setting = owner.GetField(name, BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance);
-                    setting.SetValue(target, setting.FieldType.IsEnum ? Enum.Parse(setting.FieldType, words[2], true) : Convert.ChangeType(words[2], setting.FieldType, CultureInfo.InvariantCulture));
                     break;
                 case "shapes":
                     foreach (Shapes.ShapeRenderer s in UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(r => r.GetComponentsInChildren<Shapes.ShapeRenderer>(true)))

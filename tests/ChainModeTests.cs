@@ -53,9 +53,11 @@ namespace Tests
 
             Play own = new Play();
             File.WriteAllText(own.Prefs, "chainplayerwords=1\n");
-            own.Run(Start, "texts", "type TypeWordPrompt.InputField rocket", "click TypeWordPrompt.Ok", $"send {Ids[0]} CmdSendOwnWord banana", "wait 34",
-                "click AcceptCustomWordPrompt.Ok", $"send {Ids[0]} CmdSendWordAccept true", $"send {Ids[1]} CmdSendWordAccept false", "wait 34");
+            string Closed(string prompt) => $"show ChainDGPlayer.ChainLocalPlayer.{prompt}.PromptText.gameObject.activeInHierarchy";
+            own.Run(Start, "texts", "type TypeWordPrompt.InputField rocket", "click TypeWordPrompt.Ok", Closed("TypeWordPrompt"), $"send {Ids[0]} CmdSendOwnWord banana", "wait 34",
+                "click AcceptCustomWordPrompt.Ok", Closed("AcceptWordPrompt"), $"send {Ids[0]} CmdSendWordAccept true", $"send {Ids[1]} CmdSendWordAccept false", "wait 34");
             string o = own.Output;
+            Assert.Equal(2, Regex.Matches(o, @"Prompt\.PromptText\.gameObject\.activeInHierarchy: False").Count); // the prompts' texts close with them
             string Proposed(string nick) => Find(o, $"Propose word (\\S+) for player {nick}\n");
             Assert.Equal("rocket", Proposed(Find(o, @"Type a good word for (\w+)")));
             Assert.Equal(6, Regex.Matches(o, @"Propose word \S+ for player").Count); // empty and timed-out ones too
@@ -146,7 +148,7 @@ namespace Tests
             Assert.Equal(1, files);
             Assert.Contains("ScreenShotText/SaveScreenshot: Screenshot saved!", output);
             // auto-save All (dropdown index 1): the presented entries are saved
-            Assert.NotEqual(0, Run("set MenuGameSettings.AutoScreenshot All", Start, Chosen).Item2);
+            Assert.NotEqual(0, Run("click MenuGameSettings.SetAutoScreenshot 1", Start, Chosen).Item2);
         }
     }
 }

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The start: the menu comes up with Steam in the saved language; a new language shows at once and is kept.</summary>
+    /// <summary>The start: the menu comes up with Steam in the saved language; a new language or setting takes effect at once and is kept.</summary>
     public class StartTests
     {
         [Fact]
@@ -42,6 +42,20 @@ namespace Tests
             Assert.Empty(play.Errors);
             Assert.Equal(languages.Length, play.Output.Split('\n').Count(l => l.StartsWith("MenuClicks/Music: ")));
             Assert.Contains("MenuClicks/Music: Hudba", play.Output);
+        }
+
+        [Fact]
+        public void SoundMusicAndAutoSaveSettingsTakeEffectAtOnceAndHoldAtTheNextStart()
+        {
+            Play play = new Play();
+            play.Run("click AudioLoader.MenuClickSound", "click MenuGameSettings.SetSoundVolume 0.5", "show DGAudioSource.volume",
+                "click MenuGameSettings.SetSoundVolume 0", "show DGAudioSource.isPlaying", "click MenuGameSettings.SetSoundVolume 0.5",
+                "click MenuGameSettings.SetMusicVolume 0.25", "click MenuGameSettings.SetAutoScreenshot 2");
+            Assert.Empty(play.Errors);
+            Assert.Contains("DGAudioSource.volume: 0.5\nDGAudioSource.isPlaying: False", play.Output); // the playing click follows at once
+            play.Run("click AudioLoader.MenuClickSound", "show DGAudioSource.volume", "show GlobalVars.MusicVolume", "show MenuGameSettings.AutoScreenshot");
+            Assert.Empty(play.Errors);
+            Assert.Contains("DGAudioSource.volume: 0.5\nGlobalVars.MusicVolume: 0.25\nMenuGameSettings.AutoScreenshot: Own", play.Output);
         }
     }
 }
