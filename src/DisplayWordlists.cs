@@ -70,7 +70,11 @@ public class DisplayWordlists
 
     private void SyncWordlists()
     {
-        WordLoader.LoadFiles(setAvailable: true, selectAll: true);
+        // Read once: reading the files again would drop the host's chosen list.
+        if (!WordLoader.WordListNames.Any())
+        {
+            WordLoader.LoadFiles(setAvailable: true, selectAll: true);
+        }
         var wordLists = WordLoader.WordListNames.ToArray();
         RpcSyncWordlists(wordLists);
     }

@@ -33,6 +33,7 @@ namespace Tests
                 "click Lobby.ClickDisconnect", "click PromptBox.OkClick", "wait 1", Play.HostWithThree, Ready);
             Assert.Empty(play.Errors);
             Assert.Contains("GameModeSwitcher/SyncCornerButton/PlayersCanChooseSync: (Players can choose words", play.Output);
+            Assert.DoesNotContain("ChainLengthSetter", play.Output); // only chain mode has a chain length
             Assert.Contains("SyncDGPlayer(Clone)/UI/Timer/text: 58", play.Output);
             play.Run(Play.HostWithThree, "texts");
             Assert.Contains("AllowSyncPlayerWordsToggle: on", play.Output);
@@ -123,13 +124,16 @@ namespace Tests
         }
 
         [Fact]
-        public void SharingListNamesIsKeptAndTurningItOffKeepsTheHostsButton()
+        public void SharingListNamesIsKeptAndTurningItOffKeepsTheHostsButtonAndChoice()
         {
             Play play = WithLists();
             string toggle = "press DisplayWordlists.PublicWordListToggle\nclick DisplayWordlists.SetShowLists";
-            play.Run(Play.HostWithThree, toggle, toggle, "texts", toggle);
+            play.Run(Play.HostWithThree, "press Lobby.CustomWordSelector", "click CustomWordEntry.0.Click", "click CustomWordLoader.Ok", toggle, toggle, "texts", toggle,
+                "join 76561198000000005 Eve", "wait 0.5", "press Lobby.CustomWordSelector", "click CustomWordLoader.Ok", "texts");
             Assert.Contains("Lobby/CustomWordSelector/Words: Words", play.Output);
             Assert.Contains("DisplayWordlists/PublicWordListToggle: off", play.Output);
+            Assert.DoesNotContain("wordlist=Default words", play.After("wordlist=Animals")); // sharing and Eve's request kept the chosen list
+            Assert.Contains("Lobby/CustomWordList: Custom words: Animals", play.After("CustomWordSelector/Words"));
             play.Run(Play.HostWithThree, "texts");
             Assert.Empty(play.Errors);
             Assert.Contains("DisplayWordlists/PublicWordListToggle: on", play.Output);
