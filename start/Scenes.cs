@@ -82,6 +82,16 @@ namespace Start
             return text.gameObject;
         }
 
+        /// <summary>A prompt (TypeWordPrompt, AcceptCustomWordPrompt) with its text inside its Prompt, which closes it.</summary>
+        static T Prompt<T>(Component parent, string name) where T : Component
+        {
+            T prompt = Put<T>(parent, name);
+            RectTransform inner = Put<RectTransform>(prompt, "Prompt");
+            Set(prompt, "Prompt", inner.gameObject);
+            Set(prompt, "PromptText", Put<TextMeshProUGUI>(inner, "PromptText"));
+            return prompt;
+        }
+
         #endregion
 
         #region Prefabs
@@ -201,11 +211,13 @@ namespace Start
             player.UI = ui.gameObject;
             player.DrawModule = Put<SyncDrawModule>(ui, "DrawModule");
             player.DrawModule.PenStrokes = Assets<AudioClip>("PenStroke", 1);
+            player.DrawModule.DrawUI = Put<RectTransform>(player.DrawModule, "DrawUI").gameObject;
+            player.DrawModule.WordToDraw = Put<TextMeshProUGUI>(player.DrawModule.DrawUI.transform, "WordToDraw");
             DrawTools(player.DrawModule);
             player.ChooseWordModule = ChooseWords(ui);
             player.GuessModule = Put<SyncGuessModule>(ui, "GuessModule");
             player.GuessModule.InputField = Put<TMP_InputField>(player.GuessModule, "InputField").gameObject;
-            player.TypeWordPrompt = Put<TypeWordPrompt>(ui, "TypeWordPrompt");
+            player.TypeWordPrompt = Prompt<TypeWordPrompt>(ui, "TypeWordPrompt");
             player.InfoSection = Put<InfoSection>(ui, "InfoSection");
             (player.InfoSection.BasePlayerColor, player.InfoSection.CorrectPlayerColor) = (Color.white, new Color(0, 0.6f, 0));
             player.Timer = Put<Timer>(ui, "Timer");
@@ -252,6 +264,8 @@ namespace Start
             (player.PleaseWait, player.PleaseWaitText) = (wait.gameObject, Put<TextMeshProUGUI>(wait, "PleaseWaitText"));
             player.ScreenShotText = Put<TextFade>(player, "ScreenShotText");
             player.ScreenShotText.Text = Label(player.ScreenShotText, TranslateText.TranslateKey.SaveScreenshot).GetComponent<TextMeshProUGUI>();
+            player.TypeWordPrompt = Prompt<TypeWordPrompt>(player, "TypeWordPrompt");
+            player.AcceptWordPrompt = Prompt<AcceptCustomWordPrompt>(player, "AcceptWordPrompt");
             player.bgmSource = Put<DGAudioSource>(player, "bgmSource");
             player.bgmSource.AudioSourceType = AudioType.BGM;
             Player(player);
@@ -336,7 +350,7 @@ namespace Start
             list.PlayerList = new[] { "Quad", "Nine", "Sixteen" }.Select(n => Put<RectTransform>(Put<RectTransform>(list, n + "Panel"), n)).ToList();
             Put<LobbyChat>(null, "LobbyChat");
             Put<EstimatedTimeSync>(null, "EstimatedTimeSync");
-            Put<ChainLengthSetter>(null, "ChainLengthSetter");
+            Put<ChainLengthSetter>(null, "ChainLengthSetter", true, typeof(GameModeConditionalHide)).GetComponent<GameModeConditionalHide>().HideForSyncMode = true;
             GameModeSwitcher modes = Put<GameModeSwitcher>(null, "GameModeSwitcher", true, typeof(ClickSoundMenu));
             modes.ChainScene = "ChainMode";
             modes.SyncScene = "SyncMode";
