@@ -64,7 +64,7 @@ public class GameDrawing{
     }
 
     public void RelinkPlayer(ChainDGPlayer previous, ChainDGPlayer now) {
-        if(By == previous) {
+        if((object)By == previous) {
             By = now;
         }
         Next?.RelinkPlayer(previous, now);

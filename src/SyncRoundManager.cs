@@ -255,14 +255,13 @@ public class SyncRoundManager : RoundManager
                 CurrentCaller.Nick, BrushOptions.GameTimeMode, piInfo, true);
         }
 
-        SyncPossibleScores();
-
         // The caller is removed only after round info has been sent, so the count sent still
         // includes this turn.
         RemainingPlayers.RemoveAt(0);
         WordChoices = WordLoader.GetWords(1, 3)[0];
 
         StartCoroutine(ReduceTimeBonus());
+        SyncPossibleScores();
         // The draw timer and the time bonus both belong to this turn; EvaluateScores stops them
         // with StopAllCoroutines.
         StartCoroutine(WaitThenDo(GlobalVars.DRAW_TIME, EvaluateScores));
@@ -552,7 +551,7 @@ public class SyncRoundManager : RoundManager
 
         List<EndingScreen.EndingPlayerInfo> info = new List<EndingScreen.EndingPlayerInfo>();
         foreach (SyncDGPlayer p in Players)
-            info.Add(new EndingScreen.EndingPlayerInfo() { Nick = p.Nick, Type = p.Avatar, Trophies = (byte)p.Score });
+            info.Add(new EndingScreen.EndingPlayerInfo() { Nick = p.Nick, Color = p.Color, Type = p.Avatar, Trophies = (byte)p.Score });
         
         RpcSendEnding(info.ToArray());
     }

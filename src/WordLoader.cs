@@ -51,7 +51,7 @@ public static class WordLoader
     }
 
     /// <summary>
-    /// lists arrays of wordsEach words each, no word given twice.
+    /// Gives as many arrays as lists asks, of wordsEach words each; no word is given twice.
     /// </summary>
     public static List<string[]> GetWords(int lists, int wordsEach)
     {

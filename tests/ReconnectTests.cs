@@ -60,11 +60,17 @@ namespace Tests
             Play chain = new Play();
             string[] bobs = { "Nick", "DrawModule.WordToDraw.text", "LeftNeighbour.Text.text", "RightNeighbour.Text.text" };
             string Bobs(int n) => string.Concat(bobs.Select(m => $"show ChainDGPlayer.{n}.{m}\n"));
+            string[] chains = { "Current", "GameResults.0", "GameResults.1" }; // presented, and the next two
+            string Drawer(string c, int turn) => $"EndingManager.Instance.{c}.Item3.{turn}.DrawNick";
             chain.Run(Start(), "click ChooseWordModule.SendButton 0", All("CmdSendWordChoice 1"), "wait 10", Bobs(1), $"leave {Bob}", $"leave {Carol}",
-                $"join {Bob} Bob", "show GamePause.Paused", $"join {Carol} Carol", "show GamePause.Paused", "wait 0.5", Bobs(2));
+                $"join {Bob} Bob", "show GamePause.Paused", $"join {Carol} Carol", "show GamePause.Paused", "wait 0.5", Bobs(2),
+                "wait 140", $"leave {Bob}", $"leave {Carol}", $"join {Bob} Bob", $"join {Carol} Carol", "wait 103",
+                string.Concat(chains.SelectMany(c => new[] { 0, 1 }.Select(turn => $"show {Drawer(c, turn)}\n"))));
             Assert.Empty(chain.Errors);
             Assert.Equal(new[] { "True", "False" }, Values(chain, "GamePause.Paused")); // until both are back
             Assert.All(bobs, m => Assert.Equal(Values(chain, $"ChainDGPlayer.1.{m}"), Values(chain, $"ChainDGPlayer.2.{m}")));
+            // dropped with drawings made, each rejoiner takes back its own: a turn's drawings in three chains are by three players
+            Assert.All(new[] { 0, 1 }, turn => Assert.Equal(3, chains.SelectMany(c => Values(chain, Drawer(c, turn))).Distinct().Count()));
         }
 
         [Fact]

@@ -56,7 +56,7 @@ namespace Tests
             string[] offered = Regex.Matches(play.Output, @"ChooseWordModule/Word\d/Word: (.+)").Select(m => m.Groups[1].Value).Distinct().ToArray();
             Assert.Equal(3, offered.Length);
             Assert.Contains("ChooseWordModule/Timer/text: 15", play.Output);
-            Assert.Contains(Regex.Match(play.Output, "DrawModule/WordToDraw: (.+)").Groups[1].Value, offered);
+            Assert.Contains(Regex.Match(play.Output, "WordToDraw: (.+)").Groups[1].Value, offered);
             Match hint = Regex.Match(play.Output, @"CharInfoText: ([_ ]+)\n(?:.*\n)*?.*RevealWordText: (.+)");
             Assert.Equal(hint.Groups[1].Value.Count(c => c == '_'), hint.Groups[2].Value.Trim().Length);
             Assert.Contains("UI/Timer/text: 30", play.Output);
@@ -67,9 +67,10 @@ namespace Tests
         public void RightGuessesScoreByOrderAndTimeAndTheEndingRanksEveryone()
         {
             Play play = OwnWords();
-            play.Run(Game() + Turns(Remotes("CmdSendOwnWord Apple") + OwnWord + "wait 10\ntexts\n" + Guess("pear") + Guess("aPPle") +
-                Remotes("CmdSendGuess APPLE") + $"send {Bob} CmdSendGuess hi\ntexts\nwait 5.5\n") + "wait 15\ntexts");
+            play.Run(Game() + Turns("show SyncDGPlayer.SyncLocalPlayer.InfoSection.PointsText.text\n" + Remotes("CmdSendOwnWord Apple") + OwnWord + "wait 10\ntexts\n" + Guess("pear") + Guess("aPPle") +
+                Remotes("CmdSendGuess APPLE") + $"send {Bob} CmdSendGuess hi\ntexts\nwait 5.5\n") + "wait 15\ntexts\n" + string.Concat(Enumerable.Range(0, 4).Select(i => $"show EndingPlayer.{i}.Nick.color\n")));
             Assert.Empty(play.Errors);
+            Assert.Equal(3, Count(play.Output, "PointsText.text: Guess for 11 points!")); // each turn starts at the full time bonus
             Assert.Contains("PointsText: Guess for 10 points!", play.Output);
             Assert.Matches(@"[ \n]Player: pear\n", play.Output);
             Assert.Contains("<i>Bob: hi</i>", play.Output);
@@ -80,6 +81,7 @@ namespace Tests
             {
                 Assert.Matches($@"Rank: {rank}\.\n.*Nick: {nick}\n.*Counter: {score}\n", play.Output);
             }
+            Assert.Equal(4, Regex.Matches(play.Output, "Nick.color: (.+)").Select(m => m.Groups[1].Value).Distinct().Count()); // each in its own colour
         }
 
         [Fact]
@@ -119,9 +121,12 @@ namespace Tests
         public void AnEmptyOwnWordFallsBackToAnOfferedWord()
         {
             Play play = OwnWords();
-            play.Run(Game() + Turns(Remotes("CmdSendOwnWord Apple") + "click TypeWordPrompt.Cancel\ntexts\n" + Guess("apple") + Remotes("CmdSendGuess apple") + "wait 5.5\n"));
+            play.Run(Game() + Turns(Remotes("CmdSendOwnWord Apple") + "click TypeWordPrompt.Cancel\ntexts\n" + "show SyncDGPlayer.SyncLocalPlayer.DrawModule.IsDrawing\n" +
+                "show SyncDGPlayer.SyncLocalPlayer.DrawModule.WordToDraw.gameObject.activeInHierarchy\n" + Guess("apple") + Remotes("CmdSendGuess apple") + "wait 5.5\n"));
             Assert.Empty(play.Errors);
-            Assert.Matches(@"DrawModule/WordToDraw: (?!Apple\n)\S", play.Output);
+            Assert.Matches(@"WordToDraw: (?!Apple\n)\S", play.Output);
+            Assert.Equal(Regex.Matches(play.Output, "DrawModule.IsDrawing: (.+)").Select(m => m.Groups[1].Value), // the word is shown to its drawer only
+                Regex.Matches(play.Output, "WordToDraw.gameObject.activeInHierarchy: (.+)").Select(m => m.Groups[1].Value));
         }
 
         [Fact]
