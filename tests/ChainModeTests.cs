@@ -61,15 +61,17 @@ namespace Tests
 
             Play own = new Play();
             File.WriteAllText(own.Prefs, "chainplayerwords=1\n");
-            own.Run(Start, "texts", "type TypeWordPrompt.InputField rocket", "click TypeWordPrompt.Ok", Each("CmdSendOwnWord {0}", "banana", "", "kiwi", "lemon", "mango"),
-                "wait 1", Each("CmdSendWordAccept {0}", true, false, true, true, true), "wait 34");
+            string Closed(string prompt) => $"show ChainDGPlayer.ChainLocalPlayer.{prompt}.PromptText.gameObject.activeInHierarchy";
+            own.Run(Start, "texts", "type TypeWordPrompt.InputField rocket", "click TypeWordPrompt.Ok", Closed("TypeWordPrompt"), Each("CmdSendOwnWord {0}", "banana", "", "kiwi", "lemon", "mango"),
+                "wait 1", "click AcceptCustomWordPrompt.Ok", Closed("AcceptWordPrompt"), Each("CmdSendWordAccept {0}", true, false, true, true, true), "wait 34");
             string o = own.Output;
+            Assert.Equal(2, Regex.Matches(o, @"Prompt\.PromptText\.gameObject\.activeInHierarchy: False").Count); // the prompts' texts close with them
             string Proposed(string nick) => Find(o, $"Propose word (\\S+) for player {nick}\n");
             Assert.Equal("rocket", Proposed(Find(o, @"Type a good word for (\w+)")));
             Assert.Equal(6, Regex.Matches(o, @"Propose word \S+ for player").Count); // the empty one too
+            Assert.Contains($"Set word {Proposed("Player")} for player Player", o);
             Assert.Contains($"Set word {Proposed("Bob")} for player Bob", o);
             Assert.NotEqual(Proposed("Carol"), Find(o, "Set word (\\S+) for player Carol\n")); // rejected
-            Assert.NotEqual(Proposed("Player"), Find(o, "Set word (\\S+) for player Player\n")); // timed out
         }
 
         [Fact]
@@ -155,7 +157,7 @@ namespace Tests
             Assert.Equal(1, files);
             Assert.Contains("ScreenShotText/SaveScreenshot: Screenshot saved!", output);
             // auto-save All (dropdown index 1): the presented entries are saved
-            Assert.NotEqual(0, Run("set MenuGameSettings.AutoScreenshot All", Start, Chosen, TimedOut).Item2);
+            Assert.NotEqual(0, Run("click MenuGameSettings.SetAutoScreenshot 1", Start, Chosen, TimedOut).Item2);
         }
     }
 }

@@ -57,14 +57,20 @@ namespace Tests
 
             Play chain = new Play();
             string Shows(int n) => $"show ChainDGPlayer.{n}.Nick\nshow ChainDGPlayer.0.LeftNeighbour.Text.text\nshow ChainDGPlayer.0.RightNeighbour.Text.text\n";
-            chain.Run(Start(), "click ChooseWordModule.SendButton 0", All("CmdSendWordChoice 1"), "wait 10", Shows(1), $"leave {Bob}", $"leave {Carol}",
-                $"join {Bob} Bob", "show GamePause.Paused", $"join {Carol} Carol", "show GamePause.Paused", "wait 0.5", Shows(2), All("CmdSendDrawing 1,1 2,2", Bob));
+            string[] chains = { "Current", "GameResults.0", "GameResults.1", "GameResults.2" }; // presented, and the next three
+            string Drawer(string c, int turn) => $"EndingManager.Instance.{c}.Item3.{turn}.DrawNick";
+            string rejoin = $"leave {Bob}\nleave {Carol}\njoin {Bob} Bob\nshow GamePause.Paused\njoin {Carol} Carol\nshow GamePause.Paused\nwait 0.5\n";
+            chain.Run(Start(), "click ChooseWordModule.SendButton 0", All("CmdSendWordChoice 1"), "wait 10", Shows(1), rejoin, Shows(2), All("CmdSendDrawing 1,1 2,2"),
+                "wait 64", All("CmdSendGuess blob"), "wait 37", All("CmdSendDrawing 1,1 2,2"), "wait 64", rejoin, All("CmdSendGuess blob"), "wait 37",
+                string.Concat(chains.SelectMany(c => new[] { 0, 1 }.Select(turn => $"show {Drawer(c, turn)}\n"))));
             Assert.Empty(chain.Errors);
-            Assert.Equal(new[] { "True", "False" }, Values(chain, "GamePause.Paused")); // until both are back
+            Assert.Equal(new[] { "True", "False", "True", "False" }, Values(chain, "GamePause.Paused")); // until both are back
             Assert.Equal(Values(chain, "ChainDGPlayer.1.Nick"), Values(chain, "ChainDGPlayer.2.Nick"));
             Assert.Single(Values(chain, "ChainDGPlayer.0.LeftNeighbour.Text.text").Distinct());
             Assert.Single(Values(chain, "ChainDGPlayer.0.RightNeighbour.Text.text").Distinct());
             Assert.Contains("Received drawing from player Bob", chain.Output);
+            // dropped with drawings made, each rejoiner takes back its own: a turn's drawings in the four chains are by four players
+            Assert.All(new[] { 0, 1 }, turn => Assert.Equal(4, chains.SelectMany(c => Values(chain, Drawer(c, turn))).Distinct().Count()));
         }
 
         [Fact]
