@@ -113,12 +113,13 @@ namespace Tests
         public void LeaveAsksThenGoesToTheMenuWithoutError()
         {
             Play play = new Play();
-            play.Run(Play.HostWithThree, "click Lobby.ClickDisconnect", "texts", "click PromptBox.OkClick", "wait 1", "texts");
+            play.Run(Play.HostWithThree, "click Lobby.ClickDisconnect", "texts", "click PromptBox.OkClick", "wait 1", "texts", "lobbies");
             Assert.Empty(play.Errors);
             Assert.Contains("Messagebox: Do you really want\nto leave the lobby?", play.Output);
             Assert.Contains("MenuClicks/Music: Music", play.After("Cleaning up"));
             Assert.DoesNotContain("Boxes/InfoBox", play.Output);
             Assert.DoesNotContain("Fallback ID", play.Output);
+            Assert.DoesNotContain("Steam lobby ", play.After("Cleaning up")); // the others' games left it with the host
         }
     }
 }

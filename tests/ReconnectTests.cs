@@ -105,10 +105,12 @@ namespace Tests
         public void EscapeAsksAndALeaverIsRemovedAtOnce()
         {
             Play host = new Play();
-            host.Run(Start(Sync), "key Escape down", "key Escape up", "texts", "click QuitOrLobbyBox.ReturnLobbyClick", "wait 1", "show LobbyPlayerList.Players.Count");
+            host.Run(Start(Sync), "key Escape down", "key Escape up", "texts", "click QuitOrLobbyBox.ReturnLobbyClick", "wait 1", "show LobbyPlayerList.Players.Count",
+                "show GameModeSwitcher.SyncCornerButton.activeSelf");
             Assert.Empty(host.Errors);
             Assert.Contains("LeaveReturnLobbyBox(Clone)/Messagebox: Do you really want to quit?", host.Output);
             Assert.Contains("LobbyPlayerList.Players.Count: 4", host.Output);
+            Assert.Contains("SyncCornerButton.activeSelf: True", host.Output); // redrawn at the others' lobby scene's request
 
             Play bob = new Play();
             bob.Run(Start(Sync), All($"CmdAnnounceDisconnect {Bob} true", Bob) + $"leave {Bob}", "wait 1", "show Lobby.NotEnoughPlayersPrompt.activeSelf", "show LobbyPlayerList.Players.Count");
