@@ -51,7 +51,7 @@ namespace Tests
         static string FirstGame => Game.Value.Substring(0, Game.Value.IndexOf("Round Ended"));
         static string Last(string s, string marker) => s.Substring(s.LastIndexOf(marker, StringComparison.Ordinal));
         static string Find(string text, string pattern) => Regex.Match(text, pattern).Groups[1].Value;
-        static string Word0 => Find(Game.Value, @"ChooseWordModule/Word0/Word: (\S+)");
+        static string Word0 => Find(Game.Value, @"ChooseWordModule/Word0/Word: (.+)");
 
         [Fact]
         public void EachChainStartsFromAChosenOrProposedWord()
@@ -95,7 +95,7 @@ namespace Tests
         {
             string o = Game.Value;
             Assert.Contains($"EndingAvatar/Nick: Player\nChainDGPlayer(Clone)/PresentationModule/EndingAvatar/Word: {Word0}", o);
-            Assert.Matches(@"(?s)didn't guess anything! New word:\n[^\n]*NextPlayerGuess: (\w+)\n.*?Title: \w+ drew: \1\n", o);
+            Assert.Matches(@"(?s)didn't guess anything! New word:\n[^\n]*NextPlayerGuess: ([^\n]+)\n.*?Title: \w+ drew: \1\n", o);
             Assert.Contains($"VoteBox/InitialWord: {Word0}\nChainDGPlayer(Clone)/PresentationModule/VoteBox/FinalWord: blob", o);
             Assert.Contains("CuratePicture/TitleText: Choose your favourite drawing!", o);
             Assert.Matches(@"Avatar/Nick: \w+\n(.*\n)?ChainDGPlayer\(Clone\)/CuratePicture/TitleText: Player's favourite drawing:", o);

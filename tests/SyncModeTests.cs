@@ -52,7 +52,7 @@ namespace Tests
         {
             Play play = new Play();
             play.Run(Game("press VoteGameModeBox.FastTimeButton\nclick VoteGameModeBox.CastVote\n") +
-                Turns(Remotes("CmdSendWordChoice 1") + "texts\nwait 15.5\ntexts\n" + Stroke + Remotes("CmdDrawAddLine 1,1 2,1 4,2") + "shapes\nwait 14.5\ntexts\nwait 5\n"));
+                Turns(Remotes("CmdSendWordChoice 1") + "texts\nwait 15.5\ntexts\n" + Stroke + Remotes("CmdDrawAddLine 1,1 2,1 4,2") + "shapes\nwait 14.2\ntexts\nwait 5\n")); // 35 s a turn with its 20 commands, a frame each
             Assert.Empty(play.Errors);
             string[] offered = Regex.Matches(play.Output, @"ChooseWordModule/Word\d/Word: (.+)").Select(m => m.Groups[1].Value).Distinct().ToArray();
             Assert.Equal(3, offered.Length);
