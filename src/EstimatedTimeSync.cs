@@ -30,7 +30,7 @@ public class EstimatedTimeSync : NetworkBehaviour
             {
                 CalculateChainTime(players);
             }
-            // No weaver here: the host calls the hook by hand, as its generated setter would.
+            // SyncVars are plain fields here: the host calls the hook by hand, as its generated setter would.
             OnTimeUpdated(0, Time);
         }
     }
