@@ -18,7 +18,7 @@ public class BidirectionalDictionary<T1, T2>
         get => seconds[firsts.IndexOf(key)];
         set
         {
-            int other = seconds.IndexOf(value);
+            int other = IndexOf(seconds, value);
             if (other >= 0 && !EqualityComparer<T1>.Default.Equals(firsts[other], key))
             {
                 RemoveAt(other);
@@ -50,12 +50,20 @@ public class BidirectionalDictionary<T1, T2>
 
     public void Remove(T2 value)
     {
-        int index = seconds.IndexOf(value);
+        int index = IndexOf(seconds, value);
         if (index >= 0)
         {
             RemoveAt(index);
         }
     }
+
+    /// <summary>
+    /// As a Dictionary finds a key: by hash code, then Equals. A destroyed Unity object equals every
+    /// other destroyed one (the lobby players, once a game is launched), so Equals alone would find
+    /// another player's entry.
+    /// </summary>
+    private static int IndexOf<T>(List<T> list, T item) => list.FindIndex(x =>
+        EqualityComparer<T>.Default.GetHashCode(x) == EqualityComparer<T>.Default.GetHashCode(item) && EqualityComparer<T>.Default.Equals(x, item));
 
     private void RemoveAt(int index)
     {

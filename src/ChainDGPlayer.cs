@@ -101,9 +101,9 @@ public class ChainDGPlayer : DGPlayer
 
         TypeWordPrompt.Activate(neighbor);
         bgmSource.PlayOneShot(GuessModule.CountDown, .2f);
-        // If the timer runs out, an empty word is sent, so the server always gets an answer for
-        // this prompt.
-        Timer.Activate(33, () => ReceiveWordPromptWord(string.Empty), false, 0);
+        // If the timer runs out, the prompt is cancelled: an empty word is sent, so the server
+        // always gets an answer for this prompt.
+        Timer.Activate(33, TypeWordPrompt.Cancel, false, 0);
     }
 
 
@@ -113,8 +113,8 @@ public class ChainDGPlayer : DGPlayer
         SetPleaseWait(false);
         AcceptWordPrompt.Activate(suggestion);
         bgmSource.PlayOneShot(ChooseWordModule.BGM, .2f);
-        // If the timer runs out, the suggested word is treated as rejected.
-        Timer.Activate(33, () => ReceiveWordAccept(false), false, 0);
+        // If the timer runs out, the prompt is cancelled: the suggested word is rejected.
+        Timer.Activate(33, AcceptWordPrompt.Cancel, false, 0);
     }
 
     [TargetRpc]

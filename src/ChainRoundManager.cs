@@ -296,10 +296,11 @@ public class ChainRoundManager : RoundManager
 		if (State == DGGameState.WaitForConnect)
 		{
 			Debug.Log("Game has not started yet, this can not be reconciled.");
-			if (RemoveLobbyPlayer(lpi))
+			if (nwcPlayer != null)
 			{
 				this.RemovePlayerFromGame(nwcPlayer);
 			}
+			RemoveLobbyPlayer(lpi);
 			return;
 		}
 
@@ -658,7 +659,7 @@ public class ChainRoundManager : RoundManager
 	{
 		foreach (ChainDGPlayer cdgp in PlayerSubmitted.Keys.ToList())
 		{
-			cdgp.TargetSendNewNeighbours(cdgp.connectionToClient, PlayerOrder.GetLeft(cdgp, 1).Nick, PlayerOrder.GetRight(cdgp, 1).Nick, (byte)TotalTurns);
+			cdgp.TargetSendNewNeighbours(cdgp.connectionToClient, PlayerOrder.GetLeft(cdgp, 1).Nick, PlayerOrder.GetRight(cdgp, 1).Nick, TurnsRemainingDisplay);
 		}
 	}
 

@@ -481,8 +481,8 @@ public class SyncRoundManager : RoundManager
         if (WaitForConnect)
         {
             Debug.Log("Game has not started yet, this can not be reconciled.");
-            if (RemoveLobbyPlayer(lobbyPlayer))
-                RemovePlayerFromGame(gamePlayer);
+            RemovePlayerFromGame(gamePlayer);
+            RemoveLobbyPlayer(lobbyPlayer);
         }
         else
         {
@@ -552,7 +552,7 @@ public class SyncRoundManager : RoundManager
 
         List<EndingScreen.EndingPlayerInfo> info = new List<EndingScreen.EndingPlayerInfo>();
         foreach (SyncDGPlayer p in Players)
-            info.Add(new EndingScreen.EndingPlayerInfo() { Nick = p.Nick, Color = p.Color, Type = p.Avatar, Trophies = (byte)p.Score });
+            info.Add(new EndingScreen.EndingPlayerInfo() { Nick = p.Nick, Color = p.Color, Type = p.Avatar, Trophies = (short)p.Score });
         
         RpcSendEnding(info.ToArray());
     }

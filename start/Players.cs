@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Mirror;
@@ -55,10 +56,12 @@ namespace Start
         static readonly HashSet<string> held = new HashSet<string>();
 
         /// <summary>
-        /// What a simulated player's machine sends by itself: when its lobby scene starts, the
-        /// requests of that scene's OnStartClient; when its object is spawned, its Steam ID and nick
-        /// in the lobby, its Steam ID in a game, where its game also leaves the Steam lobby, as it
-        /// does when its connection ends.
+        /// What a simulated player's machine does by itself, from the next frame on: when its lobby
+        /// scene starts, the requests of that scene's OnStartClient and its vote with a fresh
+        /// machine's settings; when its object is spawned, its Steam ID and nick in the lobby (and,
+        /// when it is in no Steam lobby, a request for the game's), its Steam ID in a game, where its
+        /// game also leaves the Steam lobby, as it does when its connection ends. Told to join the
+        /// game's Steam lobby (TargetJoinLobby), it joins it.
         /// </summary>
         public static void Listen()
         {
@@ -66,8 +69,12 @@ namespace Start
             {
                 if (nicks.ContainsKey(conn.address) && SceneManager.GetActiveScene().name == "Lobby")
                 {
-                    Send(conn, "CmdRequestState");
-                    Send(conn, "CmdRequestList");
+                    NextFrame(conn, () =>
+                    {
+                        Send(conn, "CmdRequestState");
+                        Send(conn, "CmdRequestList");
+                        Send(conn, "CmdVote", conn.address, "Normal", "Single", "false", "Normal");
+                    });
                 }
             };
             NetworkServer.RemotePlayerSpawned += (conn, identity) =>
@@ -75,21 +82,59 @@ namespace Start
                 if (nicks.TryGetValue(conn.address, out string nick) && !held.Remove(conn.address))
                 {
                     bool inLobby = identity.GetComponent<LobbyPlayerInfo>() != null;
-                    Send(conn, inLobby ? "CmdJoined" : "CmdSendStartInfo", inLobby ? new[] { conn.address, nick } : new[] { conn.address });
-                    if (!inLobby)
+                    NextFrame(conn, () =>
                     {
-                        LeaveSteamLobby(conn);
-                    }
+                        Send(conn, inLobby ? "CmdJoined" : "CmdSendStartInfo", inLobby ? new[] { conn.address, nick } : new[] { conn.address });
+                        if (!inLobby)
+                        {
+                            LeaveSteamLobby(conn);
+                        }
+                        else if (!SteamStandIn.Lobbies.Any(l => l.Members.Contains(User(conn))))
+                        {
+                            NetworkServer.DeliverCommand(conn, "CmdRequestLobby", _ => new object[] { identity });
+                        }
+                    });
+                }
+            };
+            NetworkServer.RemoteTargetRpc += (conn, method, values) =>
+            {
+                if (method == "TargetJoinLobby")
+                {
+                    NextFrame(conn, () => JoinSteamLobby(conn, (ulong)values[1]));
                 }
             };
             NetworkServer.RemoteDisconnected += LeaveSteamLobby;
         }
 
+        /// <summary>Another machine's message reaches the server no sooner than the next frame, and not once its connection is gone.</summary>
+        static void NextFrame(NetworkConnection conn, Action act) => NetworkManager.singleton.StartCoroutine(After(conn, act));
+
+        static IEnumerator After(NetworkConnection conn, Action act)
+        {
+            yield return null;
+            if (NetworkServer.connections.ContainsValue(conn))
+            {
+                act();
+            }
+        }
+
+        static CSteamID User(NetworkConnection conn) => new CSteamID(ulong.Parse(conn.address));
+
         static void LeaveSteamLobby(NetworkConnection conn)
         {
             foreach (SteamStandIn.Lobby lobby in SteamStandIn.Lobbies.ToList())
             {
-                SteamStandIn.RemoveMember(lobby.Id.m_SteamID, ulong.Parse(conn.address));
+                SteamStandIn.RemoveMember(lobby.Id.m_SteamID, User(conn).m_SteamID);
+            }
+        }
+
+        /// <summary>Its SteamLobbyHandler.SilentLobbyJoin: a lobby it is not in yet, leaving the one it is in.</summary>
+        static void JoinSteamLobby(NetworkConnection conn, ulong lobby)
+        {
+            if (SteamStandIn.FindLobby(lobby)?.Members.Contains(User(conn)) == false)
+            {
+                LeaveSteamLobby(conn);
+                SteamStandIn.AddMember(lobby, User(conn).m_SteamID);
             }
         }
 

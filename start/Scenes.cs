@@ -174,7 +174,7 @@ namespace Start
             {
                 module.Buttons[i].Index = (byte)i;
             }
-            Set(module, "bgmSource", Put<DGAudioSource>(module, "bgmSource"));
+            Set(module, "bgmSource", Put<DGAudioSource>(parent, "ChooseWordBGM")); // beside the module, which is off until a choice
             module.bgmSource.AudioSourceType = AudioType.BGM;
             return module;
         }
@@ -388,9 +388,9 @@ namespace Start
             manager.EndingScreen = Put<EndingScreen>(manager, "EndingScreen", false);
             manager.EndingScreen.EndingPlayer = endingPlayer;
             manager.EndingScreen.Divider = divider;
-            if (manager is ChainRoundManager)
+            if (manager is ChainRoundManager chain)
             {
-                Put<EndingManager>(manager, "EndingManager");
+                chain.EndingManager = Put<EndingManager>(manager, "EndingManager");
             }
             DrawHelpers draw = Put<DrawHelpers>(null, "DrawHelpers");
             (draw.Line, draw.Disc, draw.ThickLine, draw.ThickDisc, draw.ThinLine, draw.ThinDisc) = (line, disc, thickLine, thickDisc, thinLine, thinDisc);

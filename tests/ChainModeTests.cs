@@ -34,7 +34,7 @@ namespace Tests
         static readonly Lazy<string> Game = new Lazy<string>(() =>
         {
             Play play = new Play();
-            play.Run(Start, "texts", Chosen, "texts", "wait 3.5", "mouse 100 100", "key Mouse0 down", "mouse 300 250", "key Mouse0 up", "shapes",
+            play.Run("click MenuGameSettings.SetMusicVolume 0.5", Start, "show ChooseWordModule.bgmSource.volume", "texts", Chosen, "texts", "wait 3.5", "mouse 100 100", "key Mouse0 down", "mouse 300 250", "key Mouse0 up", "shapes",
                 "click ChainDrawModule.SubmitDrawing", "texts", Drawings, "wait 1", "texts", "wait 2.5", "click ChainGuessModule.Submit", "click PromptBox.OkClick", Each("CmdSendGuess"),
                 "wait 64", "texts", Drawings, Guess(4), "wait 64", Drawings, Guess(4), "wait 4", "texts", "wait 4.5", "texts", "wait 6", "texts", "wait 12.5", "texts",
                 "click VoteBox.VoteNo", Each("CmdSendVote {0}", false, false, true, true, true), "texts", "click CuratePicture.Right", Pick, "texts",
@@ -58,20 +58,21 @@ namespace Tests
         {
             Assert.Contains("ChooseWordModule/RoundText: Final Round!", FirstGame);
             Assert.Contains($"Set word {Word0} for player Player", FirstGame);
+            Assert.Contains("ChooseWordModule.bgmSource.volume: 0.1\n", FirstGame); // its music at 0.2, scaled once by the music volume
 
             Play own = new Play();
             File.WriteAllText(own.Prefs, "chainplayerwords=1\n");
             string Closed(string prompt) => $"show ChainDGPlayer.ChainLocalPlayer.{prompt}.PromptText.gameObject.activeInHierarchy";
             own.Run(Start, "texts", "type TypeWordPrompt.InputField rocket", "click TypeWordPrompt.Ok", Closed("TypeWordPrompt"), Each("CmdSendOwnWord {0}", "banana", "", "kiwi", "lemon", "mango"),
-                "wait 1", "click AcceptCustomWordPrompt.Ok", Closed("AcceptWordPrompt"), Each("CmdSendWordAccept {0}", true, false, true, true, true), "wait 34");
+                "wait 1", Each("CmdSendWordAccept {0}", true, false, true, true, true), "wait 34", Closed("AcceptWordPrompt"));
             string o = own.Output;
-            Assert.Equal(2, Regex.Matches(o, @"Prompt\.PromptText\.gameObject\.activeInHierarchy: False").Count); // the prompts' texts close with them
+            Assert.Equal(2, Regex.Matches(o, @"Prompt\.PromptText\.gameObject\.activeInHierarchy: False").Count); // the prompts' texts close with them, by OK or by the timer
             string Proposed(string nick) => Find(o, $"Propose word (\\S+) for player {nick}\n");
             Assert.Equal("rocket", Proposed(Find(o, @"Type a good word for (\w+)")));
             Assert.Equal(6, Regex.Matches(o, @"Propose word \S+ for player").Count); // the empty one too
-            Assert.Contains($"Set word {Proposed("Player")} for player Player", o);
             Assert.Contains($"Set word {Proposed("Bob")} for player Bob", o);
-            Assert.NotEqual(Proposed("Carol"), Find(o, "Set word (\\S+) for player Carol\n")); // rejected
+            // rejected: by Carol's machine, and by the host's timer
+            Assert.All(new[] { "Carol", "Player" }, nick => Assert.NotEqual(Proposed(nick), Find(o, $"Set word (\\S+) for player {nick}\n")));
         }
 
         [Fact]

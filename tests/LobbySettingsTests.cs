@@ -8,7 +8,7 @@ namespace Tests
     public class LobbySettingsTests
     {
         const string Ready = "click LobbyPlayerInfo.OnReadyClicked\nsend 76561198000000002 CmdReady true\n" +
-            "send 76561198000000003 CmdReady true\nsend 76561198000000004 CmdReady true\nwait 7\ntexts";
+            "send 76561198000000003 CmdReady true\nsend 76561198000000004 CmdReady true\nwait 7.5\ntexts";
         const string FourMore = "join 76561198000000005 Eve\njoin 76561198000000006 Finn\njoin 76561198000000007 Gus\njoin 76561198000000008 Hal\nwait 0.5";
 
         static string[] Values(Play play, string prefix) =>
@@ -59,11 +59,12 @@ namespace Tests
         public void VotingOffTakesTheHostsChoiceAndALeaversVoteIsDropped()
         {
             Play play = new Play();
-            play.Run(Play.HostWithThree, "click GameModeSwitcher.SetSyncMode true", "send 76561198000000002 CmdVote 76561198000000002 Fast Single false Normal",
-                "send 76561198000000003 CmdVote 76561198000000003 Fast Single false Normal", "texts",
-                "press VoteGameModeBox.AllowVoteToggle", "click VoteGameModeBox.SetAllowVote", "texts", "leave 76561198000000003", "wait 1", "texts");
+            play.Run(Play.HostWithThree, "click GameModeSwitcher.SetSyncMode true", "press VoteGameModeBox.FastTimeButton", "click VoteGameModeBox.CastVote", "texts",
+                "press VoteGameModeBox.AllowVoteToggle", "click VoteGameModeBox.SetAllowVote", "texts",
+                "send 76561198000000002 CmdVote 76561198000000002 Fast Single false Normal", "texts", "leave 76561198000000002", "wait 1", "texts");
             Assert.Empty(play.Errors);
-            Assert.Equal(new[] { "~ 3 mins", "~ 2 mins", "~ 3 mins" }, Values(play, "EstimatedTimeSync/Text:"));
+            // the others' machines vote a fresh machine's settings (Normal) by themselves; a tie goes to the first vote, the host's
+            Assert.Equal(new[] { "~ 2 mins", "~ 3 mins", "~ 2 mins", "~ 3 mins" }, Values(play, "EstimatedTimeSync/Text:"));
         }
 
         [Fact]

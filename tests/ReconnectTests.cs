@@ -59,7 +59,8 @@ namespace Tests
             string Shows(int n) => $"show ChainDGPlayer.{n}.Nick\nshow ChainDGPlayer.0.LeftNeighbour.Text.text\nshow ChainDGPlayer.0.RightNeighbour.Text.text\n";
             string[] chains = { "Current", "GameResults.0", "GameResults.1", "GameResults.2" }; // presented, and the next three
             string Drawer(string c, int turn) => $"EndingManager.Instance.{c}.Item3.{turn}.DrawNick";
-            string rejoin = $"leave {Bob}\nleave {Carol}\njoin {Bob} Bob\nshow GamePause.Paused\njoin {Carol} Carol\nshow GamePause.Paused\nwait 0.5\n";
+            const string Turns = "show ChainDGPlayer.0.TurnsRemaining.text\n";
+            string rejoin = $"{Turns}leave {Bob}\nleave {Carol}\njoin {Bob} Bob\nshow GamePause.Paused\njoin {Carol} Carol\nshow GamePause.Paused\nwait 0.5\n{Turns}";
             chain.Run(Start(), "click ChooseWordModule.SendButton 0", All("CmdSendWordChoice 1"), "wait 10", Shows(1), rejoin, Shows(2), All("CmdSendDrawing 1,1 2,2"),
                 "wait 64", All("CmdSendGuess blob"), "wait 37", All("CmdSendDrawing 1,1 2,2"), "wait 64", rejoin, All("CmdSendGuess blob"), "wait 37",
                 string.Concat(chains.SelectMany(c => new[] { 0, 1 }.Select(turn => $"show {Drawer(c, turn)}\n"))));
@@ -68,6 +69,7 @@ namespace Tests
             Assert.Equal(Values(chain, "ChainDGPlayer.1.Nick"), Values(chain, "ChainDGPlayer.2.Nick"));
             Assert.Single(Values(chain, "ChainDGPlayer.0.LeftNeighbour.Text.text").Distinct());
             Assert.Single(Values(chain, "ChainDGPlayer.0.RightNeighbour.Text.text").Distinct());
+            Assert.Equal(new[] { "4", "4", "1", "1" }, Values(chain, Turns.Substring(5).Trim())); // the turns remaining, at turns 1 and 4 of 4
             Assert.Contains("Received drawing from player Bob", chain.Output);
             // dropped with drawings made, each rejoiner takes back its own: a turn's drawings in the four chains are by four players
             Assert.All(new[] { 0, 1 }, turn => Assert.Equal(4, chains.SelectMany(c => Values(chain, Drawer(c, turn))).Distinct().Count()));
@@ -122,15 +124,18 @@ namespace Tests
         [Fact]
         public void ADropBeforeTheStartLeavesTheLobbyListOrReturnsToTheLobby()
         {
+            // Eve still loads when Bob drops: the game waits for her, without him
             Play sync = new Play();
-            sync.Run(Start(Sync, true).Replace("wait 8", $"hold {Eve}\nwait 5.1\nleave {Eve}\ntexts"));
+            sync.Run(Start(Sync, true).Replace("wait 8", $"hold {Eve}\nwait 5.1\nleave {Bob}\nwait 1\nsend {Eve} CmdSendStartInfo {Eve}\ntexts"));
             Assert.Empty(sync.Errors);
             Assert.Contains("Game has not started yet, this can not be reconciled.\nStarting Sync Mode", sync.Output);
-            Assert.Equal(4, Regex.Matches(sync.Output, "ListEntry.Clone./Nick: ").Count);
+            Assert.Equal(new[] { "Player", "Carol", "Dave", "Eve" }, Values(sync, "IngamePlayerList/Parent/IngamePlayerListEntry(Clone)/Nick"));
 
+            // then Eve drops too, before she registered: three are too few
             Play chain = new Play();
-            chain.Run(Start().Replace("wait 8", $"hold {Dave}\nwait 5.1\nleave {Dave}\nwait 1\nshow Lobby.NotEnoughPlayersPrompt.activeSelf"));
+            chain.Run(Start(eve: true).Replace("wait 8", $"hold {Eve}\nwait 5.1\nleave {Bob}\nleave {Eve}\nwait 1\nshow Lobby.NotEnoughPlayersPrompt.activeSelf"));
             Assert.Empty(chain.Errors);
+            Assert.Equal(2, Regex.Matches(chain.Output, "Game has not started yet").Count);
             Assert.Contains("Not enough players. Shutting down.", chain.Output);
             Assert.Contains("NotEnoughPlayersPrompt.activeSelf: True", chain.Output);
         }

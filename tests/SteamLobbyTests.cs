@@ -88,7 +88,7 @@ namespace Tests
             string key = play.After("lobbyKey=").Substring(9, 36);
             Assert.Contains($"155841 k_ELobbyTypePublic joinable True owner 76561198000000001 members 4: lobbyKey={key}, name=Hanna's game, language=English, open=0, wordlist=Animals, players=4", play.Output);
             Assert.Contains("155841 k_ELobbyTypePublic joinable False owner 76561198000000002 members 1:", play.Output); // the slow one's game has not left it yet
-            Assert.Contains($"155842 k_ELobbyTypePublic joinable True owner 76561198000000001 members 1: lobbyKey={key}, name=Hanna's game, language=English, open=1, wordlist=Animals", play.Output);
+            Assert.Contains($"155842 k_ELobbyTypePublic joinable True owner 76561198000000001 members 4: lobbyKey={key}, name=Hanna's game, language=English, open=1, wordlist=Animals", play.Output);
         }
     }
 }

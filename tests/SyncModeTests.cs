@@ -40,8 +40,9 @@ namespace Tests
         public void PlayersWhoArriveAreRegisteredAndTheGameStartsAtOnce()
         {
             Play play = new Play();
-            play.Run(Game() + "texts");
+            play.Run("click MenuGameSettings.SetMusicVolume 0.5\n" + Game() + "texts\nshow SyncDGPlayer.SyncLocalPlayer.BGMSource.volume");
             Assert.Empty(play.Errors);
+            Assert.Contains("BGMSource.volume: 0.1\n", play.Output); // the round's music at 0.2, scaled once by the music volume
             Assert.Contains("UI/InfoSection/RemainingPlayers: 4 players remaining", play.Output);
             Assert.Contains("UI/Timer/text: 60", play.Output);
             Assert.Equal(4, Count(play.Output, "IngamePlayerListEntry(Clone)/Nick: "));
@@ -87,6 +88,21 @@ namespace Tests
                 Assert.Matches($@"Rank: {rank}\.\n.*Nick: {nick}\n.*Counter: {score}\n", play.Output);
             }
             Assert.Equal(4, Regex.Matches(play.Output, "Nick.color: (.+)").Select(m => m.Groups[1].Value).Distinct().Count()); // each in its own colour
+        }
+
+        [Fact]
+        public void WithSixteenPlayersScoresPassTwoHundredFiftyFiveAndTheEndingRanksThem()
+        {
+            string[] ids = Enumerable.Range(2, 15).Select(i => $"765611980000000{i:00}").ToArray();
+            string Each(string command, int skip = 0) => string.Concat(ids.Skip(skip).Select(id => $"send {id} {command}\n"));
+            Play play = OwnWords();
+            play.Run("click SteamLobbyHandler.RequestPublicMatch true English\nwait 1\n" + string.Concat(ids.Select(id => $"join {id} P{id.Substring(15)}\n")) +
+                "wait 0.5\nclick GameModeSwitcher.SetSyncMode true\nclick LobbyPlayerInfo.OnReadyClicked\n" + Each("CmdReady true") + "wait 5.1\n" +
+                string.Concat(Enumerable.Repeat(Each("CmdSendOwnWord Apple") + OwnWord + $"send {ids[0]} CmdSendGuess apple\n" + Guess("apple") + Each("CmdSendGuess apple", 1) + "wait 5.5\n", 16)) +
+                "wait 15\ntexts");
+            Assert.Empty(play.Errors);
+            // P02 guesses first each turn: 15 × (16 + 1 + 6), and 3 + 15 for its drawing
+            Assert.Matches(@"Rank: 1\.\n.*Nick: P02\n.*Counter: 363\n", play.Output);
         }
 
         [Fact]

@@ -39,7 +39,8 @@ namespace Mirror
         /// Woven into the start of every [Command], [ClientRpc] and [TargetRpc]: writes the call with
         /// NetworkWriter, reads it back with NetworkReader and runs the method on the values read back
         /// (the server and the host's client are this process). A [TargetRpc] runs only on its
-        /// connection's machine: for a simulated player it is written and not run here. Returns true
+        /// connection's machine: for a simulated player it is handed, as read, to that machine
+        /// (NetworkServer.RemoteTargetRpc) and not run here. Returns true
         /// when the call was taken; false when this is that run itself, and the body goes on.
         /// </summary>
         protected bool RemoteCall(RuntimeMethodHandle handle, object[] args)
@@ -58,12 +59,13 @@ namespace Mirror
             {
                 Codecs.Write(writer, types[i], args[i]);
             }
-            if (first == 1 && args[0] != NetworkServer.localConnection)
-            {
-                return true;
-            }
             NetworkReader reader = new NetworkReader(writer.ToArray());
             object[] values = args.Select((a, i) => i < first ? a : Codecs.Read(reader, types[i])).ToArray();
+            if (first == 1 && args[0] != NetworkServer.localConnection)
+            {
+                NetworkServer.Safe(() => NetworkServer.TargetRpcSent((NetworkConnection)args[0], method.Name, values));
+                return true;
+            }
             NetworkServer.Safe(() =>
             {
                 try
