@@ -95,7 +95,7 @@ public abstract class RoundManager : NetworkBehaviour
         }
     }
 
-    protected bool RemoveLobbyPlayer(LobbyPlayerInfo lp)
+    protected void RemoveLobbyPlayer(LobbyPlayerInfo lp)
     {
         if(lp is not null)
         {
@@ -108,15 +108,13 @@ public abstract class RoundManager : NetworkBehaviour
             Debug.Log("Not enough players. Shutting down.");
             RpcNotEnoughPlayers();
             EndingScreen.ReturnLobby();
-            return false;
+            return;
         }
 
         if (CurrentRegisteredPlayers == LobbyPlayerInfo.Players.SecondTypes.Where(x => x.connectionToClient != null).Count())
         {
             InitGame();
-            return false;
         }
-        return true;
     }
 
     private void ReturnToLobby()
