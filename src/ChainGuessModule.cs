@@ -38,7 +38,6 @@ public class ChainGuessModule : MonoBehaviour
 
         player.SetPleaseWait(false);
         gameObject.SetActive(true);
-        soundAudioSource.PlayOneShot(BlockerCountDown, 0.2f);
 
         DrawHelpers.Reset(Int16.MinValue);
         foreach (DrawModule.LineInformation pt in painting)
@@ -49,6 +48,7 @@ public class ChainGuessModule : MonoBehaviour
         if (alreadyPassed == 0)
         {
             blockTimer.Activate(3, Localisation.Active.PleaseGuess, () => InternalSetActive(0));
+            soundAudioSource.PlayOneShot(BlockerCountDown, 0.2f);
         }
         else
         {

@@ -31,9 +31,9 @@ public class ChainRoundManager : RoundManager
 
 	/// <summary>
 	/// Counts the current turn as remaining: with TotalTurns 4 and Turn 1 it shows 4, on the last
-	/// turn 1.
+	/// turn 1, also when a drop has lowered TotalTurns below Turn.
 	/// </summary>
-	private byte TurnsRemainingDisplay => (byte)(TotalTurns - Turn + 1);
+	private byte TurnsRemainingDisplay => (byte)(Math.Max(TotalTurns, Turn) - Turn + 1);
 	/// <summary>
 	/// Also true when PlayerSubmitted is empty.
 	/// </summary>
@@ -163,8 +163,9 @@ public class ChainRoundManager : RoundManager
 				else
 				{
 					// Elapsed time is read from the host's local module timer so the rejoining
-					// client resumes at the same point.
-					cdgnew.TargetSendInitialWord(cdgnew.connectionToClient, GameChain[cdgnew].Word, ChainDGPlayer.ChainLocalPlayer.DrawModule.timer.Passed);
+					// client resumes at the same point. The word is the one PrepareDrawing gives:
+					// the last of the chain Turn-1 seats to the left (on turn 1 its own chain's word).
+					cdgnew.TargetSendInitialWord(cdgnew.connectionToClient, GameChain[PlayerOrder.GetLeft(cdgnew, Turn - 1)].GetLastWord(), ChainDGPlayer.ChainLocalPlayer.DrawModule.timer.Passed);
 				}
 				break;
 			case DGGameState.Guessing:
@@ -367,6 +368,9 @@ public class ChainRoundManager : RoundManager
 			case DGGameState.ChoosingWord:
 				//after the last player has chosen, it shall continue
 				this.CheckReceiveWordChoiceProceed();
+				break;
+			case DGGameState.DecidingAcceptWord:
+				this.CheckAcceptWordProceed();
 				break;
 			case DGGameState.Drawing:
 				//remove last drawing as their picture will not be submitted

@@ -8,7 +8,8 @@ public class ChooseWordButton : MonoBehaviour
     public ChooseWordModule ChooseWordModule;
     public void Submit()
     {
-        ChooseWordModule.SendButton(Index);
+        // Disabled once chosen, so a second click sends nothing.
+        if (enabled) ChooseWordModule.SendButton(Index);
     }
 
     public void SetText(string s) {

@@ -79,6 +79,10 @@ public class DGAudioSource : MonoBehaviour
 
     void Start()
     {
+        if (WrappedAudioSource == null)
+        {
+            CreateAudioSource();
+        }
         audioSources.Add(this);
         if (WrappedAudioSource != null && WrappedAudioSource.playOnAwake && !CheckOk)
         {

@@ -83,7 +83,7 @@ public class DisplayWordlists
     private void RpcSyncWordlists(string[] availableLists)
     {
         // The host already loaded the real files, and the flag keeps repeat broadcasts from
-        // reloading placeholder lists on clients.
+        // reloading placeholder lists on clients until sharing is turned off.
         if (!isServer && !received)
         {
             received = true;
@@ -95,6 +95,7 @@ public class DisplayWordlists
     [ClientRpc]
     private void RpcDisableWordlists()
     {
+        received = false;
         Lobby.Instance.CustomWordSelector.gameObject.SetActive(isServer);
     }
 }

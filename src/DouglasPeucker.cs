@@ -30,6 +30,8 @@ public class DouglasPeucker
             lastPoint--;
             if (lastPoint < 3) return points;
         }
+        // The moved end point is kept too, so the last distinct point is not dropped.
+        if (lastPoint < points.Count - 1) pointIndexsToKeep.Add(lastPoint);
 
         //Additional recursive Douglas Peucker reduction
 

@@ -91,10 +91,9 @@ public abstract class DrawModule : MonoBehaviour {
                         (from x in redPoints select x.y).Max() -
                         (from x in redPoints select x.y).Min() < 0.08f
                         )) {
-                        // A tap that lands over a UI button leaves the polyline destroyed by
-                        // nothing and also reports nothing, so that stroke is simply never sent.
+                        // A tap that lands over a UI button is removed and reports nothing.
+                        Destroy(polyLine.gameObject);
                         if (!ButtonEntered) {
-                            Destroy(polyLine.gameObject);
                             var disc = Instantiate(DrawHelpers.ReturnDisc(SelectedBrush));
                             disc.transform.SetParent(LineParent);
                             disc.transform.position = (Vector2)redPoints[0];
@@ -146,8 +145,8 @@ public abstract class DrawModule : MonoBehaviour {
         if (Input.GetMouseButton(0) && polyLine != null) {
             Vector2 newPos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
             // Points closer than 0.03 to the last added one are skipped to keep the polyline small
-            // before simplification.
-            if (Vector2.Distance(newPos, lastPos) >= 0.03f) {
+            // before simplification; a new stroke always takes its first point.
+            if (polyLine.points.Count == 0 || Vector2.Distance(newPos, lastPos) >= 0.03f) {
                 lastPos = newPos;
                 polyLine.AddPoint(newPos);
             }

@@ -69,9 +69,9 @@ public class EndingManager : NetworkBehaviour {
                 GameResults.Add((newP, x.word, x.parts, x.mustGuess));
             }
         }
-        // No votes yet means the summary is still being shown, so the returning player just gets
-        // it without a vote box.
-        if (Votes.Count == 0) {
+        // No votes yet, and no drawing choice open, means the summary is still being shown, so the
+        // returning player just gets it without a vote box.
+        if (Votes.Count == 0 && !waitingForDrawingChoice) {
             newP.TargetSendPlayerSummary(
                 newP.connectionToClient,
                 Current.Value.word,
@@ -80,9 +80,9 @@ public class EndingManager : NetworkBehaviour {
                 true,
                 false);
         }
-        else if (Votes.Count == Players.Count) {
-            // All votes are in: only the chain owner, if still choosing, gets the drawing picker
-            // again.
+        else if (waitingForDrawingChoice || Votes.Count == Players.Count) {
+            // All votes are in (ShowDrawingChoice has cleared them): only the chain owner, if still
+            // choosing, gets the drawing picker again.
             if (Current.Value.player == newP && waitingForDrawingChoice) {
                 newP.TargetSendPlayerSummary(
                     newP.connectionToClient,
@@ -188,6 +188,7 @@ public class EndingManager : NetworkBehaviour {
         // Only the first choice per chain is rewarded; StartNextPlayer resets the flag.
         if (!hasRewarded) {
             hasRewarded = true;
+            waitingForDrawingChoice = false;
             var player = Players.Where(x => x.SteamID.m_SteamID == id).SingleOrDefault();
             if (player != null && Current.HasValue) {
                 player.Score += 1;

@@ -255,10 +255,8 @@ public class EnglishLocalisation : Localisation
         dict.Add(TranslateText.TranslateKey.OwnersWordList, "Owner's word lists");
 
         dict.Add(TranslateText.TranslateKey.AllowPlayerWords, "Allow player words");
-        // The Sync and Chain hints are swapped relative to the mode descriptions above; the key
-        // names decide which one is shown.
-        dict.Add(TranslateText.TranslateKey.PlayersCanChooseSync, "(Players can choose words for their neighbours)");
-        dict.Add(TranslateText.TranslateKey.PlayersCanChooseChain, "(Players can choose their own words)");
+        dict.Add(TranslateText.TranslateKey.PlayersCanChooseChain, "(Players can choose words for their neighbours)");
+        dict.Add(TranslateText.TranslateKey.PlayersCanChooseSync, "(Players can choose their own words)");
 
         // Assigned only after all entries are added, so the dictionary exposed through
         // UIDictionary is never half filled.

@@ -249,8 +249,8 @@ public class FrenchLocalisation : Localisation
 			{TranslateText.TranslateKey.ShowMyWordlists, "Afficher mes listes de mots"},
 			{TranslateText.TranslateKey.OwnersWordList, "Listes de mots du propriétaire"},
 			{TranslateText.TranslateKey.AllowPlayerWords, "Autoriser les mots du joueur"},
-			{TranslateText.TranslateKey.PlayersCanChooseSync, "(Les joueurs peuvent choisir des mots pour leurs voisins)"},
-			{TranslateText.TranslateKey.PlayersCanChooseChain, "(Les joueurs peuvent choisir leurs propres mots)"},
+			{TranslateText.TranslateKey.PlayersCanChooseChain, "(Les joueurs peuvent choisir des mots pour leurs voisins)"},
+			{TranslateText.TranslateKey.PlayersCanChooseSync, "(Les joueurs peuvent choisir leurs propres mots)"},
 
 		};
 	}

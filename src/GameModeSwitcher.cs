@@ -91,6 +91,7 @@ public class GameModeSwitcher
         if (isServer)
         {
             PersistentAllowChainPlayerWords = AllowChainPlayerWordsToggle.isOn;
+            RpcSetSyncMode(SyncMode, SyncMode ? PersistentAllowSyncPlayerWords : PersistentAllowChainPlayerWords);
         }
     }
 
@@ -99,6 +100,7 @@ public class GameModeSwitcher
         if (isServer)
         {
             PersistentAllowSyncPlayerWords = AllowSyncPlayerWordsToggle.isOn;
+            RpcSetSyncMode(SyncMode, SyncMode ? PersistentAllowSyncPlayerWords : PersistentAllowChainPlayerWords);
         }
     }
 

@@ -250,8 +250,8 @@ public class GermanLocalisation : Localisation
 			{TranslateText.TranslateKey.ShowMyWordlists, "Zeige Wortlisten öffentlich"},
 			{TranslateText.TranslateKey.OwnersWordList, "Wortlisten der Lobby"},
 			{TranslateText.TranslateKey.AllowPlayerWords, "Spielerwörter zulassen"},
-			{TranslateText.TranslateKey.PlayersCanChooseSync, "(Spieler können für Nachbarn Wörter vorschlagen)"},
-			{TranslateText.TranslateKey.PlayersCanChooseChain, "(Spieler können eigene Wörter vorschlagen)"},
+			{TranslateText.TranslateKey.PlayersCanChooseChain, "(Spieler können für Nachbarn Wörter vorschlagen)"},
+			{TranslateText.TranslateKey.PlayersCanChooseSync, "(Spieler können eigene Wörter vorschlagen)"},
 		};
 	}
 }

@@ -94,8 +94,8 @@ public class ItalianLocalisation : Localisation {
             { TranslateText.TranslateKey.ShowMyWordlists, "Mostra la mia lista di parole" },
             { TranslateText.TranslateKey.OwnersWordList, "Lista parole del proprietario" },
             { TranslateText.TranslateKey.AllowPlayerWords, "Abilita parole del giocatore" },
-            { TranslateText.TranslateKey.PlayersCanChooseSync, "(I giocatori possono scegliere le parole per i vicini)" },
-            { TranslateText.TranslateKey.PlayersCanChooseChain, "(I giocatori possono scegliere le loro parole)" }
+            { TranslateText.TranslateKey.PlayersCanChooseChain, "(I giocatori possono scegliere le parole per i vicini)" },
+            { TranslateText.TranslateKey.PlayersCanChooseSync, "(I giocatori possono scegliere le loro parole)" }
         };
     }
 

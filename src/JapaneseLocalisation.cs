@@ -93,8 +93,8 @@ public class JapaneseLocalisation : Localisation {
             { TranslateText.TranslateKey.ShowMyWordlists, "単語一覧を見る" },
             { TranslateText.TranslateKey.OwnersWordList, "自分の単語一覧" },
             { TranslateText.TranslateKey.AllowPlayerWords, "プレイヤーの言葉を許可する" },
-            { TranslateText.TranslateKey.PlayersCanChooseSync, "(隣人の為にプレーヤーは自分の単語を選択できます)" },
-            { TranslateText.TranslateKey.PlayersCanChooseChain, "(プレーヤーは自分の単語を選択できます)" }
+            { TranslateText.TranslateKey.PlayersCanChooseChain, "(隣人の為にプレーヤーは自分の単語を選択できます)" },
+            { TranslateText.TranslateKey.PlayersCanChooseSync, "(プレーヤーは自分の単語を選択できます)" }
         };
     }
 

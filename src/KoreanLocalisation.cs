@@ -199,8 +199,8 @@ public class KoreanLocalisation : Localisation
 			{ TranslateText.TranslateKey.ShowMyWordlists, "내 단어 목록 보기" },
 			{ TranslateText.TranslateKey.OwnersWordList, "오너의 단어 목록" },
 			{ TranslateText.TranslateKey.AllowPlayerWords, "플레이어의 단어 허용하기" },
-			{ TranslateText.TranslateKey.PlayersCanChooseSync, "(옆사람의 단어 선택해 줄 수 있음)" },
-			{ TranslateText.TranslateKey.PlayersCanChooseChain, "(스스로의 단어 선택 가능)" }
+			{ TranslateText.TranslateKey.PlayersCanChooseChain, "(옆사람의 단어 선택해 줄 수 있음)" },
+			{ TranslateText.TranslateKey.PlayersCanChooseSync, "(스스로의 단어 선택 가능)" }
 		};
 	}
 }

@@ -181,9 +181,9 @@ public class LobbyManager : NetworkRoomManager
         }
 
 
-        // Reaching the menu with no fallback host and no kick shows a plain disconnect notice; a
-        // kicked player goes on to the fallback check instead.
-        if (ReconnectID == 0 && !KickInfo.Kicked)
+        // Reaching the menu with no fallback host, or kicked, shows a plain disconnect notice and
+        // joins nothing.
+        if (ReconnectID == 0 || KickInfo.Kicked)
         {
             BoxManager.Instance.ShowInfoBox(Localisation.Active.UIDisconnected, false);
             return;

@@ -422,12 +422,13 @@ public class LobbyPlayerInfo : NetworkRoomPlayer
     [Command]
     void CmdRequestNextColor()
     {
-        int index = GlobalVars.PlayerColors.IndexOf(Color);
+        // The own colour is free to this search, so a full palette comes back round to it.
+        TakenColors.Remove(Color);
+        int index = (GlobalVars.PlayerColors.IndexOf(Color) + 1) % GlobalVars.PlayerColors.Count;
         while (TakenColors.Contains(GlobalVars.PlayerColors[index]))
         {
             index = (index + 1) % GlobalVars.PlayerColors.Count;
         }
-        TakenColors.Remove(Color);
         Color = GlobalVars.PlayerColors[index];
         TakenColors.Add(Color);
         RpcSetColor(Color);

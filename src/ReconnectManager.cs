@@ -352,9 +352,8 @@ public class ReconnectManager : MonoBehaviour
 
     IEnumerator WaitThenReconnect()
     {
-        // The first wait is in scaled time, the second real time, so the join still happens once
-        // timeScale is 0.
-        yield return new WaitForSeconds(0.5f);
+        // Both waits are in real time, so the join still happens once timeScale is 0.
+        yield return new WaitForSecondsRealtime(0.5f);
         ReRender();
         yield return new WaitForSecondsRealtime(1);
         ReRender();

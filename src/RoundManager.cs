@@ -44,12 +44,12 @@ public abstract class RoundManager : NetworkBehaviour
                     CancelExitPrompt = BoxManager.Instance.ShowLeaveBox(
                         Localisation.Active.ReallyQuit,
                         EndingScreen.Leave,
-                        () => PrepareForDisconnect(false),
+                        () => { PrepareForDisconnect(false); CancelExitPrompt = null; },
                         ReturnToLobby);
                 }
                 else
                 {
-                    CancelExitPrompt = BoxManager.Instance.ShowPromptBox(Localisation.Active.ReallyQuit, EndingScreen.Leave, () => PrepareForDisconnect(prepare: false));
+                    CancelExitPrompt = BoxManager.Instance.ShowPromptBox(Localisation.Active.ReallyQuit, EndingScreen.Leave, () => { PrepareForDisconnect(prepare: false); CancelExitPrompt = null; });
                 }
             }
         }

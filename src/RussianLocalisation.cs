@@ -418,11 +418,11 @@ public class RussianLocalisation : Localisation
 				"Разрешить слова игрока"
 			},
 			{
-				TranslateText.TranslateKey.PlayersCanChooseSync,
+				TranslateText.TranslateKey.PlayersCanChooseChain,
 				"(Игроки могут выбирать слова для своих соседей)"
 			},
 			{
-				TranslateText.TranslateKey.PlayersCanChooseChain,
+				TranslateText.TranslateKey.PlayersCanChooseSync,
 				"(Игроки могут выбирать свои собственные слова)"
 			}
 		};

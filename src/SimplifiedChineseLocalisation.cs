@@ -399,11 +399,11 @@ public class SimplifiedChineseLocalisation : Localisation
 				"允许玩家自出题"
 			},
 			{
-				TranslateText.TranslateKey.PlayersCanChooseSync,
+				TranslateText.TranslateKey.PlayersCanChooseChain,
 				"(玩家可以为下家出题)"
 			},
 			{
-				TranslateText.TranslateKey.PlayersCanChooseChain,
+				TranslateText.TranslateKey.PlayersCanChooseSync,
 				"(玩家可以自定主题)"
 			}
 		};

@@ -101,8 +101,8 @@ public class SpanishLocalisation : Localisation
             {TranslateText.TranslateKey.ShowMyWordlists, "Ver mis listas de palabras"},
             {TranslateText.TranslateKey.OwnersWordList, "Listas de palabras del propietario"},
             {TranslateText.TranslateKey.AllowPlayerWords, "Permitir las palabras del jugador"},
-            {TranslateText.TranslateKey.PlayersCanChooseSync, "(Los jugadores pueden elegir palabras para sus vecinos)"},
-            {TranslateText.TranslateKey.PlayersCanChooseChain, "(Los jugadores pueden elegir sus propias palabras)"},
+            {TranslateText.TranslateKey.PlayersCanChooseChain, "(Los jugadores pueden elegir palabras para sus vecinos)"},
+            {TranslateText.TranslateKey.PlayersCanChooseSync, "(Los jugadores pueden elegir sus propias palabras)"},
         };
 
     public override string UICouldNotConnectToGameserver => "No se pudo conectar con el servidor del juego.";

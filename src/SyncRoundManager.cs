@@ -32,6 +32,11 @@ public class SyncRoundManager : RoundManager
 
     int TimeBonus = 6;
 
+    /// <summary>
+    /// Set once this turn's scores are evaluated: the word is revealed and the next turn waits.
+    /// </summary>
+    bool Evaluated;
+
     #endregion
 
     public List<SyncDGPlayer> OnlinePlayers
@@ -238,6 +243,7 @@ public class SyncRoundManager : RoundManager
     void NextTurn()
     {
         ChosenWord = null;
+        Evaluated = false;
 
         if (RemainingPlayers.Count == 0)
         {
@@ -392,9 +398,10 @@ public class SyncRoundManager : RoundManager
                 return;
             }
 
-            // Comparison ignores case and surrounding spaces. The score is taken before the
-            // guesser is added, so the order of these steps sets the payout.
-            if (ChosenWord != null && guess.Trim().ToLower() == ChosenWord.Trim().ToLower())
+            // Comparison ignores case and surrounding spaces; once the word is revealed a guess is
+            // only chat. The score is taken before the guesser is added, so the order of these
+            // steps sets the payout.
+            if (ChosenWord != null && !Evaluated && guess.Trim().ToLower() == ChosenWord.Trim().ToLower())
             {
                 //Good job!
                 
@@ -414,7 +421,7 @@ public class SyncRoundManager : RoundManager
                 }
 
                 // The turn ends early once every online non-drawer has guessed.
-                if (CorrectPlayers.Count == CurrentGuessers.Count)
+                if (CurrentGuessers.All(CorrectPlayers.Contains))
                 {
                     EvaluateScores();
                 }
@@ -433,6 +440,7 @@ public class SyncRoundManager : RoundManager
     void EvaluateScores()
     {
         StopAllCoroutines();
+        Evaluated = true;
 
         CurrentCaller.Score += CurrentScoreCaller;
 
@@ -538,7 +546,7 @@ public class SyncRoundManager : RoundManager
             EndingScreen.ReturnLobby();
             return;
         }
-        else if (CurrentCaller == player)
+        else if (CurrentCaller == player && !Evaluated)
             EvaluateScores();
     }
 

@@ -106,8 +106,8 @@ public class TraditionalChineseLocalisation : Localisation
         { TranslateText.TranslateKey.ShowMyWordlists, "公開我的詞庫列表" },
         { TranslateText.TranslateKey.OwnersWordList, "房主的詞庫列表" },
         { TranslateText.TranslateKey.AllowPlayerWords, "允許玩家自出題" },
-        { TranslateText.TranslateKey.PlayersCanChooseSync, "(玩家可以爲下家出題)" },
-        { TranslateText.TranslateKey.PlayersCanChooseChain, "(玩家可以自訂主題)" },
+        { TranslateText.TranslateKey.PlayersCanChooseChain, "(玩家可以爲下家出題)" },
+        { TranslateText.TranslateKey.PlayersCanChooseSync, "(玩家可以自訂主題)" },
 
     };
     /// <summary>

@@ -104,6 +104,11 @@ public class TranslateText : MonoBehaviour {
         }
     }
 
+    void OnDestroy()
+    {
+        Localisation.TranslationObservers.Remove(this);
+    }
+
     public virtual void InformLanguageChanged()
     {
         // Any localisation that lacks this key makes the dictionary indexer throw

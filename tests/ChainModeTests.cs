@@ -64,7 +64,8 @@ namespace Tests
             File.WriteAllText(own.Prefs, "chainplayerwords=1\n");
             string Closed(string prompt) => $"show ChainDGPlayer.ChainLocalPlayer.{prompt}.PromptText.gameObject.activeInHierarchy";
             own.Run(Start, "texts", "type TypeWordPrompt.InputField rocket", "click TypeWordPrompt.Ok", Closed("TypeWordPrompt"), Each("CmdSendOwnWord {0}", "banana", "", "kiwi", "lemon", "mango"),
-                "wait 1", Each("CmdSendWordAccept {0}", true, false, true, true, true), "wait 34", Closed("AcceptWordPrompt"));
+                "wait 1", string.Concat(Ids.Take(4).Select((id, i) => $"send {id} CmdSendWordAccept {i != 1}\n")), "wait 34", Closed("AcceptWordPrompt"),
+                $"send {Ids[4]} CmdAnnounceDisconnect {Ids[4]} true", $"leave {Ids[4]}", "wait 1");
             string o = own.Output;
             Assert.Equal(2, Regex.Matches(o, @"Prompt\.PromptText\.gameObject\.activeInHierarchy: False").Count); // the prompts' texts close with them, by OK or by the timer
             string Proposed(string nick) => Find(o, $"Propose word (\\S+) for player {nick}\n");
@@ -73,6 +74,7 @@ namespace Tests
             Assert.Contains($"Set word {Proposed("Bob")} for player Bob", o);
             // rejected: by Carol's machine, and by the host's timer
             Assert.All(new[] { "Carol", "Player" }, nick => Assert.NotEqual(Proposed(nick), Find(o, $"Set word (\\S+) for player {nick}\n")));
+            Assert.Contains("Everyone has chosen words, starting round", o); // Frank, the last to answer, left
         }
 
         [Fact]

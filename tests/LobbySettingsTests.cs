@@ -32,7 +32,7 @@ namespace Tests
                 "click GameModeSwitcher.Click", "click GameModeSwitcher.SetSyncMode true", "texts",
                 "click Lobby.ClickDisconnect", "click PromptBox.OkClick", "wait 1", Play.HostWithThree, Ready);
             Assert.Empty(play.Errors);
-            Assert.Contains("GameModeSwitcher/SyncCornerButton/PlayersCanChooseSync: (Players can choose words", play.Output);
+            Assert.Contains("GameModeSwitcher/SyncCornerButton/PlayersCanChooseSync: (Players can choose their own words", play.Output);
             Assert.DoesNotContain("ChainLengthSetter", play.Output); // only chain mode has a chain length
             Assert.Contains("SyncDGPlayer(Clone)/UI/Timer/text: 58", play.Output);
             play.Run(Play.HostWithThree, "texts");

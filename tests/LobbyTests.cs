@@ -93,8 +93,10 @@ namespace Tests
         {
             Play play = new Play();
             play.Run(Play.HostWithThree, "click LockLobby.ClickLobby", "show LockLobby.ButtonImage.sprite", "lobbies",
-                "click LobbyPlayerInfo.OnReadyClicked", "lobbies", "click LockLobby.ClickLobby", "show LockLobby.ButtonImage.sprite", "lobbies");
+                "click LobbyPlayerInfo.OnReadyClicked", "lobbies", "click LockLobby.ClickLobby", "show LockLobby.ButtonImage.sprite", "lobbies",
+                $"leave {Bob}", "wait 5.5", "lobbies");
             Assert.Matches("sprite: Locked\nSteam lobby \\d+ .* open=0,.*\nSteam lobby \\d+ .* open=0,(.|\n)*sprite: Unlocked\n(.|\n)*Steam lobby \\d+ .* open=1,", play.Output);
+            Assert.Equal("3", Regex.Matches(play.Output, @"players=(\d+)").Last().Groups[1].Value); // the host's poll goes on after its ready
         }
 
         [Fact]

@@ -42,6 +42,12 @@ namespace Tests
             Assert.Empty(play.Errors);
             Assert.Equal(languages.Length, play.Output.Split('\n').Count(l => l.StartsWith("MenuClicks/Music: ")));
             Assert.Contains("MenuClicks/Music: Hudba", play.Output);
+
+            // the labels of a scene left behind are no longer told of a language
+            const string Count = "show Localisation.TranslationObservers.Count";
+            play.Run(Count, "click SteamLobbyHandler.RequestPublicMatch true English", "wait 1", "click Lobby.Disconnect", "wait 1", Count, "click Localisation.SetLanguage German");
+            Assert.Empty(play.Errors);
+            Assert.Single(play.Output.Split('\n').Where(l => l.StartsWith("Localisation.TranslationObservers.Count: ")).Distinct());
         }
 
         [Fact]

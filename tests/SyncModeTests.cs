@@ -88,6 +88,12 @@ namespace Tests
                 Assert.Matches($@"Rank: {rank}\.\n.*Nick: {nick}\n.*Counter: {score}\n", play.Output);
             }
             Assert.Equal(4, Regex.Matches(play.Output, "Nick.color: (.+)").Select(m => m.Groups[1].Value).Distinct().Count()); // each in its own colour
+
+            // after the time ran out the word is shown: a right guess then is only chat
+            play = OwnWords();
+            play.Run(Game() + Remotes("CmdSendOwnWord Apple") + OwnWord + "wait 61\n" + Guess("apple") + Remotes("CmdSendGuess apple") + "texts");
+            Assert.Empty(play.Errors);
+            Assert.DoesNotContain("guessed it!", play.Output);
         }
 
         [Fact]
