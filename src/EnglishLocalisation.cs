@@ -86,9 +86,9 @@ public class EnglishLocalisation : Localisation
     public override string EditorUploadSuccess => "The item was uploaded successfully! Thank you!";
 
     /// <summary>
-    /// i is shown as given; with 90 it reads "You have 90 seconds to draw.".
+    /// seconds is shown as given; with 90 it reads "You have 90 seconds to draw.".
     /// </summary>
-    public override string VoteBoxTime(int i) => $"You have {i} seconds to draw.";
+    public override string VoteBoxTime(int seconds) => $"You have {seconds} seconds to draw.";
 
     public override string SingleColor => "Players can only draw in their own color.";
 

@@ -82,7 +82,7 @@ public class FrenchLocalisation : Localisation
 	
 	//=== VoteBox ===
 	
-	public override string VoteBoxTime(int i){return string.Format("Vous avez {0} secondes pour dessiner.",i);}
+	public override string VoteBoxTime(int seconds){return string.Format("Vous avez {0} secondes pour dessiner.",seconds);}
 	
 	//=== Settings - Color, Skin, SaveScreenshot ===
 	

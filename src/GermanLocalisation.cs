@@ -83,7 +83,7 @@ public class GermanLocalisation : Localisation
 	
 	//=== VoteBox ===
 	
-	public override string VoteBoxTime(int i){return string.Format("Du hast {0} Sekunden um zu zeichnen.",i);}
+	public override string VoteBoxTime(int seconds){return string.Format("Du hast {0} Sekunden um zu zeichnen.",seconds);}
 	
 	//=== Settings - Color, Skin, SaveScreenshot ===
 	

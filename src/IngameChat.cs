@@ -121,8 +121,8 @@ public class IngameChat
 
     public void ReceiveChat(string nick, string message)
     {
-        GameObject ntc = Instantiate(ChatText, Content);
-        ChatLine c = ntc.GetComponent<ChatLine>();
+        GameObject lineObject = Instantiate(ChatText, Content);
+        ChatLine c = lineObject.GetComponent<ChatLine>();
         c.SetText(nick, message.Trim('\0'));
         SpawnedLines.Add(c);
 

@@ -219,9 +219,9 @@ public class ItalianLocalisation : Localisation {
     /// <summary>
     /// The number is a count of seconds; 60 gives "Hai 60 secondi per disegnare.".
     /// </summary>
-    override public string VoteBoxTime(int i)
+    override public string VoteBoxTime(int seconds)
     {
-        return string.Format("Hai {0} secondi per disegnare.", i);
+        return string.Format("Hai {0} secondi per disegnare.", seconds);
     }
 
     override public string SingleColor

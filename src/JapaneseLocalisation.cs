@@ -213,9 +213,9 @@ public class JapaneseLocalisation : Localisation {
     /// <summary>
     /// The argument is a number of seconds; 60 gives "描くのに60秒あります。".
     /// </summary>
-    override public string VoteBoxTime(int i)
+    override public string VoteBoxTime(int seconds)
     {
-        return string.Format("描くのに{0}秒あります。", i);
+        return string.Format("描くのに{0}秒あります。", seconds);
     }
     override public string SingleColor
     {

@@ -67,7 +67,7 @@ public class KoreanLocalisation : Localisation
 	/// <summary>
 	/// With 30 the result is "그리는데 30 초 남았습니다.".
 	/// </summary>
-	public override string VoteBoxTime(int i) { return string.Format("그리는데 {0} 초 남았습니다.", i); }
+	public override string VoteBoxTime(int seconds) { return string.Format("그리는데 {0} 초 남았습니다.", seconds); }
 
 	public override string SingleColor { get { return "플레이어는 자신의 색으로만 그릴 수 있습니다."; } }
 	public override string ToneColor { get { return "플레이어는 3가지 색채의 뉘앙스로만 그릴 수 있습니다."; } }

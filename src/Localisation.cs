@@ -77,7 +77,7 @@ public abstract class Localisation
     public abstract string EditorUploadFailed { get; }
     public abstract string EditorUploadSuccess { get; }
 
-    public abstract string VoteBoxTime(int i);
+    public abstract string VoteBoxTime(int seconds);
 
     public abstract string SingleColor { get; }
     public abstract string ToneColor { get; }

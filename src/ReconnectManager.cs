@@ -69,8 +69,8 @@ public class ReconnectManager : MonoBehaviour
         if (ReconnectingClient)
         {
             Debug.Log("Reconnect flag true");
-            CancelButton.SetActive(value: true);
-            PlayerDisconnected.SetActive(value: true);
+            CancelButton.SetActive(true);
+            PlayerDisconnected.SetActive(true);
             DisconnectText.text = Localisation.Active.TryReconnect(OwnReconnectCount);
             StartCoroutine(WaitThenReconnect());
             ReconnectingClient = false;

@@ -11,8 +11,8 @@ public class ReconnectRaycastBlockSelector : MonoBehaviour
     void OnEnable()
     {
         // Shows the SyncMode blocker only in the SyncMode scene, and the normal one elsewhere.
-        bool sy = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "SyncMode";
-        Normal.SetActive(!sy);
-        SyncMode.SetActive(sy);
+        bool isSyncMode = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "SyncMode";
+        Normal.SetActive(!isSyncMode);
+        SyncMode.SetActive(isSyncMode);
     }
 }

@@ -70,7 +70,7 @@ public class RussianLocalisation : Localisation
 	/// <summary>
 	/// The seconds value comes from the caller; a zero or negative value is shown as is.
 	/// </summary>
-	public override string VoteBoxTime(int i) => $"У вас есть {i} секунд, чтобы закончить рисовать.";
+	public override string VoteBoxTime(int seconds) => $"У вас есть {seconds} секунд, чтобы закончить рисовать.";
 	public override string SingleColor => "Игроки могут рисовать только своим собственным цветом.";
 	public override string ToneColor => "Игроки могут рисовать в 3 оттенках своего цвета.";
 	public override string MultiColor => "Игроки могут рисовать 8 разных цветов.";

@@ -60,7 +60,7 @@ public class SimplifiedChineseLocalisation : Localisation
 	public override string EditorWordCount(int words) => $"单词数： {words}";
 	public override string EditorUploadFailed => "无法将该项目上传至创意工坊。";
 	public override string EditorUploadSuccess => "上传成功！ 感谢您的贡献！";
-	public override string VoteBoxTime(int i) => $"您有{i}秒作画时间";
+	public override string VoteBoxTime(int seconds) => $"您有{seconds}秒作画时间";
 	public override string SingleColor => "玩家只能用自己的颜色作画。";
 	public override string ToneColor => "玩家可以用颜色的3种细微差别来作画。";
 	public override string MultiColor => "玩家可以用8种不同颜色作画。";

@@ -185,9 +185,9 @@ public class SlovakLocalisation : Localisation
     /// <summary>
     /// The seconds value is inserted as given, so 90 gives "Máte 90 sekúnd na kreslenie.".
     /// </summary>
-    public override string VoteBoxTime(int i)
+    public override string VoteBoxTime(int seconds)
     {
-        return String.Format("Máte {0} sekúnd na kreslenie.", i);
+        return String.Format("Máte {0} sekúnd na kreslenie.", seconds);
     }
     /// <summary>
     /// These three texts describe colour modes. The numbers 3 and 8 are written into the text, so

@@ -214,9 +214,9 @@ public class SpanishLocalisation : Localisation
     /// The seconds value is shown as passed, for example 60 gives "Tienes 60 segundos para
     /// dibujar.".
     /// </summary>
-    public override string VoteBoxTime(int i)
+    public override string VoteBoxTime(int seconds)
     {
-        return String.Format("Tienes {0} segundos para dibujar.", i);
+        return String.Format("Tienes {0} segundos para dibujar.", seconds);
     }
     /// <summary>
     /// The numbers 3 and 8 in these descriptions are fixed text and must match the colour options

@@ -127,7 +127,7 @@ public class TraditionalChineseLocalisation : Localisation
     public override string EditorWordCount(int words) { return $"單詞數： {words}"; }
     public override string EditorUploadFailed => "無法將該項目上傳至創意工坊。";
     public override string EditorUploadSuccess => "上傳成功！ 感謝您的貢獻！";
-    public override string VoteBoxTime(int i) { return $"您有{i}秒作畫時間"; }
+    public override string VoteBoxTime(int seconds) { return $"您有{seconds}秒作畫時間"; }
     public override string SingleColor => "玩家只能用自己的顔色作畫。";
     public override string ToneColor => "玩家可以用顔色的3種細微差別來作畫。";
     public override string MultiColor => "玩家可以用8種不同顔色作畫。";
@@ -156,10 +156,7 @@ public class TraditionalChineseLocalisation : Localisation
     public override string TryReconnect(int attempt) { return $"連接已斷開。嘗試重連中…\n次數：#{attempt}"; }
     public override string ReconnectWelcomeBack(string nick) { return $"歡迎回來，{nick}！"; }
     public override string PossessiveGame(string personalName) { return $"{personalName}的房間"; }
-    /// <summary>
-    /// The extra semicolon is an empty statement and does not change the returned value.
-    /// </summary>
-    public override string DefaultWordlist { get { return "預設詞庫"; ; } }
+    public override string DefaultWordlist { get { return "預設詞庫"; } }
     public override string RGBColorMode => "玩家可以用所有顔色作畫。";
     public override string PleaseTypeNeighbourWord(string nick) { return "給 " + nick + " 寫個詞吧！"; }
 }
