@@ -331,16 +331,16 @@ public class ChainDGPlayer : DGPlayer
         date = date.Replace("/", "-");
         date = date.Replace(" ", "_");
         date = date.Replace(":", "-");
-        string documentsPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyPictures);
+        string picturesPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyPictures);
 
-        if (!Directory.Exists(documentsPath + "/Draw&Guess"))
+        if (!Directory.Exists(picturesPath + "/Draw&Guess"))
         {
-            Directory.CreateDirectory(documentsPath + "/Draw&Guess");
+            Directory.CreateDirectory(picturesPath + "/Draw&Guess");
         }
 
         // Two screenshots taken within the same second get the same name, and the later one
         // overwrites the earlier.
-        StartCoroutine(TimedScreenshot(documentsPath + "/Draw&Guess/" + date + ".png"));
+        StartCoroutine(TimedScreenshot(picturesPath + "/Draw&Guess/" + date + ".png"));
     }
 
     /// <summary>

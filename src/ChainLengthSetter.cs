@@ -23,8 +23,7 @@ public class ChainLengthSetter : NetworkBehaviour
         {
             if (PlayerPrefs.HasKey("chainlength"))
             {
-                int a = PlayerPrefs.GetInt("chainlength");
-                Rounds = (byte)Mathf.Max(6, a);
+                Rounds = (byte)Mathf.Max(6, PlayerPrefs.GetInt("chainlength"));
                 Rounds = (byte)Mathf.Min(16, Rounds);
             }
             return Rounds;
@@ -47,7 +46,7 @@ public class ChainLengthSetter : NetworkBehaviour
         CheckButtons();
     }
 
-    void SetCounter(byte a, byte newVal)
+    void SetCounter(byte oldVal, byte newVal)
     {
         Counter.text = newVal.ToString();
         GlobalVars.ChainLength = newVal;

@@ -8,7 +8,7 @@ using UnityEngine;
 public class ChainRoundManager : RoundManager
 {
 	//uint that counts the current Major Round (each player having been first guesser once)
-	private uint MajorTurn = 1;
+	private uint MajorRound = 1;
 	//uint that represents the current position in a round of a major round
 	private uint Turn;
 	//uint that represents the total turns a player can add to his chain
@@ -37,7 +37,7 @@ public class ChainRoundManager : RoundManager
 	/// <summary>
 	/// Also true when PlayerSubmitted is empty.
 	/// </summary>
-	private bool AllSubmitted => PlayerSubmitted.Values.All(x => x == true);
+	private bool AllSubmitted => PlayerSubmitted.Values.All(x => x);
 	protected override int CurrentRegisteredPlayers => PlayerSubmitted.Count;
 
 	public bool ForceEnd;
@@ -46,13 +46,13 @@ public class ChainRoundManager : RoundManager
 
 	private void Awake()
 	{
-		ChainRoundManager.Instance = this;
+		Instance = this;
 		this.State = DGGameState.WaitForConnect;
 	}
 
 	public override void OnStartServer()
 	{
-		base.Invoke("WaitForConnectTimeout", 15f);
+		Invoke("WaitForConnectTimeout", 15f);
 	}
 
 	/// <summary>
@@ -61,7 +61,7 @@ public class ChainRoundManager : RoundManager
 	/// </summary>
 	private void WaitForConnectTimeout()
 	{
-		if (this.State == ChainRoundManager.DGGameState.WaitForConnect)
+		if (this.State == DGGameState.WaitForConnect)
 		{
 			this.InitGame();
 		}
@@ -151,7 +151,7 @@ public class ChainRoundManager : RoundManager
 					}
 					else
 					{
-						cdgnew.TargetSendInitialWords(cdgnew.connectionToClient, GameChain[cdgnew].InitialWordChoice, (byte)this.MajorTurn);
+						cdgnew.TargetSendInitialWords(cdgnew.connectionToClient, GameChain[cdgnew].InitialWordChoice, (byte)this.MajorRound);
 					}
 				}
 				break;
@@ -201,7 +201,7 @@ public class ChainRoundManager : RoundManager
 	protected override void InitGame()
 	{
 		Debug.Log("Starting Chain Mode");
-		MajorTurn = 1;
+		MajorRound = 1;
 		PlayerOrder = new Ring<ChainDGPlayer>(PlayerSubmitted.Keys);
 		PlayerOrder.Shuffle();
 		RpcSetPlayerInfo(PlayerOrder.Data.Select(x => x.SteamID.m_SteamID).ToArray(), PlayerOrder.Data.Select(x => x.Nick).ToArray(), PlayerOrder.Data.Select(y => y.Color).ToArray());
@@ -211,7 +211,7 @@ public class ChainRoundManager : RoundManager
 	//called when player submitted drawing. Received on server side
 	public void ReceiveDrawing(ChainDGPlayer player, List<DrawModule.LineInformation> lines)
 	{
-		if (this.State != ChainRoundManager.DGGameState.Drawing)
+		if (this.State != DGGameState.Drawing)
 		{
 			Debug.Log($"Received drawing in invalid state, was {State}");
 			return;
@@ -251,7 +251,7 @@ public class ChainRoundManager : RoundManager
 	//Received on server, called by ingame player input
 	public void ReceiveGuess(ChainDGPlayer player, string guess)
 	{
-		if (this.State == ChainRoundManager.DGGameState.Guessing && !this.PlayerSubmitted[player])
+		if (this.State == DGGameState.Guessing && !this.PlayerSubmitted[player])
 		{
 			this.PlayerSubmitted[player] = true;
 			this.SendSubmittedPlayerInfo();
@@ -290,35 +290,35 @@ public class ChainRoundManager : RoundManager
 			return;
 
 		// Both lookups may yield null when the connection is unknown to the game or the lobby.
-		ChainDGPlayer nwcPlayer = PlayerSubmitted.Keys.Where(x => x.connectionToClient == conn).SingleOrDefault();
-		LobbyPlayerInfo lpi = LobbyPlayerInfo.Players.SecondTypes.Where(x => x.connectionToClient == conn).SingleOrDefault();
+		ChainDGPlayer gamePlayer = PlayerSubmitted.Keys.Where(x => x.connectionToClient == conn).SingleOrDefault();
+		LobbyPlayerInfo lobbyPlayer = LobbyPlayerInfo.Players.SecondTypes.Where(x => x.connectionToClient == conn).SingleOrDefault();
 
 		//For some reason a player disconnected before the game started
 		if (State == DGGameState.WaitForConnect)
 		{
 			Debug.Log("Game has not started yet, this can not be reconciled.");
-			if (nwcPlayer != null)
+			if (gamePlayer != null)
 			{
-				this.RemovePlayerFromGame(nwcPlayer);
+				this.RemovePlayerFromGame(gamePlayer);
 			}
-			RemoveLobbyPlayer(lpi);
+			RemoveLobbyPlayer(lobbyPlayer);
 			return;
 		}
 
-		if (nwcPlayer != null)
+		if (gamePlayer != null)
 		{
 			//informs every other player. Becomes the Game and the Lobby performing the Wait, which is then
 			//sent to the lobby and the players again
-			if (!ReconnectManager.InformPlayerDisconnectFromServer(nwcPlayer))
+			if (!ReconnectManager.InformPlayerDisconnectFromServer(gamePlayer))
 			{
-				this.InformPlayerDisconnect(nwcPlayer);
+				this.InformPlayerDisconnect(gamePlayer);
 				return;
 			}
 
 			foreach (ChainDGPlayer cdgp in PlayerSubmitted.Keys)
 			{
 				// The host's own player is skipped.
-				if (cdgp != nwcPlayer && cdgp != ChainDGPlayer.ChainLocalPlayer)
+				if (cdgp != gamePlayer && cdgp != ChainDGPlayer.ChainLocalPlayer)
 				{
 					cdgp.TargetSetWaitDisconnect(cdgp.connectionToClient, ReconnectManager.GetCurrentDisconnectedPlayers());
 				}
@@ -392,7 +392,7 @@ public class ChainRoundManager : RoundManager
 
 	}
 
-	public override void ReceiveWordChoice(DGPlayer p, byte word)
+	public override void ReceiveWordChoice(DGPlayer p, byte idx)
 	{
 		if (this.State != DGGameState.ChoosingWord)
 		{
@@ -400,7 +400,7 @@ public class ChainRoundManager : RoundManager
 			return;
 		}
 
-		Debug.Log($"Received word index {word}");
+		Debug.Log($"Received word index {idx}");
 		ChainDGPlayer dgp = p as ChainDGPlayer;
 
 		//such that the same player doesn't get into the list twice or it gets added even though this client didn't exist
@@ -408,19 +408,19 @@ public class ChainRoundManager : RoundManager
 		{
 			// The index comes from the client, so it is range-checked against the three offered
 			// words.
-			if (this.GameChain[dgp].InitialWordChoice == null || word >= this.GameChain[dgp].InitialWordChoice.Length)
+			if (this.GameChain[dgp].InitialWordChoice == null || idx >= this.GameChain[dgp].InitialWordChoice.Length)
 			{
-				Debug.Log($"Received word index {word} out of range for player {p.Nick}");
+				Debug.Log($"Received word index {idx} out of range for player {p.Nick}");
 				return;
 			}
 
-			Debug.Log("Set word " + this.GameChain[dgp].InitialWordChoice[word] + " for player " + p.Nick);
+			Debug.Log("Set word " + this.GameChain[dgp].InitialWordChoice[idx] + " for player " + p.Nick);
 
 			this.PlayerSubmitted[dgp] = true;
 			this.SendSubmittedPlayerInfo();
 
 			//store which word the player has chosen
-			this.GameChain[dgp].Word = GameChain[dgp].InitialWordChoice[word];
+			this.GameChain[dgp].Word = GameChain[dgp].InitialWordChoice[idx];
 		}
 
 		this.CheckReceiveWordChoiceProceed();
@@ -504,20 +504,19 @@ public class ChainRoundManager : RoundManager
 		}
 
 		Debug.Log($"Accepting word: {accept}");
-		ChainDGPlayer dgp = p as ChainDGPlayer;
 
 		//such that the same player doesn't get into the list twice or it gets added even though this client didn't exist
-		if (!this.PlayerSubmitted[dgp] && this.GameChain.ContainsKey(dgp))
+		if (!this.PlayerSubmitted[p] && this.GameChain.ContainsKey(p))
 		{
 			// A rejected proposal falls back to the first of the three initial words.
-			string s = accept ? GameChain[dgp].ProposedWord : GameChain[dgp].InitialWordChoice[0];
+			string s = accept ? GameChain[p].ProposedWord : GameChain[p].InitialWordChoice[0];
 			Debug.Log("Set word " + s + " for player " + p.Nick);
 
-			this.PlayerSubmitted[dgp] = true;
+			this.PlayerSubmitted[p] = true;
 			this.SendSubmittedPlayerInfo();
 
 			//store which word the player has chosen
-			this.GameChain[dgp].Word = s;
+			this.GameChain[p].Word = s;
 		}
 
 		this.CheckAcceptWordProceed();
@@ -526,13 +525,13 @@ public class ChainRoundManager : RoundManager
 	public void NextMajorRound()
 	{
 		//all players have been first guesser once, so the content should repeat
-		if (this.MajorTurn == GlobalVars.RoundCount)
+		if (this.MajorRound == GlobalVars.RoundCount)
 		{
 			this.EndGame();
 		}
 		else
 		{
-			this.MajorTurn++;
+			this.MajorRound++;
 			//mix the playeorder again for more even creation
 			this.PlayerOrder.Shuffle();
 			//again, initialize the words
@@ -567,7 +566,7 @@ public class ChainRoundManager : RoundManager
 			}
 			else
 			{
-				cdgp.TargetSendInitialWords(cdgp.connectionToClient, inits[i], (byte)this.MajorTurn);
+				cdgp.TargetSendInitialWords(cdgp.connectionToClient, inits[i], (byte)this.MajorRound);
 			}
 			i++;
 		}
@@ -735,12 +734,12 @@ public class ChainRoundManager : RoundManager
 
 	private void SendSubmittedPlayerInfo()
 	{
-		// all is lazy, so Count() evaluates the current flags for each message.
-		IEnumerable<ChainDGPlayer> all = PlayerSubmitted.Select(x => x.Key).Where(x => PlayerSubmitted[x]);
+		// submitted is lazy, so Count() evaluates the current flags for each message.
+		IEnumerable<ChainDGPlayer> submitted = PlayerSubmitted.Select(x => x.Key).Where(x => PlayerSubmitted[x]);
 
-		foreach (ChainDGPlayer p in all)
+		foreach (ChainDGPlayer p in submitted)
 		{
-			p.TargetShowWaitInfo(p.connectionToClient, (byte)all.Count(), (byte)CurrentRegisteredPlayers);
+			p.TargetShowWaitInfo(p.connectionToClient, (byte)submitted.Count(), (byte)CurrentRegisteredPlayers);
 		}
 	}
 

@@ -65,7 +65,7 @@ public class ChooseWordModule : MonoBehaviour
         {
             bgmSource.PlayOneShot(BGM, 0.2f);
             // After 15 seconds without a choice, a random option is sent for the player.
-            Timer.Activate(15, CastRandomVote, false);
+            Timer.Activate(15, ChooseRandomWord, false);
         }
     }
 
@@ -116,7 +116,7 @@ public class ChooseWordModule : MonoBehaviour
         }
     }
 
-    void CastRandomVote()
+    void ChooseRandomWord()
     {
         // RandInt(0, 3) must stay within the button count. This assumes three options when the
         // upper bound is exclusive.

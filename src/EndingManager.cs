@@ -130,13 +130,13 @@ public class EndingManager : NetworkBehaviour {
 
     public void InformPlayerDisconnect(ChainDGPlayer p) {
         if (Current.HasValue && p is not null) {
-            var drawing = p == Current.Value.player;
+            var isChainOwner = p == Current.Value.player;
             GameResults.RemoveAll(x => x.player == p);
             Players.Remove(p);
             Votes.Remove(p);
             // If the chain owner leaves while choosing, the choice is skipped; otherwise the
             // departure may complete the vote count.
-            if (drawing && waitingForDrawingChoice) {
+            if (isChainOwner && waitingForDrawingChoice) {
                 StartNextPlayer();
             }
             else if (Votes.Count >= Players.Count) {
@@ -153,11 +153,11 @@ public class EndingManager : NetworkBehaviour {
     bool waitingForDrawingChoice;
 
     void ShowDrawingChoice() {
-        var values = Votes.Values.Where(x => x).Count();
+        var yesVotes = Votes.Values.Where(x => x).Count();
         Votes.Clear();
         // On success this reruns itself after 2 seconds; Votes was cleared, so the count fails
         // then and it falls through to the drawing choice.
-        if (Current.Value.mustGuess && values >= RequiredVotes) { //increment chain owner's score, display won't be reset yet
+        if (Current.Value.mustGuess && yesVotes >= RequiredVotes) { //increment chain owner's score, display won't be reset yet
             Current.Value.player.Score += 1;
             RpcSetVictoryTrophy();
             Invoke("ShowDrawingChoice", 2.0f);

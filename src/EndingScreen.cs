@@ -47,23 +47,23 @@ public class EndingScreen : MonoBehaviour
         secondOrdered = new();
         firstOrdered = new();
 
-        int currentRank = sorted[0].Trophies;
+        int currentTrophies = sorted[0].Trophies;
 
         int index = 0;
         for (index = 0; index < sorted.Count; index++)
         {
-            if (sorted[index].Trophies != currentRank) break;
+            if (sorted[index].Trophies != currentTrophies) break;
 
             firsts.Add(sorted[index]);
         }
 
         if (index < sorted.Count)
         {
-            currentRank = sorted[index].Trophies;
+            currentTrophies = sorted[index].Trophies;
 
             for (int i = index; i < sorted.Count; i++)
             {
-                if (sorted[i].Trophies != currentRank) break;
+                if (sorted[i].Trophies != currentTrophies) break;
 
                 seconds.Add(sorted[i]);
                 index = i;
@@ -74,7 +74,7 @@ public class EndingScreen : MonoBehaviour
 
         if (index < sorted.Count)
         {
-            currentRank = sorted[index].Trophies;
+            currentTrophies = sorted[index].Trophies;
 
             for (int i = index; i < sorted.Count; i++)
             {

@@ -297,7 +297,7 @@ public class SyncRoundManager : RoundManager
         }
     }
 
-    public override void ReceiveWordChoice(DGPlayer p, Byte word)
+    public override void ReceiveWordChoice(DGPlayer p, byte idx)
     {
         SyncDGPlayer player = p as SyncDGPlayer;
 
@@ -314,13 +314,13 @@ public class SyncRoundManager : RoundManager
         }
 
         // The index arrives from a client, so it is range-checked before indexing.
-        if (WordChoices == null || word >= WordChoices.Length)
+        if (WordChoices == null || idx >= WordChoices.Length)
         {
             Debug.Log("ReceiveWord called with an invalid word index!");
             return;
         }
 
-        ChosenWord = WordChoices[word];
+        ChosenWord = WordChoices[idx];
 
         //send result for guessers
         foreach (SyncDGPlayer guesser in CurrentGuessers)
