@@ -34,7 +34,7 @@ public class DrawHelpers : MonoBehaviour
         strokeCount = startVal;
     }
 
-    public static GameObject SpawnDrawElement(LineInformation lineInfo, PlayerColor drawColor, Transform container)
+    public static GameObject SpawnDrawElement(LineInformation lineInfo, PlayerColor drawerColor, Transform container)
     {
         // A single point is drawn as a disc because a polyline needs at least two points.
         if (lineInfo.Points.Length == 1)
@@ -47,7 +47,7 @@ public class DrawHelpers : MonoBehaviour
             obj.transform.localPosition = new Vector3(obj.transform.localPosition.x, obj.transform.localPosition.y, 0f);
             // The colour comes from the drawer's colour, tone, palette entry and RGB hex;
             // GetCorrectColor picks between them.
-            obj.GetComponent<Disc>().Color = GetCorrectColor(drawColor, lineInfo.Tone, lineInfo.Color, ColorExt.FromHex(lineInfo.RGBColor));
+            obj.GetComponent<Disc>().Color = GetCorrectColor(drawerColor, lineInfo.Tone, lineInfo.Color, ColorExt.FromHex(lineInfo.RGBColor));
             obj.GetComponent<Disc>().SortingOrder = strokeCount;
             // Each stroke advances the counter so later strokes are drawn on top of earlier ones.
             strokeCount++;
@@ -56,7 +56,7 @@ public class DrawHelpers : MonoBehaviour
         GameObject resObj = Instantiate(ReturnLine(lineInfo.Brush));
         resObj.transform.SetParent(container);
         Polyline poly = resObj.GetComponent<Polyline>();
-        poly.Color = GetCorrectColor(drawColor, lineInfo.Tone, lineInfo.Color, ColorExt.FromHex(lineInfo.RGBColor));
+        poly.Color = GetCorrectColor(drawerColor, lineInfo.Tone, lineInfo.Color, ColorExt.FromHex(lineInfo.RGBColor));
         resObj.transform.localPosition = new Vector3(resObj.transform.localPosition.x, resObj.transform.localPosition.y, 0f);
         poly.SetPoints(lineInfo.Points);
         poly.SortingOrder = strokeCount;

@@ -96,7 +96,7 @@ public abstract class DrawModule : MonoBehaviour {
                         if (!ButtonEntered) {
                             var disc = Instantiate(DrawHelpers.ReturnDisc(SelectedBrush));
                             disc.transform.SetParent(LineParent);
-                            disc.transform.position = (Vector2)redPoints[0];
+                            disc.transform.position = redPoints[0];
                             // Setting the world position can leave a non-zero local z; it is
                             // forced to 0 so the disc sits in the line plane.
                             disc.transform.localPosition = new Vector3(disc.transform.localPosition.x, disc.transform.localPosition.y, 0);
@@ -318,13 +318,11 @@ public abstract class DrawModule : MonoBehaviour {
     }
 
     public void EnableThickBrush(int brush) {
-        // Cast through byte to match the enum's underlying type when called from UI events passing
-        // an int.
-        SelectedBrush = (GlobalVars.DrawBrush)(byte)brush;
+        SelectedBrush = (GlobalVars.DrawBrush)brush;
     }
 
     public void SetTone(int tone) {
-        ColorTone = (GlobalVars.ColorTone)(byte)tone;
+        ColorTone = (GlobalVars.ColorTone)tone;
         foreach (var selec in ToColorSelectors) {
             selec.Color(GlobalVars.GetTonedColor(color, ColorTone));
         }

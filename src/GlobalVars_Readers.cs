@@ -50,9 +50,9 @@ public static class LanguageReader
 
 public static class PlayerTypeReader
 {
-    public static void WritePlayerType(this NetworkWriter writer, GlobalVars.PlayerType quest)
+    public static void WritePlayerType(this NetworkWriter writer, GlobalVars.PlayerType type)
     {
-        writer.WriteByte((byte)quest);
+        writer.WriteByte((byte)type);
     }
 
     public static GlobalVars.PlayerType ReadPlayerType(this NetworkReader reader)
@@ -78,9 +78,9 @@ public static class ColorToneReader
 
 public static class StrokeModeReader
 {
-    public static void WriteStrokeMode(this NetworkWriter writer, BrushOptions.SpecialMode tone)
+    public static void WriteStrokeMode(this NetworkWriter writer, BrushOptions.SpecialMode mode)
     {
-        writer.WriteByte((byte)tone);
+        writer.WriteByte((byte)mode);
     }
 
     public static BrushOptions.SpecialMode ReadStrokeMode(this NetworkReader reader)
@@ -92,9 +92,9 @@ public static class StrokeModeReader
 
 public static class ColorModeReader
 {
-    public static void WriteColorMode(this NetworkWriter writer, BrushOptions.GameColorMode tone)
+    public static void WriteColorMode(this NetworkWriter writer, BrushOptions.GameColorMode mode)
     {
-        writer.WriteByte((byte)tone);
+        writer.WriteByte((byte)mode);
     }
 
     public static BrushOptions.GameColorMode ReadColorMode(this NetworkReader reader)

@@ -173,8 +173,8 @@ public class SyncDGPlayer : DGPlayer {
 	}
 
 	[TargetRpc]
-	public void TargetSetPossiblePoints(NetworkConnection connectionToClient, int currentScoreCaller, bool caller) {
-		InfoSection.SetPossiblePoints(currentScoreCaller, caller);
+	public void TargetSetPossiblePoints(NetworkConnection connectionToClient, int currentScore, bool caller) {
+		InfoSection.SetPossiblePoints(currentScore, caller);
 	}
 
 	[TargetRpc]

@@ -387,8 +387,8 @@ public class SyncRoundManager : RoundManager
         if (CorrectPlayers.Contains(p))
         {
             CurrentCaller.TargetDisplayGuess(CurrentCaller.connectionToClient, p.Nick, guess, true);
-            foreach (SyncDGPlayer correctId in CorrectPlayers)
-                correctId.TargetDisplayGuess(correctId.connectionToClient, p.Nick, guess, true);
+            foreach (SyncDGPlayer correctPlayer in CorrectPlayers)
+                correctPlayer.TargetDisplayGuess(correctPlayer.connectionToClient, p.Nick, guess, true);
         }
         else
         {
@@ -524,8 +524,8 @@ public class SyncRoundManager : RoundManager
     /// </summary>
     void RemovePlayerFromGame(SyncDGPlayer p)
     {
-        _ = RemainingPlayers?.Remove(p);
-        _ = Players.Remove(p);
+        RemainingPlayers?.Remove(p);
+        Players.Remove(p);
     }
 
     public void InformPlayerDisconnect(DGPlayer player)
