@@ -37,13 +37,13 @@ public class EstimatedTimeSync : NetworkBehaviour
 
     void CalculateChainTime(int players)
     {
-        int S1 = 15 * GlobalVars.RoundCount;
+        int wordChoiceTime = 15 * GlobalVars.RoundCount;
         // Only min(players, chain length) turns happen per round. Example with DRAW_TIME 60, 4
         // players and chain 6: 60*4/2 + 33*4/2 = 186.
-        int GameLength = GlobalVars.DRAW_TIME * System.Math.Min(players, GlobalVars.ChainLength) / 2 + 33 * System.Math.Min(players, GlobalVars.ChainLength) / 2;
+        int turnsTimePerRound = GlobalVars.DRAW_TIME * System.Math.Min(players, GlobalVars.ChainLength) / 2 + 33 * System.Math.Min(players, GlobalVars.ChainLength) / 2;
         // Continuing that example with RoundCount 1 and normal speed: 15 + 186 + 4*4*15 = 441
         // seconds, times 0.8 is 352.8 seconds, rounded up to 6 minutes.
-        TimeSpan realTime = TimeSpan.FromSeconds((S1 + GameLength * GlobalVars.RoundCount +
+        TimeSpan realTime = TimeSpan.FromSeconds((wordChoiceTime + turnsTimePerRound * GlobalVars.RoundCount +
             players * System.Math.Min(players, GlobalVars.ChainLength) *
             (BrushOptions.FastModeEnabled ? 5 : 15) * GlobalVars.RoundCount) * 0.8);
         Time = Mathf.CeilToInt((float)realTime.TotalMinutes);

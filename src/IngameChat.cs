@@ -145,7 +145,7 @@ public class IngameChat
         audioSource.PlayOneShot(ChatSound);
 
         // Delay lets layout create the new line's size before the content height is recomputed.
-        StartCoroutine(WaitThenExecute(0.04f, new System.Action(() => { AdjustSize(); })));
+        StartCoroutine(WaitThenExecute(0.04f, AdjustSize));
     }
 
     public void ReceiveSystemChat(string message)
@@ -169,7 +169,7 @@ public class IngameChat
         LayoutGroup.enabled = false;
         LayoutGroup.enabled = true;
 
-        StartCoroutine(WaitThenExecute(0.04f, new System.Action(() => { DisableHandle(); })));
+        StartCoroutine(WaitThenExecute(0.04f, DisableHandle));
     }
 
     IEnumerator WaitThenExecute(float time, System.Action post)

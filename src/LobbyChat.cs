@@ -54,7 +54,7 @@ public class LobbyChat
     /// <summary>
     /// Waits one frame so the new line is laid out before scrolling; position 0 is the bottom.
     /// </summary>
-    IEnumerator ScrollToTop()
+    IEnumerator ScrollToBottom()
     {
         yield return new WaitForEndOfFrame();
         ScrollRect.verticalNormalizedPosition = 0f;
@@ -62,7 +62,7 @@ public class LobbyChat
 
     public void ReceiveChat(string nick, string message)
     {
-        StartCoroutine(ScrollToTop());
+        StartCoroutine(ScrollToBottom());
         ChatText.SetUp(nick, message.Trim('\0'));
         audioSource.PlayOneShot(ChatSound);
     }    
@@ -73,7 +73,7 @@ public class LobbyChat
         if (last != message)
         {
             last = message;
-            StartCoroutine(ScrollToTop());
+            StartCoroutine(ScrollToBottom());
             ChatText.SystemCall(message.Trim('\0'));
             audioSource.PlayOneShot(ChatSound);
         }

@@ -34,7 +34,7 @@ public class LobbyCountDisplayManager : MonoBehaviour
     private void SetProgress()
     {
         // Percentage of languages done, e.g. 3 of 12 gives 25%.
-        Progress.text = string.Format("{0}%", (int)((float)current / (float)LobbyCountDisplayers.Length * 100f));
+        Progress.text = string.Format("{0}%", (int)((float)current / LobbyCountDisplayers.Length * 100f));
     }
 
     public void ReloadAll()

@@ -21,8 +21,8 @@ public class LobbyCountDisplayer : MonoBehaviour
     public void Prime(int n)
     {
         Counter.text = string.Format("{0}", n);
-        // 30 is shown as "30+", treating it as the cap of the query.
-        if (n == 30)
+        // The cap of the query is shown as "30+".
+        if (n == SteamLobbyHandler.MAX_RESULTS)
         {
             Counter.text += "+";
         }

@@ -47,7 +47,7 @@ public class LobbyListEntry
         this.LobbyId = lobbyId;
         LobbyName.text = lobbyname;
         // The player count is shown out of a fixed 16.
-        PlayerCount.text = $"{currentPlayers}/{16}";
+        PlayerCount.text = $"{currentPlayers}/16";
         ChosenWordlist.text = wordlist;
     }
 

@@ -107,7 +107,7 @@ public class LobbyManager : NetworkRoomManager
 
         // Captured now because cleanup can clear player info before the menu scene loads; zero
         // means there is no fallback host.
-        ReconnectID = LobbyPlayerInfo.FallbackID != CSteamID.Nil ? (ulong)LobbyPlayerInfo.FallbackID.m_SteamID : 0;
+        ReconnectID = LobbyPlayerInfo.FallbackID != CSteamID.Nil ? LobbyPlayerInfo.FallbackID.m_SteamID : 0;
 
         // Reasons not to reconnect
         if (PublicMatchFinder.RegisterJoinFail("Connection failed") || ReconnectManager.RequestReconnect())
@@ -168,7 +168,7 @@ public class LobbyManager : NetworkRoomManager
 
     static ulong ReconnectID;
 
-    static void FinishLoadingMenu(Scene a, LoadSceneMode lcm)
+    static void FinishLoadingMenu(Scene scene, LoadSceneMode mode)
     {
         SceneManager.sceneLoaded -= FinishLoadingMenu;
 

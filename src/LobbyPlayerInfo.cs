@@ -264,7 +264,7 @@ public class LobbyPlayerInfo : NetworkRoomPlayer
 
         RpcSetReady(Ready);
 
-        if(Players.FirstTypes.Where(x => true).Select(x => Players[x]).Where(x => x != null).All(x => x.Ready))
+        if(Players.FirstTypes.Select(x => Players[x]).Where(x => x != null).All(x => x.Ready))
         {
             if (Players.Count >= GlobalVars.MIN_PLAYERS || Lobby.LowPlayerStartAllowed)
             {

@@ -33,7 +33,7 @@ public class LockLobby : NetworkBehaviour {
         ConfigureLobbyLocked(!LobbyOpen, LobbyOpen);
     }
 
-    private void ConfigureLobbyLocked(bool oldValue, bool enabled) {
-        ButtonImage.sprite = enabled ? Unlocked : Locked;
+    private void ConfigureLobbyLocked(bool oldValue, bool open) {
+        ButtonImage.sprite = open ? Unlocked : Locked;
     }
 }

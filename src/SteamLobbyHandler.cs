@@ -26,7 +26,7 @@ public class SteamLobbyHandler : MonoBehaviour
     /// <summary>
     /// Most lobbies a search returns; the lobby counts show this number as "30+".
     /// </summary>
-    private const int MAX_RESULTS = 30;
+    public const int MAX_RESULTS = 30;
 
     /// <summary>
     /// Lobby data keys. "lobbyKey" names the host's game and stays the same when the lobby is

@@ -230,7 +230,7 @@ public class VoteGameModeBox : NetworkBehaviour
 		this.Face.ConfigureFace(GameTimeMode, AllowedColorMode, AllowThickBrush, SpecialStrokeMode);
 	}
 
-	private void SetGameMode(BrushOptions.SpecialMode specialMode)
+	private void SetSpecialMode(BrushOptions.SpecialMode specialMode)
 	{
 		Lobby.Instance.MenuClick();
 		SpecialStrokeMode = specialMode;
@@ -252,8 +252,8 @@ public class VoteGameModeBox : NetworkBehaviour
 		OneBrushButton.onClick.AddListener(delegate { SetBrush(false); });
 		TwoBrushButton.onClick.AddListener(delegate { SetBrush(true); });
 
-		NormalModeButton.onClick.AddListener(delegate { SetGameMode(BrushOptions.SpecialMode.Normal); });
-		InvisModeButton.onClick.AddListener(delegate { SetGameMode(BrushOptions.SpecialMode.Invisible); });
+		NormalModeButton.onClick.AddListener(delegate { SetSpecialMode(BrushOptions.SpecialMode.Normal); });
+		InvisModeButton.onClick.AddListener(delegate { SetSpecialMode(BrushOptions.SpecialMode.Invisible); });
 
 	}
 
